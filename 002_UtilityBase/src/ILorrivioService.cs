@@ -1,4 +1,4 @@
-namespace Updater {
+namespace UtilityBase {
     using System.ServiceModel;
     using System.Collections.Generic;
     
@@ -11,10 +11,10 @@ namespace Updater {
         void Question_DeleteQuestion(int UserId, int QuestionId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Question_GetActiveQuestions", ReplyAction="http://tempuri.org/ILorrivioService/Question_GetActiveQuestionsResponse")]
-        Updater.QuestionInfo[] Question_GetActiveQuestions(int UserId, int TopicId);
+        UtilityBase.QuestionInfo[] Question_GetActiveQuestions(int UserId, int TopicId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Question_GetUnActiveQuestions", ReplyAction="http://tempuri.org/ILorrivioService/Question_GetUnActiveQuestionsResponse")]
-        Updater.QuestionInfo[] Question_GetUnActiveQuestions(int UserId, int TopicId);
+        UtilityBase.QuestionInfo[] Question_GetUnActiveQuestions(int UserId, int TopicId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Question_AddTopic", ReplyAction="http://tempuri.org/ILorrivioService/Question_AddTopicResponse")]
         int Question_AddTopic(int UserId, string Topic);
@@ -53,16 +53,16 @@ namespace Updater {
         void Report_DeleteReportFile(int fileID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetReportFiles", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetReportFilesResponse")]
-        Updater.ReportDetail[] Report_GetReportFiles(string NodeID);
+        UtilityBase.ReportDetail[] Report_GetReportFiles(string NodeID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_RecieveFile", ReplyAction="http://tempuri.org/ILorrivioService/Report_RecieveFileResponse")]
         byte[] Report_RecieveFile(int FileID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetReportParameter", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetReportParameterResponse")]
-        Updater.Report_Variable[] Report_GetReportParameter(int userId, int id);
+        UtilityBase.Report_Variable[] Report_GetReportParameter(int userId, int id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetReportView", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetReportViewResponse")]
-        int Report_GetReportView(int userId, int id, Updater.Report_Variable[] Variables, int bufferSize);
+        int Report_GetReportView(int userId, int id, UtilityBase.Report_Variable[] Variables, int bufferSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetReportFile", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetReportFileResponse")]
         int Report_GetReportFile(int userId, int fileId, int bufferSize);
@@ -131,7 +131,7 @@ namespace Updater {
         void UserNews_UpdateNews(int userId, int Id, string NewsText, System.DateTime Start, System.DateTime End);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/UserNews_GetUsersList", ReplyAction="http://tempuri.org/ILorrivioService/UserNews_GetUsersListResponse")]
-        Updater.IdName[] UserNews_GetUsersList(int userId, int NewsId);
+        UtilityBase.IdName[] UserNews_GetUsersList(int userId, int NewsId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/UserNews_UpdateUsers", ReplyAction="http://tempuri.org/ILorrivioService/UserNews_UpdateUsersResponse")]
         void UserNews_UpdateUsers(int userId, int NewsId, string NewsText, int[] UserIds, System.DateTime Start, System.DateTime End);
@@ -149,10 +149,10 @@ namespace Updater {
         System.Collections.Generic.Dictionary<int, string> UserNews_GetNewNews(int userId, int[] RecievedNews);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetAllCompany", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetAllCompanyResponse")]
-        Updater.IdName[] Department_GetAllCompany();
+        UtilityBase.IdName[] Department_GetAllCompany();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetDeliveryFormInfo", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetDeliveryFormInfoResponse")]
-        Updater.DeliveryFormInfo1 Department_GetDeliveryFormInfo(int userId, int companyId);
+        UtilityBase.DeliveryFormInfo1 Department_GetDeliveryFormInfo(int userId, int companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetDeliveryData", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetDeliveryDataResponse")]
         System.Collections.Generic.KeyValuePair<string, double>[] Department_GetDeliveryData(int userId, System.DateTime date, int[] unitIds, int deliveryType, int seconddeliveryType, int materialType, string dest1, string dest2, string dest3);
@@ -161,7 +161,7 @@ namespace Updater {
         System.Collections.Generic.KeyValuePair<string, string> Department_ModifyDeliveryData(int userId, System.DateTime date, System.Collections.Generic.KeyValuePair<string, double>[] data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetExportFormInfo", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetExportFormInfoResponse")]
-        Updater.ExportFormInfo Department_GetExportFormInfo(int userId, int companyId);
+        UtilityBase.ExportFormInfo Department_GetExportFormInfo(int userId, int companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetExportData", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetExportDataResponse")]
         System.Collections.Generic.KeyValuePair<string, double>[] Department_GetExportData(int userId, System.DateTime date, int companyId, int materialType, string dest1, string dest2, string dest3);
@@ -173,7 +173,7 @@ namespace Updater {
         System.Collections.Generic.KeyValuePair<int, string>[] Department_GetRemainCementFormInfo(int userId, int unitId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetProductionFormInfo", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetProductionFormInfoResponse")]
-        Updater.ProductionFormInfo Department_GetProductionFormInfo(int userId, int unitId, int machineTypeId);
+        UtilityBase.ProductionFormInfo Department_GetProductionFormInfo(int userId, int unitId, int machineTypeId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetProductionData", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetProductionDataResponse")]
         System.Collections.Generic.KeyValuePair<string, double>[] Department_GetProductionData(int userId, System.DateTime date, int[] unitIds, int machineTypeId);
@@ -191,7 +191,7 @@ namespace Updater {
         void Department_ModifyRemainData(int userId, System.DateTime Date, System.Collections.Generic.KeyValuePair<string, double>[] RemainData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetUsedFormInfo", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetUsedFormInfoResponse")]
-        Updater.UsedFormInfo Department_GetUsedFormInfo(int userId, int unitId);
+        UtilityBase.UsedFormInfo Department_GetUsedFormInfo(int userId, int unitId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetUsedData", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetUsedDataResponse")]
         System.Collections.Generic.KeyValuePair<string, double>[] Department_GetUsedData(int userId, System.DateTime date, int[] unitIds);
@@ -200,28 +200,28 @@ namespace Updater {
         void Department_ModifyUsedData(int userId, int companyId, System.DateTime date, System.Collections.Generic.KeyValuePair<string, double>[] usedData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_GetEventData", ReplyAction="http://tempuri.org/ILorrivioService/Department_GetEventDataResponse")]
-        Updater.EventInfo[] Department_GetEventData(int userId, int machineId, System.DateTime startDateTime, System.DateTime endDateTime);
+        UtilityBase.EventInfo[] Department_GetEventData(int userId, int machineId, System.DateTime startDateTime, System.DateTime endDateTime);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_SetEventData", ReplyAction="http://tempuri.org/ILorrivioService/Department_SetEventDataResponse")]
-        int Department_SetEventData(int userId, int machineId, Updater.EventInfo eventInfo);
+        int Department_SetEventData(int userId, int machineId, UtilityBase.EventInfo eventInfo);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Department_DeleteEventData", ReplyAction="http://tempuri.org/ILorrivioService/Department_DeleteEventDataResponse")]
         void Department_DeleteEventData(int userId, int eventInfo_Id);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/ILorrivioService/Report_GetForm_Production", ReplyAction = "http://tempuri.org/ILorrivioService/Report_GetForm_ProductionResponse")]
-        Updater.Report_Form_Production Report_GetForm_Production(int userId, int companyId, int machineTypeId, int[] selectedUnits);
+        UtilityBase.Report_Form_Production Report_GetForm_Production(int userId, int companyId, int machineTypeId, int[] selectedUnits);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetData_Production", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetData_ProductionResponse")]
-        Updater.Report_Data_Production Report_GetData_Production(int userId, int companyId, int machineTypeId, int[] selectedUnitId, System.DateTime start, System.DateTime end);
+        UtilityBase.Report_Data_Production Report_GetData_Production(int userId, int companyId, int machineTypeId, int[] selectedUnitId, System.DateTime start, System.DateTime end);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetForm_Delivery", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetForm_DeliveryResponse")]
-        Updater.Report_Form_Delivery Report_GetForm_Delivery(int userId, int[] selectedUnits);
+        UtilityBase.Report_Form_Delivery Report_GetForm_Delivery(int userId, int[] selectedUnits);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetData_Delivery", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetData_DeliveryResponse")]
         System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, double>>>>> Report_GetData_Delivery(int userId, int[] selectedUnitId, System.DateTime start, System.DateTime end);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetForm_Remain", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetForm_RemainResponse")]
-        Updater.Report_Form_Remain Report_GetForm_Remain(int userId, int[] selectedUnits);
+        UtilityBase.Report_Form_Remain Report_GetForm_Remain(int userId, int[] selectedUnits);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Report_GetData_Remain", ReplyAction="http://tempuri.org/ILorrivioService/Report_GetData_RemainResponse")]
         System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, double>> Report_GetData_Remain(int userId, int[] selectedUnitId, System.DateTime date);
@@ -320,10 +320,10 @@ namespace Updater {
         System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string[]>> Report_Association_HoldingsRegions_TimeLine(int userId, short startYear, short startMonth, short endYear, short endMonth, int showType, int[] selectedItems);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Question_AddQuestion", ReplyAction="http://tempuri.org/ILorrivioService/Question_AddQuestionResponse")]
-        int Question_AddQuestion(int UserId, Updater.QuestionInfo Info);
+        int Question_AddQuestion(int UserId, UtilityBase.QuestionInfo Info);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Question_EditQuestion", ReplyAction="http://tempuri.org/ILorrivioService/Question_EditQuestionResponse")]
-        void Question_EditQuestion(int UserId, Updater.QuestionInfo Info);
+        void Question_EditQuestion(int UserId, UtilityBase.QuestionInfo Info);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_RenameCompany", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_RenameCompanyResponse")]
         void Setting_Department_RenameCompany(int userId, string companyName, string newName);
@@ -335,7 +335,7 @@ namespace Updater {
         void Setting_Department_RenameMaterial(int userId, int materialId, string newName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_EditMachine", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_EditMachineResponse")]
-        void Setting_Department_EditMachine(int userId, Updater.MachineDetail machineDetail);
+        void Setting_Department_EditMachine(int userId, UtilityBase.MachineDetail machineDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_DeleteCompany", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_DeleteCompanyResponse")]
         void Setting_Department_DeleteCompany(int userId, string companyName);
@@ -356,7 +356,7 @@ namespace Updater {
         void Setting_Department_RenameDeliveryType(int userId, int DeliveryTypeId, string newName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetDeliveryTypes", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetDeliveryTypesResponse")]
-        Updater.IdName[] Setting_Department_GetDeliveryTypes();
+        UtilityBase.IdName[] Setting_Department_GetDeliveryTypes();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_DeleteDeliveryType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_DeleteDeliveryTypeResponse")]
         void Setting_Department_DeleteDeliveryType(int userId, string typeName);
@@ -368,7 +368,7 @@ namespace Updater {
         void Setting_Department_RenameDeliverySecondType(int userId, int DeliverySecondTypeId, string secondTypeName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetDeliverySecondTypes", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetDeliverySecondTypesResponse")]
-        Updater.IdName[] Setting_Department_GetDeliverySecondTypes(int userId);
+        UtilityBase.IdName[] Setting_Department_GetDeliverySecondTypes(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_DeleteDeliverySecondType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_DeleteDeliverySecondTypeResponse")]
         void Setting_Department_DeleteDeliverySecondType(int userId, string secondTypeName);
@@ -377,7 +377,7 @@ namespace Updater {
         int Setting_Department_AddPacketType(int userId, string packetName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetPacketTypeList", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetPacketTypeListResponse")]
-        Updater.IdName[] Setting_Department_GetPacketTypeList();
+        UtilityBase.IdName[] Setting_Department_GetPacketTypeList();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_DeletePacketType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_DeletePacketTypeResponse")]
         void Setting_Department_DeletePacketType(int userId, string packetName);
@@ -389,7 +389,7 @@ namespace Updater {
         int Setting_Department_AddPacketSecondType(int userId, string packetName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetPacketSecondTypeList", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetPacketSecondTypeListResponse")]
-        Updater.IdName[] Setting_Department_GetPacketSecondTypeList(int userId);
+        UtilityBase.IdName[] Setting_Department_GetPacketSecondTypeList(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_DeletePacketSecondType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_DeletePacketSecondTypeResponse")]
         void Setting_Department_DeletePacketSecondType(int userId, string packetName);
@@ -401,37 +401,37 @@ namespace Updater {
         void Setting_Department_SetFirstAndSecondPacketType(int userId, string[] secondPacketIdList, int firstPacketId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetSecondPacketType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetSecondPacketTypeResponse")]
-        Updater.IdName[] Setting_Department_GetSecondPacketType(int userId, int firstPacketId);
+        UtilityBase.IdName[] Setting_Department_GetSecondPacketType(int userId, int firstPacketId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_SetFirstAndSecondDeliveryType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_SetFirstAndSecondDeliveryTypeResponse")]
         void Setting_Department_SetFirstAndSecondDeliveryType(int userId, string[] secondDeliveryIdList, int firstDeliveryId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetSecondDeliveryType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetSecondDeliveryTypeResponse")]
-        Updater.IdName[] Setting_Department_GetSecondDeliveryType(int userId, int firstDeliveryId);
+        UtilityBase.IdName[] Setting_Department_GetSecondDeliveryType(int userId, int firstDeliveryId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetMachineList", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetMachineListResponse")]
-        Updater.IdName[] Setting_Department_GetMachineList(int unitId);
+        UtilityBase.IdName[] Setting_Department_GetMachineList(int unitId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetMachineDetail", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetMachineDetailResponse")]
-        Updater.MachineDetail Setting_Department_GetMachineDetail(int machineId);
+        UtilityBase.MachineDetail Setting_Department_GetMachineDetail(int machineId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetMachineTypes", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetMachineTypesResponse")]
-        Updater.IdName[] Setting_Department_GetMachineTypes();
+        UtilityBase.IdName[] Setting_Department_GetMachineTypes();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetAllFields", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetAllFieldsResponse")]
-        Updater.IdName[] Setting_Department_GetAllFields();
+        UtilityBase.IdName[] Setting_Department_GetAllFields();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetFields", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetFieldsResponse")]
-        Updater.IdName[] Setting_Department_GetFields(int machineId);
+        UtilityBase.IdName[] Setting_Department_GetFields(int machineId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetMaterials", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetMaterialsResponse")]
-        Updater.IdName[] Setting_Department_GetMaterials(int MaterialTypeId);
+        UtilityBase.IdName[] Setting_Department_GetMaterials(int MaterialTypeId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetProductedMaterials", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetProductedMaterialsResponse")]
-        Updater.IdName[] Setting_Department_GetProductedMaterials(int userId, Updater.PartType partType, int partId, int MaterialTypeId);
+        UtilityBase.IdName[] Setting_Department_GetProductedMaterials(int userId, UtilityBase.PartType partType, int partId, int MaterialTypeId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_GetDeliveryMaterials", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_GetDeliveryMaterialsResponse")]
-        Updater.IdName[] Setting_Department_GetDeliveryMaterials(int userId, int unitId, int deliveryTypeId, int packetTypeId, int deliverySecondTypeId, int packetSecondTypeId);
+        UtilityBase.IdName[] Setting_Department_GetDeliveryMaterials(int userId, int unitId, int deliveryTypeId, int packetTypeId, int deliverySecondTypeId, int packetSecondTypeId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_SetDeliveryMaterials", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_SetDeliveryMaterialsResponse")]
         void Setting_Department_SetDeliveryMaterials(int userId, int unitId, int deliveryTypeId, int packetTypeId, int[] MaterialsId, int deliverySecondTypeId, int packetSecondTypeId);
@@ -455,34 +455,34 @@ namespace Updater {
         System.Collections.Generic.KeyValuePair<System.DateTime, System.DateTime> Setting_Budget_GetTimeRange(int companyId, int budgetId, int shamsiYear);
    
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Day_SetProductionBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Day_SetProductionBudgetResponse")]
-        void Setting_Budget_Day_SetProductionBudget(int userId, int budgetId, int machineId, Updater.DayBudget[] data);
+        void Setting_Budget_Day_SetProductionBudget(int userId, int budgetId, int machineId, UtilityBase.DayBudget[] data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Month_SetProductionBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Month_SetProductionBudgetResponse")]
-        void Setting_Budget_Month_SetProductionBudget(int userId, int budgetId, int companyId, int machineId, int year_sh, Updater.MonthBudget[] data);
+        void Setting_Budget_Month_SetProductionBudget(int userId, int budgetId, int companyId, int machineId, int year_sh, UtilityBase.MonthBudget[] data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Year_SetProductionBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Year_SetProductionBudgetResponse")]
         void Setting_Budget_Year_SetProductionBudget(int userId, int budgetId, int companyId, int machineId, int year_sh, double budget);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Day_SetDeliveryBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Day_SetDeliveryBudgetResponse")]
-        void Setting_Budget_Day_SetDeliveryBudget(int userId, int budgetId, int unitId, int machineTypeId, int deliveryTypeId, int packetTypeId, Updater.DayBudget[] data);
+        void Setting_Budget_Day_SetDeliveryBudget(int userId, int budgetId, int unitId, int machineTypeId, int deliveryTypeId, int packetTypeId, UtilityBase.DayBudget[] data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Month_SetDeliveryBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Month_SetDeliveryBudgetResponse")]
-        void Setting_Budget_Month_SetDeliveryBudget(int userId, int budgetId, int unitId, int companyId, int machineTypeId, int deliveryTypeId, int packetTypeId, int year_sh, Updater.MonthBudget[] data);
+        void Setting_Budget_Month_SetDeliveryBudget(int userId, int budgetId, int unitId, int companyId, int machineTypeId, int deliveryTypeId, int packetTypeId, int year_sh, UtilityBase.MonthBudget[] data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Year_SetDeliveryBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Year_SetDeliveryBudgetResponse")]
         void Setting_Budget_Year_SetDeliveryBudget(int userId, int budgetId, int companyId, int unitId, int machineTypeId, int deliveryTypeId, int packetTypeId, int year_sh, double budget);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Day_GetProductionBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Day_GetProductionBudgetResponse")]
-        Updater.DayBudget[] Setting_Budget_Day_GetProductionBudget(int budgetId, int machineId, System.DateTime start, System.DateTime end);
+        UtilityBase.DayBudget[] Setting_Budget_Day_GetProductionBudget(int budgetId, int machineId, System.DateTime start, System.DateTime end);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Month_GetProductionBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Month_GetProductionBudgetResponse")]
-        Updater.MonthBudget[] Setting_Budget_Month_GetProductionBudget(int budgetId, int companyId, int machineId, int year_sh);
+        UtilityBase.MonthBudget[] Setting_Budget_Month_GetProductionBudget(int budgetId, int companyId, int machineId, int year_sh);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Day_GetDeliveryBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Day_GetDeliveryBudgetResponse")]
-        System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, Updater.DayBudget[]>>> Setting_Budget_Day_GetDeliveryBudget(int budgetId, int unitId, System.DateTime start, System.DateTime end);
+        System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, UtilityBase.DayBudget[]>>> Setting_Budget_Day_GetDeliveryBudget(int budgetId, int unitId, System.DateTime start, System.DateTime end);
        
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Budget_Month_GetDeliveryBudget", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Budget_Month_GetDeliveryBudgetResponse")]
-        System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, Updater.MonthBudget[]>>> Setting_Budget_Month_GetDeliveryBudget(int budgetId, int companyId, int unitId, int year_sh);
+        System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, System.Collections.Generic.Dictionary<int, UtilityBase.MonthBudget[]>>> Setting_Budget_Month_GetDeliveryBudget(int budgetId, int companyId, int unitId, int year_sh);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_SetUsedMaterials", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_SetUsedMaterialsResponse")]
         void Setting_Department_SetUsedMaterials(int userId, int unitId, int[] materialsId);
@@ -524,7 +524,7 @@ namespace Updater {
         void Setting_Delete_Fuel(int userId, int id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Get_Fuel", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Get_FuelResponse")]
-        Updater.IdName[] Setting_Get_Fuel(int userId);
+        UtilityBase.IdName[] Setting_Get_Fuel(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Events_AddEventType", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Events_AddEventTypeResponse")]
         int Setting_Events_AddEventType(int userId, string name);
@@ -563,7 +563,7 @@ namespace Updater {
         void Setting_Events_DeleteReason(int userId, int id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Events_GetList", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Events_GetListResponse")]
-        System.Collections.Generic.Dictionary<Updater.IdName, System.Collections.Generic.Dictionary<Updater.IdName, Updater.IdName[]>> Setting_Events_GetList(int userId);
+        System.Collections.Generic.Dictionary<UtilityBase.IdName, System.Collections.Generic.Dictionary<UtilityBase.IdName, UtilityBase.IdName[]>> Setting_Events_GetList(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Events_GetReasons", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Events_GetReasonsResponse")]
         System.Collections.Generic.KeyValuePair<int, string>[] Setting_Events_GetReasons(int userId, int reasonSubTypeId);
@@ -572,7 +572,7 @@ namespace Updater {
         void Event_SetReasonSubType(int userId, int machineTypeId, int[] subReasonTypeIds);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Event_GetReasonSubType", ReplyAction="http://tempuri.org/ILorrivioService/Event_GetReasonSubTypeResponse")]
-        Updater.IdName[] Event_GetReasonSubType(int userId, int eventTypeId, int machineTypeId);
+        UtilityBase.IdName[] Event_GetReasonSubType(int userId, int eventTypeId, int machineTypeId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Association_AddCustoms", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Association_AddCustomsResponse")]
         string Setting_Association_AddCustoms(int userId, string customsName);
@@ -596,10 +596,10 @@ namespace Updater {
         void Version_Upload(int userId, string version, string fileName, int fileSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Version_GetLastVer", ReplyAction="http://tempuri.org/ILorrivioService/Version_GetLastVerResponse")]
-        Updater.ClientVersion Version_GetLastVer(int userId);
+        UtilityBase.ClientVersion Version_GetLastVer(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Version_GetVersions", ReplyAction="http://tempuri.org/ILorrivioService/Version_GetVersionsResponse")]
-        Updater.ClientVersion[] Version_GetVersions(int userId);
+        UtilityBase.ClientVersion[] Version_GetVersions(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Version_Delete", ReplyAction="http://tempuri.org/ILorrivioService/Version_DeleteResponse")]
         void Version_Delete(int userId, int versionId);
@@ -614,10 +614,10 @@ namespace Updater {
         void AccountLogOut(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AccountGetProfile", ReplyAction="http://tempuri.org/ILorrivioService/AccountGetProfileResponse")]
-        Updater.PersonalInfo AccountGetProfile(int userId);
+        UtilityBase.PersonalInfo AccountGetProfile(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AccountEditProfile", ReplyAction="http://tempuri.org/ILorrivioService/AccountEditProfileResponse")]
-        void AccountEditProfile(Updater.PersonalInfo info);
+        void AccountEditProfile(UtilityBase.PersonalInfo info);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AccountGetProfileImage", ReplyAction="http://tempuri.org/ILorrivioService/AccountGetProfileImageResponse")]
         int AccountGetProfileImage(int userId, int bufferSize);
@@ -626,28 +626,28 @@ namespace Updater {
         void AccountEditProfileImage(int userId, int fileSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AccountGetAccessLevel", ReplyAction="http://tempuri.org/ILorrivioService/AccountGetAccessLevelResponse")]
-        System.Collections.Generic.Dictionary<byte, Updater.AccessCompany[]> AccountGetAccessLevel(int userId);
+        System.Collections.Generic.Dictionary<byte, UtilityBase.AccessCompany[]> AccountGetAccessLevel(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/MultiMediaGetList", ReplyAction="http://tempuri.org/ILorrivioService/MultiMediaGetListResponse")]
-        Updater.MultiMediaDetail[] MultiMediaGetList(int userId);
+        UtilityBase.MultiMediaDetail[] MultiMediaGetList(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/MultiMediaGetFile", ReplyAction="http://tempuri.org/ILorrivioService/MultiMediaGetFileResponse")]
         int MultiMediaGetFile(int userId, int ID, int bufferSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/MultiMediaUploadFile", ReplyAction="http://tempuri.org/ILorrivioService/MultiMediaUploadFileResponse")]
-        void MultiMediaUploadFile(int userId, Updater.MultiMediaDetail multiMediaDetail, int fileSize);
+        void MultiMediaUploadFile(int userId, UtilityBase.MultiMediaDetail multiMediaDetail, int fileSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/MultiMediaEdit", ReplyAction="http://tempuri.org/ILorrivioService/MultiMediaEditResponse")]
-        void MultiMediaEdit(int userId, Updater.MultiMediaDetail multiMediaDetail);
+        void MultiMediaEdit(int userId, UtilityBase.MultiMediaDetail multiMediaDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/MultiMediaDelete", ReplyAction="http://tempuri.org/ILorrivioService/MultiMediaDeleteResponse")]
-        void MultiMediaDelete(int userId, Updater.MultiMediaDetail multiMediaDetail);
+        void MultiMediaDelete(int userId, UtilityBase.MultiMediaDetail multiMediaDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/DocumentGetNodes", ReplyAction="http://tempuri.org/ILorrivioService/DocumentGetNodesResponse")]
-        Updater.Node[] DocumentGetNodes(int userId);
+        UtilityBase.Node[] DocumentGetNodes(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/DocumentGetDocumentFiles", ReplyAction="http://tempuri.org/ILorrivioService/DocumentGetDocumentFilesResponse")]
-        Updater.DocumentDetail[] DocumentGetDocumentFiles(int userId, string NodeID, string companyId);
+        UtilityBase.DocumentDetail[] DocumentGetDocumentFiles(int userId, string NodeID, string companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/DocumentAddNode", ReplyAction="http://tempuri.org/ILorrivioService/DocumentAddNodeResponse")]
         string DocumentAddNode(int userId, string ParentID, string NodeName);
@@ -674,13 +674,13 @@ namespace Updater {
         int DocumentRecieveFile(int userId, int FileID, int bufferSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/DocumentSearchFileByName", ReplyAction="http://tempuri.org/ILorrivioService/DocumentSearchFileByNameResponse")]
-        Updater.DocumentDetail[] DocumentSearchFileByName(int userId, string FileName, string companyId);
+        UtilityBase.DocumentDetail[] DocumentSearchFileByName(int userId, string FileName, string companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/DocumentSearchFileByType", ReplyAction="http://tempuri.org/ILorrivioService/DocumentSearchFileByTypeResponse")]
-        Updater.DocumentDetail[] DocumentSearchFileByType(int userId, string FileType, string companyId);
+        UtilityBase.DocumentDetail[] DocumentSearchFileByType(int userId, string FileType, string companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetNodes", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetNodesResponse")]
-        Updater.Node[] AssociationGetNodes(int userId);
+        UtilityBase.Node[] AssociationGetNodes(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationAddNode", ReplyAction="http://tempuri.org/ILorrivioService/AssociationAddNodeResponse")]
         string AssociationAddNode(int userId, string ParentID, string NodeName);
@@ -692,85 +692,85 @@ namespace Updater {
         void AssociationDeleteNode(int userId, string NodeID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociatoinAddCity", ReplyAction="http://tempuri.org/ILorrivioService/AssociatoinAddCityResponse")]
-        string AssociatoinAddCity(int userId, string ParentID, string cityName, Updater.AssociationCityDetail cityDetail);
+        string AssociatoinAddCity(int userId, string ParentID, string cityName, UtilityBase.AssociationCityDetail cityDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetCityDetail", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetCityDetailResponse")]
-        Updater.AssociationCityDetail AssociationGetCityDetail(int userId, string cityID);
+        UtilityBase.AssociationCityDetail AssociationGetCityDetail(int userId, string cityID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationEditCity", ReplyAction="http://tempuri.org/ILorrivioService/AssociationEditCityResponse")]
-        void AssociationEditCity(int userId, string cityID, Updater.AssociationCityDetail cityDetail);
+        void AssociationEditCity(int userId, string cityID, UtilityBase.AssociationCityDetail cityDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationAddCompany", ReplyAction="http://tempuri.org/ILorrivioService/AssociationAddCompanyResponse")]
-        string AssociationAddCompany(int userId, string ParentID, string companyName, Updater.AssociationCompanyDetail companyDetail);
+        string AssociationAddCompany(int userId, string ParentID, string companyName, UtilityBase.AssociationCompanyDetail companyDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetCompanyDetail", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetCompanyDetailResponse")]
-        Updater.AssociationCompanyDetail AssociationGetCompanyDetail(int userId, string companyID);
+        UtilityBase.AssociationCompanyDetail AssociationGetCompanyDetail(int userId, string companyID);
 
         [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/ILorrivioService/AssociationGetCompanyDetail1", ReplyAction = "http://tempuri.org/ILorrivioService/AssociationGetCompanyDetail1Response")]
-        Updater.AssociationCompanyDetail AssociationGetCompanyDetail1(int userId, int companyID);
+        UtilityBase.AssociationCompanyDetail AssociationGetCompanyDetail1(int userId, int companyID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationEditCompany", ReplyAction="http://tempuri.org/ILorrivioService/AssociationEditCompanyResponse")]
-        void AssociationEditCompany(int userId, string companyID, Updater.AssociationCompanyDetail companyDetail);
+        void AssociationEditCompany(int userId, string companyID, UtilityBase.AssociationCompanyDetail companyDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationAddHolding", ReplyAction="http://tempuri.org/ILorrivioService/AssociationAddHoldingResponse")]
-        int AssociationAddHolding(int userId, Updater.AssociationHoldingDetail holdingDetail);
+        int AssociationAddHolding(int userId, UtilityBase.AssociationHoldingDetail holdingDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationDeleteHolding", ReplyAction="http://tempuri.org/ILorrivioService/AssociationDeleteHoldingResponse")]
         void AssociationDeleteHolding(int userId, int HoldingId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetAllHolding", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetAllHoldingResponse")]
-        Updater.AssociationHoldingDetail[] AssociationGetAllHolding(int userId);
+        UtilityBase.AssociationHoldingDetail[] AssociationGetAllHolding(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetHoldingDetail", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetHoldingDetailResponse")]
-        Updater.AssociationHoldingDetail AssociationGetHoldingDetail(int userId, int holdingId);
+        UtilityBase.AssociationHoldingDetail AssociationGetHoldingDetail(int userId, int holdingId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationEditHolding", ReplyAction="http://tempuri.org/ILorrivioService/AssociationEditHoldingResponse")]
-        void AssociationEditHolding(int userId, int holdingId, Updater.AssociationHoldingDetail holdingDetail);
+        void AssociationEditHolding(int userId, int holdingId, UtilityBase.AssociationHoldingDetail holdingDetail);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetProductFormInfo", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetProductFormInfoResponse")]
         System.Collections.Generic.KeyValuePair<string, string>[] AssociationGetProductFormInfo(int userId, short year, short month);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationModifyProductData", ReplyAction="http://tempuri.org/ILorrivioService/AssociationModifyProductDataResponse")]
-        void AssociationModifyProductData(int userId, short year, short month, Updater.AssociationProductData[] inputs);
+        void AssociationModifyProductData(int userId, short year, short month, UtilityBase.AssociationProductData[] inputs);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetProductData", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetProductDataResponse")]
-        Updater.AssociationProductData[] AssociationGetProductData(int userId, short year, short month);
+        UtilityBase.AssociationProductData[] AssociationGetProductData(int userId, short year, short month);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetShareFormInfo", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetShareFormInfoResponse")]
-        System.Collections.Generic.Dictionary<Updater.IdName, System.Collections.Generic.KeyValuePair<Updater.Node, double>[]> AssociationGetShareFormInfo(int userId, short year, short month);
+        System.Collections.Generic.Dictionary<UtilityBase.IdName, System.Collections.Generic.KeyValuePair<UtilityBase.Node, double>[]> AssociationGetShareFormInfo(int userId, short year, short month);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationModifyShareData", ReplyAction="http://tempuri.org/ILorrivioService/AssociationModifyShareDataResponse")]
         void AssociationModifyShareData(int userId, short year, short month, System.Collections.Generic.KeyValuePair<string, double>[] inputs);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetAllocatedPercent", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetAllocatedPercentResponse")]
-        System.Collections.Generic.KeyValuePair<Updater.Node, double>[] AssociationGetAllocatedPercent(int userId, short year, short month);
+        System.Collections.Generic.KeyValuePair<UtilityBase.Node, double>[] AssociationGetAllocatedPercent(int userId, short year, short month);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationAddCompanyPart", ReplyAction="http://tempuri.org/ILorrivioService/AssociationAddCompanyPartResponse")]
-        int AssociationAddCompanyPart(int userId, Updater.AssociationCompanyPart companyPart);
+        int AssociationAddCompanyPart(int userId, UtilityBase.AssociationCompanyPart companyPart);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationEditCompanyPart", ReplyAction="http://tempuri.org/ILorrivioService/AssociationEditCompanyPartResponse")]
-        int AssociationEditCompanyPart(int userId, Updater.AssociationCompanyPart companyPart);
+        int AssociationEditCompanyPart(int userId, UtilityBase.AssociationCompanyPart companyPart);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationDeleteCompanyPart", ReplyAction="http://tempuri.org/ILorrivioService/AssociationDeleteCompanyPartResponse")]
         void AssociationDeleteCompanyPart(int userId, int CompanyPartsId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetAllCompanyPart", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetAllCompanyPartResponse")]
-        Updater.AssociationCompanyPart[] AssociationGetAllCompanyPart(int userId, string companyId);
+        UtilityBase.AssociationCompanyPart[] AssociationGetAllCompanyPart(int userId, string companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/AssociationGetAllCompanyType", ReplyAction="http://tempuri.org/ILorrivioService/AssociationGetAllCompanyTypeResponse")]
-        Updater.IdName[] AssociationGetAllCompanyType(int userId);
+        UtilityBase.IdName[] AssociationGetAllCompanyType(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetAllAccessLevels", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetAllAccessLevelsResponse")]
         System.Collections.Generic.Dictionary<string, string> Setting_Users_GetAllAccessLevels(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_AddUser", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_AddUserResponse")]
-        string Setting_Users_AddUser(int userId, Updater.PersonalInfo userInfo);
+        string Setting_Users_AddUser(int userId, UtilityBase.PersonalInfo userInfo);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_DeleteUser", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_DeleteUserResponse")]
         void Setting_Users_DeleteUser(int userId, string userName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetUsers", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetUsersResponse")]
-        Updater.PersonalInfo[] Setting_Users_GetUsers(int userId);
+        UtilityBase.PersonalInfo[] Setting_Users_GetUsers(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetAllUsers", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetAllUsersResponse")]
         System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<int, string>> Setting_Users_GetAllUsers(int userId);
@@ -779,13 +779,13 @@ namespace Updater {
         int Setting_Users_GetProfileImage(int userId, string userName, int bufferSize);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetAccessLevels", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetAccessLevelsResponse")]
-        System.Collections.Generic.Dictionary<string, Updater.AccessCompany[]> Setting_Users_GetAccessLevels(int userId, string UserName);
+        System.Collections.Generic.Dictionary<string, UtilityBase.AccessCompany[]> Setting_Users_GetAccessLevels(int userId, string UserName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_EditPersonalInfo", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_EditPersonalInfoResponse")]
-        void Setting_Users_EditPersonalInfo(int userId, Updater.PersonalInfo parameter);
+        void Setting_Users_EditPersonalInfo(int userId, UtilityBase.PersonalInfo parameter);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_EditAccessLevels", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_EditAccessLevelsResponse")]
-        void Setting_Users_EditAccessLevels(int userId, string userName, System.Collections.Generic.Dictionary<string, Updater.AccessCompany[]> accessLevels);
+        void Setting_Users_EditAccessLevels(int userId, string userName, System.Collections.Generic.Dictionary<string, UtilityBase.AccessCompany[]> accessLevels);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_SetPostAccess", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_SetPostAccessResponse")]
         void Setting_Users_SetPostAccess(int userId, int postId, System.Collections.Generic.Dictionary<string, int> accessLevels);
@@ -794,7 +794,7 @@ namespace Updater {
         System.Collections.Generic.Dictionary<string, int> Setting_Users_GetPostAccess(int userId, int postId);
 
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetPostCompanyAccess", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetPostCompanyAccessResponse")]
-        System.Collections.Generic.Dictionary<string, Updater.AccessCompany[]> Setting_Users_GetPostCompanyAccess(int userId, int postId, int companyId);
+        System.Collections.Generic.Dictionary<string, UtilityBase.AccessCompany[]> Setting_Users_GetPostCompanyAccess(int userId, int postId, int companyId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_AddPost", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_AddPostResponse")]
         int Setting_Users_AddPost(int userId, string postName);
@@ -806,13 +806,13 @@ namespace Updater {
         void Setting_Users_DeletePost(int userId, int postId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetPosts", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetPostsResponse")]
-        Updater.IdName[] Setting_Users_GetPosts(int userId);
+        UtilityBase.IdName[] Setting_Users_GetPosts(int userId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_GetUser_Deadline", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_GetUser_DeadlineResponse")]
-        System.Collections.Generic.KeyValuePair<Updater.IdName, int>[] Setting_Users_GetUser_Deadline(int userId, int companyId, int unitId, string accessId);
+        System.Collections.Generic.KeyValuePair<UtilityBase.IdName, int>[] Setting_Users_GetUser_Deadline(int userId, int companyId, int unitId, string accessId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Users_SetUser_Deadline", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Users_SetUser_DeadlineResponse")]
-        void Setting_Users_SetUser_Deadline(int userId, int companyId, int unitId, string accessId, System.Collections.Generic.KeyValuePair<Updater.IdName, int>[] users_deadline);
+        void Setting_Users_SetUser_Deadline(int userId, int companyId, int unitId, string accessId, System.Collections.Generic.KeyValuePair<UtilityBase.IdName, int>[] users_deadline);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ILorrivioService/Setting_Department_AddCompany", ReplyAction="http://tempuri.org/ILorrivioService/Setting_Department_AddCompanyResponse")]
         int Setting_Department_AddCompany(int userId, string CompanyName);
