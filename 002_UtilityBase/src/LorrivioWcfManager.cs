@@ -75,6 +75,7 @@ namespace UtilityBase
                 if (UserId > 0)
                 {
                     SendToWan = true;
+                    Type = "Network";
                     this.UserId = UserId;
                     this.UserName = Username;
                     if (Type == "Network")
@@ -95,6 +96,7 @@ namespace UtilityBase
                     if (UserId > 0)
                     {
                         SendToLan = true;
+                        Type = "Web";
                         this.UserId = UserId;
                         this.UserName = Username;
                         if (Type == "Web")
