@@ -61,7 +61,6 @@ namespace GaugeKerKereControl
             // 10000 stays 9995.
             if (value + step <= maxvalue)
                 NUDTextBox.Text = Convert.ToString(value + step);
-            value += step;
 
             
         }
@@ -75,7 +74,6 @@ namespace GaugeKerKereControl
                 value=0;
             if (value - step >= minvalue)
               NUDTextBox.Text = Convert.ToString(value - step);
-            value -= step;
 
         }
 

@@ -125,10 +125,10 @@ namespace FormUtility
             CustomData data = new CustomData();
             // The calendar's label holds month/year text. Prefixing "01/" turns it into a
             // day/month/year form for the year and month helpers.
-            string StartMonth = "01/" + ((Label)StartMonthCalender.FindName("tbxMonthYear")).Content.ToString();
+            string StartMonth = "01/" + ((Label)StartMonthCalender.FindName("lblDate")).Content.ToString();
             data.StartYear = (short)utility.ShamsiGetYear(StartMonth);
             data.StartMonth = (short)utility.ShamsiGetMonth(StartMonth);
-            string EndMonth = "01/" + ((Label)EndMonthCalender.FindName("tbxMonthYear")).Content.ToString();
+            string EndMonth = "01/" + ((Label)EndMonthCalender.FindName("lblDate")).Content.ToString();
             data.EndYear = (short)utility.ShamsiGetYear(EndMonth);
             data.EndMonth = (short)utility.ShamsiGetMonth(EndMonth);
             if (MonthlyTafkik.IsChecked.Value) data.ShowType = 1;

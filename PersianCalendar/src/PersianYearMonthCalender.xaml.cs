@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
-namespace GaugeKerKereControl
+namespace PersianCalendar
 {
     public class MonthlyData
     {
@@ -125,7 +125,7 @@ namespace GaugeKerKereControl
             short value = (short)MonthViewerComboBox.SelectedIndex;
             if (value < 11)
                 MonthViewerComboBox.SelectedIndex = value + 1;
-            month = value;
+            month = (short)(MonthViewerComboBox.SelectedIndex + 1);
         }
 
         private void PrevMonthBtn_Click(object sender, RoutedEventArgs e)
@@ -133,7 +133,7 @@ namespace GaugeKerKereControl
             short value = (short)MonthViewerComboBox.SelectedIndex;
             if (value > 0)
                 MonthViewerComboBox.SelectedIndex = (value - 1);
-            month = value;
+            month = (short)(MonthViewerComboBox.SelectedIndex + 1);
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
