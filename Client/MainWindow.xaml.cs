@@ -81,6 +81,8 @@ namespace Client
             }
 #endif
 #if GOMROK_FORM
+            // The export (customs) form is read through the delivery access: DataEntryManager
+            // takes its units under AccessEnum.Company, an alias of EnterData_Delivery.
             if (Allowed(AccessEnum.EnterData_Delivery))
             {
                 GomrokForm form = new GomrokForm();
@@ -142,7 +144,7 @@ namespace Client
         /// </summary>
         void ShowScreen()
         {
-            if (filling || Tabs == null || Tabs.SelectedItem == null)
+            if (filling || Tabs.SelectedItem == null)
                 return;
             Screen screen = (Screen)((TabItem)Tabs.SelectedItem).Tag;
             int company = cmbCompany.SelectedValue == null ? 0 : (int)cmbCompany.SelectedValue;
