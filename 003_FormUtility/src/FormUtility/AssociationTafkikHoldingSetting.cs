@@ -6,46 +6,8 @@ namespace FormUtility {
     /// <summary>
     /// AssociationTafkikHoldingSetting
     /// </summary>
-    public class AssociationTafkikHoldingSetting : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public partial class AssociationTafkikHoldingSetting : System.Windows.Controls.UserControl {
         
-        #line 17 "..\..\AssociationTafkikHoldingSetting.xaml"
-        internal System.Windows.Controls.Grid grid1;
-        
-        #line default
-        #line hidden
-        
-        #line 18 "..\..\AssociationTafkikHoldingSetting.xaml"
-        internal System.Windows.Controls.Grid grid2;
-        
-        #line default
-        #line hidden
-        
-        #line 19 "..\..\AssociationTafkikHoldingSetting.xaml"
-        internal System.Windows.Controls.Grid grid3;
-        
-        #line default
-        #line hidden
-        
-        #line 20 "..\..\AssociationTafkikHoldingSetting.xaml"
-        internal System.Windows.Controls.Grid grid4;
-        
-        #line default
-        #line hidden
-        
-        #line 21 "..\..\AssociationTafkikHoldingSetting.xaml"
-        internal System.Windows.Controls.Button ChechAllBtn;
-        
-        #line default
-        #line hidden
-        
-        #line 22 "..\..\AssociationTafkikHoldingSetting.xaml"
-        internal System.Windows.Controls.Button UnChechAllBtn;
-        
-        #line default
-        #line hidden
-        
-        private bool _contentLoaded;
-
         /// <summary>
         /// AssociationTafkikHoldingSetting
         /// </summary>
@@ -330,60 +292,6 @@ namespace FormUtility {
                     selectItem.chSelect.IsChecked = false;
                 }
             }
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(StringResources.StringTable.GetString(17862), System.UriKind.Relative);
-            
-            #line 1 "..\..\AssociationTafkikHoldingSetting.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.Loaded += new System.Windows.RoutedEventHandler(this.UserControl1_Loaded);
-            return;
-            case 2:
-            this.grid1 = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 3:
-            this.grid2 = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 4:
-            this.grid3 = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 5:
-            this.grid4 = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 6:
-            this.ChechAllBtn = ((System.Windows.Controls.Button)(target));
-            this.ChechAllBtn.Click += new System.Windows.RoutedEventHandler(this.ChechAllBtn_Click);
-            return;
-            case 7:
-            this.UnChechAllBtn = ((System.Windows.Controls.Button)(target));
-            this.UnChechAllBtn.Click += new System.Windows.RoutedEventHandler(this.UnChechAllBtn_Click);
-            return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using UtilityBase;
 using CustomeControler;
-using CoreExcel;
 using GridReport;
 using MessageBox = CustomeControler.MessageBox;
 
@@ -832,7 +831,7 @@ namespace FormUtility
                         IsCompLoadig = false;
                         foreach (TreeViewItem child in item.Items)
                         {
-                            ((TreeViewCheckableItem)item.Header).chSelect.IsChecked = true;
+                            ((TreeViewCheckableItem)child.Header).chSelect.IsChecked = true;
                         }
                         IsCompLoadig = true;
                         break;

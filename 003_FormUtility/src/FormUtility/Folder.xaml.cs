@@ -4,8 +4,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 
 using System.Globalization;
-using UtilityBase.ReportCore;
-using UtilityBase.ClientCore;
 
 using UtilityBase;
 

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using UtilityBase.ReportCore;
-using UtilityBase.ClientCore;
 using System.Globalization;
 using UtilityBase;
 

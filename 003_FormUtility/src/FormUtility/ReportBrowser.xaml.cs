@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using UtilityBase.ReportCore;
-using UtilityBase.ClientCore;
 
 using UtilityBase;
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MU = PersianCalendar.PersianDateTime;
 using UtilityBase;
-using ERP_Model;
 namespace FormUtility
 {
     /// <summary>

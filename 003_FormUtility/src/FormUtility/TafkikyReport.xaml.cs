@@ -6,15 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using ExcellImporter;
 using UtilityBase;
 using PersianCalendar;
-using Utilitys;
 using CustomeControler;
 using System.Windows.Media.Animation;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Wpf;
-using UtilityPrivateProperty;
 
 namespace FormUtility
 {

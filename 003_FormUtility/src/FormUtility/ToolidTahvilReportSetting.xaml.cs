@@ -10,10 +10,7 @@ using PersianCalendar;
 
 using Stimulsoft.Report;
 
-using Stimulsoft.Report.Design;
 
-using Stimulsoft.Report.Engine;
-using Stimulsoft.Report.Print;
 
 using System;
 
@@ -39,7 +36,6 @@ using System.Windows.Input;
 
 
 
-using Utility;
 
 using UtilityBase;
 
@@ -60,7 +56,7 @@ namespace FormUtility
 
     {
 
-        private Utility.Utility Util;
+        private FormUtility.Utility Util;
 
         private LorrivioWcfManager ProxyManager;
 
@@ -77,7 +73,7 @@ namespace FormUtility
 
         {
 
-            Util = new Utility.Utility();
+            Util = new FormUtility.Utility();
 
             IsLoaded = true;
 

@@ -1,0 +1,44 @@
+// Stand-in for the ActiveX Office viewer (AxOfficeViewer.AxOfficeViewer, an AxHost wrapper of a
+// COM control; not shipped). Showing a workbook needs the host program, which is not rebuilt:
+// this Windows Forms control records the file it opens and whether it was closed.
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+
+namespace AxOfficeViewer
+{
+    public class AxOfficeViewer : Control, ISupportInitialize
+    {
+        /// <summary>File given to the last Open.</summary>
+        public string FileName { get; private set; }
+
+        /// <summary>True from Open until Close.</summary>
+        public bool IsOpen { get; private set; }
+
+        /// <summary>Saved state of the COM control; nothing here reads it.</summary>
+        public AxHost.State OcxState { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        public void Open(string fileName)
+        {
+            if (!File.Exists(fileName))
+            {
+                throw new FileNotFoundException(fileName);
+            }
+            FileName = fileName;
+            IsOpen = true;
+        }
+
+        public void Close()
+        {
+            IsOpen = false;
+        }
+    }
+}
