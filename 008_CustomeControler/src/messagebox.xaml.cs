@@ -35,8 +35,9 @@ namespace CustomeControler {
             InitializeComponent();
             lblTitle.Content= cout;
             // For the OK type only the single confirm button from the XAML is shown.
-            if (objMessageBoxType == MessageBoxType.YesNO)
+            if (objMessageBoxType == MessageBoxType.YesNO || objMessageBoxType == MessageBoxType.OKCancel)
             {
+                bool okCancel = objMessageBoxType == MessageBoxType.OKCancel;
                 // The Yes button fades from 0 to 1 over 600 ms, starting 800 ms after the
                 // animation begins, so it is fully visible about 1.4 s in.
                 DoubleAnimation viewADouble = new DoubleAnimation
@@ -46,10 +47,10 @@ namespace CustomeControler {
                     Duration = new Duration(TimeSpan.FromMilliseconds(600)),
                     BeginTime = TimeSpan.FromMilliseconds(800)
                 };
-                btnClose.Content = "خیر";
+                btnClose.Content = okCancel ? "انصراف" : "خیر";
                 // btnOK starts fully transparent so the fade-in animation can reveal it, and it
                 // copies btnClose's size and font so the two buttons match.
-                newButton("بله", 0, btnOK);  
+                newButton(okCancel ? "تایید" : "بله", 0, btnOK);  
                 btnOK.BeginAnimation(UIElement.OpacityProperty, viewADouble);
                 // btnOK sets no Grid.Column, so it lands in column 0 beside btnClose in column 1;
                 // its 8-unit right margin keeps a gap between them.
@@ -81,6 +82,26 @@ namespace CustomeControler {
     /// OK
     /// </summary>
             OK = 1,
+
+    /// <summary>
+    /// YesNo: the callers' spelling of YesNO
+    /// </summary>
+            YesNo = YesNO,
+
+    /// <summary>
+    /// OKCancel: like YesNO, with OK and Cancel buttons
+    /// </summary>
+            OKCancel = 2,
+
+    /// <summary>
+    /// ConfirmationWithOkCancel: the same OK/Cancel confirmation
+    /// </summary>
+            ConfirmationWithOkCancel = OKCancel,
+
+    /// <summary>
+    /// Alert: a warning that asks for OK or Cancel (its callers' text names both buttons)
+    /// </summary>
+            Alert = OKCancel,
         }
     }
 }
