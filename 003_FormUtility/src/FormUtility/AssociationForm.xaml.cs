@@ -572,7 +572,7 @@ namespace FormUtility
 
             ((TextBox)sender).Background = bg[rowIndex];//Return Background Color RowColor
 
-            ((TextBox)sender).Text = LorrivioWcfManager.SelectString32(((TextBox)sender).Text);
+            ((TextBox)sender).Text = Utility.Seprate(((TextBox)sender).Text);
         }
 
         /// <summary>
@@ -647,7 +647,7 @@ namespace FormUtility
                 else
                     Data[rowCounts, colIndex].Text = total_number.ToString("#,##0.00");
                 Data[rowCounts, colIndex].Background = Brushes.Khaki;
-                Data[rowCounts, colIndex].Text = LorrivioWcfManager.SelectString32(Data[rowCounts, colIndex].Text);
+                Data[rowCounts, colIndex].Text = Utility.Seprate(Data[rowCounts, colIndex].Text);
             }
 
 
@@ -704,7 +704,7 @@ namespace FormUtility
                                         break;
 
                                 }
-                                Data[Indexer, j].Text = LorrivioWcfManager.SelectString32(Data[Indexer, j].Text);
+                                Data[Indexer, j].Text = Utility.Seprate(Data[Indexer, j].Text);
                             }
                         }
                         
@@ -741,7 +741,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 0].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 0].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;
@@ -763,7 +763,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 1].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 1].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;
@@ -784,7 +784,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 2].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 2].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;
@@ -805,7 +805,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 3].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 3].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;
@@ -826,7 +826,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 4].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 4].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;
@@ -847,7 +847,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 5].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 5].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;
@@ -868,7 +868,7 @@ namespace FormUtility
             {
                 if (i < ClipBoardData.Length)
                     if (ClipBoardData[i] != null)
-                        Data[i, 6].Text = LorrivioWcfManager.SelectString32(ClipBoardData[i]);
+                        Data[i, 6].Text = Utility.Seprate(ClipBoardData[i]);
             }
 
             AcceptBtn.IsEnabled = true;

@@ -837,7 +837,7 @@ namespace FormUtility
                 else
                   Data[l2, col].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, col].Text = separation(Data[l2, col].Text);
+                Data[l2, col].Text = Utility.Seprate(Data[l2, col].Text);
 
                 // END Sum
                 // Write Sumi 
@@ -855,7 +855,7 @@ namespace FormUtility
                 else
                   Data[l2, columns - 3].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, columns - 3].Text = separation(Data[l2, columns - 3].Text);
+                Data[l2, columns - 3].Text = Utility.Seprate(Data[l2, columns - 3].Text);
               }
               else
               {
@@ -871,7 +871,7 @@ namespace FormUtility
                 else
                   Data[l2, col].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, col].Text = separation(Data[l2, col].Text);
+                Data[l2, col].Text = Utility.Seprate(Data[l2, col].Text);
 
                 // END Sum
                 // Write Sumi 
@@ -887,7 +887,7 @@ namespace FormUtility
                 else
                   Data[l2, columns - 3].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, columns - 3].Text = separation(Data[l2, columns - 3].Text);
+                Data[l2, columns - 3].Text = Utility.Seprate(Data[l2, columns - 3].Text);
               }
               break;
             }
@@ -915,7 +915,7 @@ namespace FormUtility
                 else
                   Data[l2, col].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, col].Text = separation(Data[l2, col].Text);
+                Data[l2, col].Text = Utility.Seprate(Data[l2, col].Text);
 
                 // END Sum
                 // Write Sumi 
@@ -931,7 +931,7 @@ namespace FormUtility
                 else
                   Data[l2, columns - 3].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, columns - 3].Text = separation(Data[l2, columns - 3].Text);
+                Data[l2, columns - 3].Text = Utility.Seprate(Data[l2, columns - 3].Text);
               }
               else
               {
@@ -947,7 +947,7 @@ namespace FormUtility
                   Data[l2, col].Text = _columnSpan.ToString("0.0");
                 else
                   Data[l2, col].Text = _columnSpan.ToString("0.00");
-                Data[l2, col].Text = separation(Data[l2, col].Text);
+                Data[l2, col].Text = Utility.Seprate(Data[l2, col].Text);
 
                 // END Sum
                 // Write Sumi 
@@ -963,7 +963,7 @@ namespace FormUtility
                 else
                   Data[l2, columns - 3].Text = _columnSpan.ToString("0.00");
 
-                Data[l2, columns - 3].Text = separation(Data[l2, columns - 3].Text);
+                Data[l2, columns - 3].Text = Utility.Seprate(Data[l2, columns - 3].Text);
               }
               break;
             }
@@ -983,7 +983,7 @@ namespace FormUtility
           Data[row, columns - 3].Text = _columnSpan.ToString("0.0");
         else
           Data[row, columns - 3].Text = _columnSpan.ToString("0.00");
-        Data[row, columns - 3].Text = separation(Data[row, columns - 3].Text);
+        Data[row, columns - 3].Text = Utility.Seprate(Data[row, columns - 3].Text);
 
         Data[row, columns - 3].Background = Brushes.Khaki;
         // Fill Colum - 1 With [Quantity * Amount]
@@ -995,7 +995,7 @@ namespace FormUtility
         else
           Data[row, columns - 1].Text = _columnSpan.ToString("0.00");
 
-        Data[row, columns - 1].Text = separation(Data[row, columns - 1].Text);
+        Data[row, columns - 1].Text = Utility.Seprate(Data[row, columns - 1].Text);
       }
     }
     //--------------------------
@@ -1018,7 +1018,7 @@ namespace FormUtility
           Data[rows, col].Text = _columnSpan.ToString("0.0");
         else
           Data[rows, col].Text = _columnSpan.ToString("0.00");
-        Data[rows, col].Text = separation(Data[rows, col].Text);
+        Data[rows, col].Text = Utility.Seprate(Data[rows, col].Text);
 
         Data[rows, col].Background = Brushes.Khaki;
       }
@@ -1479,7 +1479,7 @@ namespace FormUtility
           // [Amount * Quantity]
           Calc_Column(i, col - 1);
         }
-        ((TextBox)sender).Text = separation(((TextBox)sender).Text);
+        ((TextBox)sender).Text = Utility.Seprate(((TextBox)sender).Text);
       }
       catch
       {
@@ -1835,7 +1835,7 @@ namespace FormUtility
                           Data[countRow, CurrentUnitIndex].Text = k.Value.ToString("0.0");
                         else
                           Data[countRow, CurrentUnitIndex].Text = k.Value.ToString("0.00");
-                        Data[countRow, CurrentUnitIndex].Text = separation(Data[countRow, CurrentUnitIndex].Text);
+                        Data[countRow, CurrentUnitIndex].Text = Utility.Seprate(Data[countRow, CurrentUnitIndex].Text);
                         // The price stored in the key overwrites the row's price cell. The last
                         // matching unit wins.
                         Data[countRow, MainC - 2].Text = Q[10];

@@ -378,10 +378,10 @@ namespace FormUtility {
                             // not counted as a material.
                             for (int r = start; r < totalRow; r++)
                                 if (k == 0 || !LastPacketTypes.Contains(r)) sum += double.Parse(Data[r, column].Text);
-                            Data[totalRow, column].Text = AddCommasToNumbers(FormatNumber(sum));
+                            Data[totalRow, column].Text = Utility.Seprate(FormatNumber(sum));
                             sum = 0;
                             for (int c = 0; c < Columns - 2; c++) sum += double.Parse(Data[totalRow, c].Text);
-                            Data[totalRow, Columns - 1].Text = AddCommasToNumbers(FormatNumber(sum));
+                            Data[totalRow, Columns - 1].Text = Utility.Seprate(FormatNumber(sum));
                             break;
                         }
                     }
@@ -394,17 +394,17 @@ namespace FormUtility {
                             int start = k == 0 ? 0 : LastPacketTypes[k - 1] + 1;
                             for (int r = start; r < totalRow; r++)
                                 if (SecondPacketTypes.Contains(r)) sum += double.Parse(Data[r, column].Text);
-                            Data[totalRow, column].Text = AddCommasToNumbers(FormatNumber(sum));
+                            Data[totalRow, column].Text = Utility.Seprate(FormatNumber(sum));
                             sum = 0;
                             for (int c = 0; c < Columns - 2; c++) sum += double.Parse(Data[totalRow, c].Text);
-                            Data[totalRow, Columns - 1].Text = AddCommasToNumbers(FormatNumber(sum));
+                            Data[totalRow, Columns - 1].Text = Utility.Seprate(FormatNumber(sum));
                             break;
                         }
                     }
                 }
                 // Example: quantity 3 and unit price 2.5 give Amount "7.5".
                 sum = double.Parse(Data[row, Columns - 2].Text) * double.Parse(Data[row, Columns - 3].Text);
-                Data[row, Columns - 1].Text = AddCommasToNumbers(FormatNumber(sum));
+                Data[row, Columns - 1].Text = Utility.Seprate(FormatNumber(sum));
             }
         }
 
@@ -595,7 +595,7 @@ namespace FormUtility {
                 int column = int.Parse(parts[1]);
                 CalculateHeadRow(row, column);
                 foreach (int totalRow in SecondPacketTypes) CalculateHeadRow(totalRow, Columns - 1);
-                box.Text = AddCommasToNumbers(box.Text);
+                box.Text = Utility.Seprate(box.Text);
             } catch {
                 box.Text = OldValue.ToString();
             }
@@ -808,7 +808,7 @@ namespace FormUtility {
                                     if (Data[r, column] != null) {
                                         if (Row.Value == (int)Row.Value) Data[r, column].Text = Row.Value.ToString("#,0"); else
                                         if ((10 * Row.Value) == (int)(10 * Row.Value)) Data[r, column].Text = Row.Value.ToString("#,0.#"); else Data[r, column].Text = Row.Value.ToString("#,0.##");
-                                        Data[r, column].Text = AddCommasToNumbers(Data[r, column].Text);
+                                        Data[r, column].Text = Utility.Seprate(Data[r, column].Text);
                                         Data[r, Columns - 2].Text = Codes[10];
                                         CalculateHeadRow(r, column);
                                         break;

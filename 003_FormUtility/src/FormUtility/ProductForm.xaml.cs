@@ -353,7 +353,7 @@ using System.IO;
                                 {
 
                                     tf.Text = vals[i].Value.ToString(@"00\.##");
-                                    tf.Text = ChangeText(tf.Text);
+                                    tf.Text = Utility.Seprate(tf.Text);
                                 }
                                 else
                                 {
@@ -364,7 +364,7 @@ using System.IO;
                                     else
                                         tf.Text = vals[i].Value.ToString(@"####\.##");
 
-                                    tf.Text = ChangeText(tf.Text);
+                                    tf.Text = Utility.Seprate(tf.Text);
                                 }
                             }
                         }
@@ -1738,7 +1738,7 @@ using System.IO;
                 }
                 else
                 {
-                    (sender as TextBox).Text = ChangeText((sender as TextBox).Text);
+                    (sender as TextBox).Text = Utility.Seprate((sender as TextBox).Text);
                 }
 
 
@@ -1815,7 +1815,7 @@ using System.IO;
                     else
                         tf[row, machineType_xsdList.Count].Text = res.ToString(@"####\.##");
 
-                    tf[row, machineType_xsdList.Count].Text = ChangeText(tf[row, machineType_xsdList.Count].Text);
+                    tf[row, machineType_xsdList.Count].Text = Utility.Seprate(tf[row, machineType_xsdList.Count].Text);
                 }
             }
         }
@@ -1839,7 +1839,7 @@ using System.IO;
                 else
                     tf[person_xsdList.Count + 2, cl].Text = res.ToString(@"####\.##");
 
-                tf[person_xsdList.Count + 2, cl].Text = ChangeText(tf[person_xsdList.Count + 2, cl].Text);
+                tf[person_xsdList.Count + 2, cl].Text = Utility.Seprate(tf[person_xsdList.Count + 2, cl].Text);
                 SetTuruPersonal(person_xsdList.Count + 2);
             }
             if (UsedElect_xsdList.Count > 0)
@@ -1865,7 +1865,7 @@ using System.IO;
                     else
                         tf[row, cl].Text = res.ToString(@"####\.##");
 
-                    tf[row, cl].Text = ChangeText(tf[row, cl].Text);
+                    tf[row, cl].Text = Utility.Seprate(tf[row, cl].Text);
                 }
                 else
                     tf[row, cl].Text = "---";
@@ -1904,7 +1904,7 @@ using System.IO;
                     else
                         tf[row, cl].Text = res.ToString(@"####\.##");
 
-                    tf[row, cl].Text = ChangeText(tf[row, cl].Text);
+                    tf[row, cl].Text = Utility.Seprate(tf[row, cl].Text);
                 }
                 else
                     tf[row, cl].Text = "---";

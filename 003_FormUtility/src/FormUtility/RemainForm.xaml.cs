@@ -301,7 +301,7 @@ namespace FormUtility
                     Data[row, _ColumnCount].Text = sum.ToString("N1");
                 else
                     Data[row, _ColumnCount].Text = sum.ToString("N2");
-                Data[row, _ColumnCount].Text = ToPersianNumbers(Data[row, _ColumnCount].Text);
+                Data[row, _ColumnCount].Text = Utility.Seprate(Data[row, _ColumnCount].Text);
                 Data[row, _ColumnCount].Background = Brushes.Khaki;
             }
         }
@@ -330,7 +330,7 @@ namespace FormUtility
                     Data[_RowCount, column].Text = sum.ToString("N1");
                 else
                     Data[_RowCount, column].Text = sum.ToString("N2");
-                Data[_RowCount, column].Text = ToPersianNumbers(Data[_RowCount, column].Text);
+                Data[_RowCount, column].Text = Utility.Seprate(Data[_RowCount, column].Text);
                 Data[_RowCount, column].Background = Brushes.Khaki;
             }
         }
@@ -719,7 +719,7 @@ namespace FormUtility
                 int rows = RowCount - StartDataRows;
                 AutoCheckTaghsimRows(rows - 1);
 
-                ((TextBox)sender).Text = ToPersianNumbers(((TextBox)sender).Text);
+                ((TextBox)sender).Text = Utility.Seprate(((TextBox)sender).Text);
             }
             catch
             {
@@ -965,7 +965,7 @@ namespace FormUtility
                         if (Data[j, i] != null)
                         {
                             Data[j, i].Text = entry.Value.ToString();
-                            Data[j, i].Text = ToPersianNumbers(Data[j, i].Text);
+                            Data[j, i].Text = Utility.Seprate(Data[j, i].Text);
                         }
                     }
                 }

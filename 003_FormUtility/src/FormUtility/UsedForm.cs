@@ -176,7 +176,7 @@ namespace FormUtility
                 {
                     Data[Row, maxCol].Text = total.ToString("F2");
                 }
-                Data[Row, maxCol].Text = Seprate(Data[Row, maxCol].Text);
+                Data[Row, maxCol].Text = Utility.Seprate(Data[Row, maxCol].Text);
                 Data[Row, maxCol].Background = Brushes.Khaki;
             }
         }
@@ -208,7 +208,7 @@ namespace FormUtility
                 {
                     Data[maxRow, Column].Text = total.ToString("F2");
                 }
-                Data[maxRow, Column].Text = Seprate(Data[maxRow, Column].Text);
+                Data[maxRow, Column].Text = Utility.Seprate(Data[maxRow, Column].Text);
                 Data[maxRow, Column].Background = Brushes.Khaki;
             }
         }
@@ -668,7 +668,7 @@ namespace FormUtility
                 // The bottom total row is refreshed too, so the grand total in the corner stays
                 // current.
                 UpdateMatRow(maxRow);
-                ((TextBox)sender).Text = Seprate(((TextBox)sender).Text);
+                ((TextBox)sender).Text = Utility.Seprate(((TextBox)sender).Text);
             }
             catch
             {
@@ -1123,7 +1123,7 @@ namespace FormUtility
                     if (Data[row, u] != null)
                     {
                         Data[row, u].Text = d.UnitMaterials[key].ToString();
-                        Data[row, u].Text = Seprate(Data[row, u].Text);
+                        Data[row, u].Text = Utility.Seprate(Data[row, u].Text);
                     }
                 }
             }

@@ -36,7 +36,7 @@ namespace FormUtility
 			string[] strMonthName = new string[12]{"فروردين","ارديبهشت","خرداد","تير","مرداد","شهريور","مهر","آبان",
 			"آذر","دي","بهمن","اسفند"};
 
-			System.Globalization.PersianCalendar pc = new PersianCalendar();
+			System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar();
 			int intMonthOfYear = pc.GetMonth(dt);
 			return strMonthName[intMonthOfYear - 1];
 		}
@@ -51,7 +51,7 @@ namespace FormUtility
 		
 		 public string ShamsiGetDayName(DateTime dt)
 		 {
-			System.Globalization.PersianCalendar pc = new PersianCalendar();
+			System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar();
             DayOfWeek intDayOfWeek = pc.GetDayOfWeek(dt);
 			return GetPersianDay(intDayOfWeek);
 			
@@ -95,7 +95,7 @@ namespace FormUtility
 
 		 public string ShamsiGetMonthYear(string Shamsi)
 		 {
-			 System.Globalization.PersianCalendar pc = new PersianCalendar();
+			 System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar();
 
             Shamsi = Shamsi.Trim();
 
@@ -108,7 +108,7 @@ namespace FormUtility
 		
 		public int ShamsiGetYear(string Shamsi)
 		{
-			System.Globalization.PersianCalendar pc = new PersianCalendar();
+			System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar();
             Shamsi = Shamsi.Trim();
             string[] date = Shamsi.Split('/');
             int sal = int.Parse(date[2]);
@@ -117,7 +117,7 @@ namespace FormUtility
 		
 		public int ShamsiGetMonth(string Shamsi)
 		{
-			System.Globalization.PersianCalendar pc = new PersianCalendar();
+			System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar();
             Shamsi = Shamsi.Trim();
             string[] date = Shamsi.Split('/');
             int month = int.Parse(date[1]);
@@ -125,7 +125,7 @@ namespace FormUtility
 		}
 	 	public int ShamsiGetDay(string Shamsi)
 		{
-			System.Globalization.PersianCalendar pc = new PersianCalendar();
+			System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar();
             Shamsi = Shamsi.Trim();
             string[] date = Shamsi.Split('/');
             int day = int.Parse(date[0]);
@@ -185,6 +185,29 @@ namespace FormUtility
 
 
 		#endregion
+
+        #region Number
+        /// <summary>
+        /// Puts thousands separators into a number typed or computed as text, e.g. "1234567.5"
+        /// gives "1,234,567.5". Separators already in the text are dropped first, as the forms'
+        /// GotFocus handlers do, so it can be applied again. Text that is not a plain number
+        /// comes back as it was.
+        /// </summary>
+        public static string Seprate(string Text)
+        {
+            string plain = Text.Replace(",", "").Trim();
+            int dot = plain.IndexOf('.');
+            string whole = dot < 0 ? plain : plain.Substring(0, dot);
+            string fraction = dot < 0 ? "" : plain.Substring(dot);
+            string sign = whole.StartsWith("-") ? "-" : "";
+            whole = whole.Substring(sign.Length);
+            if (whole.Length == 0 || !whole.All(char.IsDigit) || !fraction.Skip(1).All(char.IsDigit))
+                return Text;
+            for (int i = whole.Length - 3; i > 0; i -= 3)
+                whole = whole.Insert(i, ",");
+            return sign + whole + fraction;
+        }
+        #endregion
 	  public TreeViewItem GetParentOfNode(TreeViewItem RootItem, TreeViewItem Item)
         {
             // Parent lookup relies on a naming scheme where each child's Name is its parent's Name
