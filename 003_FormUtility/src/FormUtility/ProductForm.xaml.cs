@@ -25,7 +25,7 @@ using System.IO;
             public string Name;
         } 
 
-        private PersianCalendar persianCalendar;
+        private System.Globalization.PersianCalendar persianCalendar;
         private DataEntryManager m_mng;
         private Dictionary<int, ProductionFormInfo> proSetSecereteList;
         private List<IdName> person_xsdList;
@@ -73,7 +73,7 @@ using System.IO;
             {
                 for (int j = 0; j < MaxColCount - 2; j++)
                 {
-                    tf[i, j].Text = new PersianCalendar().GetDayOfMonth(CurrentTime).ToString();
+                    tf[i, j].Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString();
                 }
             }
         }
@@ -1140,7 +1140,7 @@ using System.IO;
                         tf[i, j].Background = Brushes.White;
                     headOfTotalBackGround[i] = Brushes.LightGoldenrodYellow;
                     headOfDateBackGround[i] = tf[i, j].Background;
-                    tf[i, j].Text = new PersianCalendar().GetDayOfMonth(CurrentTime).ToString() ;
+                    tf[i, j].Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString() ;
                     tf[i, j].Tag = i + ";" + j;
                     tf[i, j].LostFocus += new RoutedEventHandler(TextBox_LostFocus);
                     tf[i, j].GotFocus += new RoutedEventHandler(TextBox_GotFocus);
@@ -1162,7 +1162,7 @@ using System.IO;
                 tf[i, j].Margin = new Thickness(1);
                 tf[i, j].Background = Brushes.Khaki as SolidColorBrush;
                 headOfTotalBackGround[i] = Brushes.LightGoldenrodYellow;
-                tf[i, j].Text = new PersianCalendar().GetDayOfMonth(CurrentTime).ToString()  + "";
+                tf[i, j].Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString()  + "";
                 tf[i, j].IsReadOnly = true;
                 tf[i, j].Focusable = false;
                 tf[i, j].Tag = i + ";" + j;
@@ -1696,7 +1696,7 @@ using System.IO;
         void TextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             if ((sender as TextBox).Text == "")
-                (sender as TextBox).Text = new PersianCalendar().GetDayOfMonth(CurrentTime).ToString()+"" ;
+                (sender as TextBox).Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString()+"" ;
             try
             {
                 TextBox txt = sender as TextBox;
@@ -1927,7 +1927,7 @@ using System.IO;
                 org = org.Remove(org.IndexOf(','), 1);
             (sender as TextBox).Text = org;
             tempPtStr = oldptTempStr;
-            if ((sender as TextBox).Text == new PersianCalendar().GetDayOfMonth(CurrentTime).ToString() + "")
+            if ((sender as TextBox).Text == new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString() + "")
                 (sender as TextBox).Text = "";
             newGotFocusBackGroundcolor = (sender as TextBox).Background;
         }

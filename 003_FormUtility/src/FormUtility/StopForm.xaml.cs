@@ -269,37 +269,37 @@ namespace FormUtility
 
         private void DeleteLabel_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            // Walks up four parents from the clicked label to its ReasonControl, so this cast
-            // depends on the label sitting exactly inside Grid, Grid, Border in that control's
-            // layout; any change there throws InvalidCastException.
-            var reasonControl = (ReasonControl)((Border)((Grid)((Grid)((Label)sender).Parent).Parent).Parent).Parent;
+            // Walks up from the clicked label to its ReasonControl, so this cast depends on the
+            // label sitting inside StackPanel, StackPanel in that control's layout; any change
+            // there throws InvalidCastException.
+            var reasonControl = (ReasonControl)((StackPanel)((StackPanel)((Label)sender).Parent).Parent).Parent;
             // Unsaved rows (id -1) have nothing on the server, so they are only removed from the
             // panel.
-            if (reasonControl.ev.EventInfo_Id != -1)
+            if (reasonControl.CurrentEvent.EventInfo_Id != -1)
             {
-                Client.Department_DeleteEventData(Wcf.UserId, reasonControl.ev.EventInfo_Id);
+                Client.Department_DeleteEventData(Wcf.UserId, reasonControl.CurrentEvent.EventInfo_Id);
             }
             StkReasons.Children.Remove(reasonControl);
         }
 
         private void SaveLabel_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            // Same four-level parent walk as the delete handler; the control's visual nesting must
-            // stay Grid, Grid, Border for this cast to succeed.
-            var reasonControl = (ReasonControl)((Border)((Grid)((Grid)((Label)sender).Parent).Parent).Parent).Parent;
+            // Same parent walk as the delete handler; the control's nesting must stay StackPanel,
+            // StackPanel for this cast to succeed.
+            var reasonControl = (ReasonControl)((StackPanel)((StackPanel)((Label)sender).Parent).Parent).Parent;
             // An EventInfo_Id of -1 marks a row that exists only on screen; the id returned by the
             // service is stored back so a second save updates instead of inserting again.
-            if (reasonControl.ev.EventInfo_Id == -1)
+            if (reasonControl.CurrentEvent.EventInfo_Id == -1)
             {
                 reasonControl.UpdateDesc();
-                var ret = Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.ev);
-                reasonControl.ev.EventInfo_Id = ret;
+                var ret = Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.CurrentEvent);
+                reasonControl.CurrentEvent.EventInfo_Id = ret;
                 MessageBox.Show("رویداد با موفقیت ذخیره شد.");
             }
             else
             {
                 reasonControl.UpdateDesc();
-                Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.ev);
+                Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.CurrentEvent);
                 MessageBox.Show("اطلاعات رویداد با موفقیت به روز رسانی شد.");
             }
         }

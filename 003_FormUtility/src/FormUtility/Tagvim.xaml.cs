@@ -17,7 +17,7 @@ namespace FormUtility
         /// Declared but not used by any of the methods here.
         /// </summary>
         int[,] DayArrayMat;
-       PersianCalendar pc = new PersianCalendar() ;
+       System.Globalization.PersianCalendar pc = new System.Globalization.PersianCalendar() ;
         string[] Month;
         string[] DayName;
        public string CurrentDay;

@@ -881,14 +881,14 @@ namespace FormUtility
                     {
                         TransferdItem ti = (TransferdItem)el;
 
-                        string Val = ((TextBox)ti.FindName("TransferdValue")).Text;
+                        string Val = ((TextBox)ti.FindName("ValueBox")).Text;
                         if (double.Parse(Val) > 0)
                         {
                             string SourceCompanyName = "";
                             string companyName = "";
                             string key = "com";
                             ComboBoxItem item = new ComboBoxItem();
-                            item = (ComboBoxItem)((ComboBox)ti.FindName("TransferdSourceKind")).SelectedItem;
+                            item = (ComboBoxItem)((ComboBox)ti.FindName("SourceUnitComboBox")).SelectedItem;
                             if (item == null)
                             {
                                 MessageBox x1 = new MessageBox("لطفا نوع منبع رهاسازی را مشخص نمائید ! رهاسازی انجام نشد");
@@ -900,7 +900,7 @@ namespace FormUtility
                             // transferred company tag and kind tag, comma-separated, e.g.
                             // "com1,2,7,3".
                             key = key + item.Tag.ToString() + ",";
-                            int SelectedCompany = ((ComboBox)ti.FindName("TransferdSourceCompany")).SelectedIndex;
+                            int SelectedCompany = ((ComboBox)ti.FindName("KindCombobox")).SelectedIndex;
                             if (SelectedCompany < 0)
                             {
                                 MessageBox x1 = new MessageBox("لطفا نام شرکت رهاسازی را مشخص نمائید ! رهاسازی انجام نشد");
@@ -908,7 +908,7 @@ namespace FormUtility
                                 return;
                             }
                             key = key + SelectedCompany.ToString() + ",";
-                            item = (ComboBoxItem)((ComboBox)ti.FindName("TransferdTransferdCompany")).SelectedItem;
+                            item = (ComboBoxItem)((ComboBox)ti.FindName("CompanyComboBox")).SelectedItem;
                             if (item != null)
                                 SourceCompanyName = item.Content.ToString();
                             if (item == null)
@@ -918,10 +918,10 @@ namespace FormUtility
                                 return;
                             }
                             key = key + item.Tag.ToString() + ",";
-                            item = (ComboBoxItem)((ComboBox)ti.FindName("TransferdTransferdKind")).SelectedItem;
+                            item = (ComboBoxItem)((ComboBox)ti.FindName("UnitComboBox")).SelectedItem;
                             if (item == null)
                             {
-                                if (((ComboBox)ti.FindName("TransferdTransferdKind")).SelectedIndex == 0)
+                                if (((ComboBox)ti.FindName("UnitComboBox")).SelectedIndex == 0)
                                 {
                                     MessageBox x1 = new MessageBox("لطفا محل دریافت رهاسازی را مشخص نمائید ! رهاسازی انجام نشد");
                                     x1.Show();
@@ -980,14 +980,14 @@ namespace FormUtility
                     if (el is RecievedItem)
                     {
                         RecievedItem ri = (RecievedItem)el;
-                        string Val = ((TextBox)ri.FindName("ReceivedValue")).Text;
+                        string Val = ((TextBox)ri.FindName("ValueBox")).Text;
                         if (double.Parse(Val) > 0)
                         {
                             string SourceCompanyName = "";
                             string companyName = "";
                             string key = "com";
                             ComboBoxItem item = new ComboBoxItem();
-                            item = (ComboBoxItem)((ComboBox)ri.FindName("DateRecivedSourceKind")).SelectedItem;
+                            item = (ComboBoxItem)((ComboBox)ri.FindName("DestUnitComboBox")).SelectedItem;
                             if (item == null)
                             {
                                 MessageBox x1 = new MessageBox("لطفا نوع تحویل دهنده را مشخص نمائید ! رهاسازی انجام نشد");
@@ -996,7 +996,7 @@ namespace FormUtility
                             }
                             key = key + item.Tag.ToString() + ",";
                             string dest_type_tag = item.Tag.ToString();
-                            int SelectedCompany = ((ComboBox)ri.FindName("DateRecivedSourceDate")).SelectedIndex;
+                            int SelectedCompany = ((ComboBox)ri.FindName("KindCombobox")).SelectedIndex;
                             if (SelectedCompany < 0)
                             {
                                 MessageBox x1 = new MessageBox("لطفا نام شرکت تحویل دهنده را مشخص نمائید ! رهاسازی انجام نشد");
@@ -1004,7 +1004,7 @@ namespace FormUtility
                                 return;
                             }
                             key = key + SelectedCompany.ToString() + ",";
-                            item = (ComboBoxItem)((ComboBox)ri.FindName("DateRecivedDateRecivedCompany")).SelectedItem;
+                            item = (ComboBoxItem)((ComboBox)ri.FindName("CompanyComboBox")).SelectedItem;
                             if (item != null)
                                 SourceCompanyName = item.Content.ToString();
                             if (item == null)
@@ -1014,10 +1014,10 @@ namespace FormUtility
                                 return;
                             }
                             key = key + item.Tag.ToString() + ",";
-                            item = (ComboBoxItem)((ComboBox)ri.FindName("DateRecivedDateRecivedKind")).SelectedItem;
+                            item = (ComboBoxItem)((ComboBox)ri.FindName("UnitComboBox")).SelectedItem;
                             if (item == null)
                             {
-                                if (((ComboBox)ri.FindName("DateRecivedDateRecivedKind")).SelectedIndex == 0)
+                                if (((ComboBox)ri.FindName("UnitComboBox")).SelectedIndex == 0)
                                 {
                                     MessageBox x1 = new MessageBox("لطفا محل دریافت را مشخص نمائید ! رهاسازی انجام نشد");
                                     x1.Show();
@@ -1176,14 +1176,14 @@ namespace FormUtility
                     RecievedItem rec = new RecievedItem(info.Koll, m.WcfManager.MyUnitsOfCompany[UtilityBase.AccessEnum.MaterialDetail][FormCompId]);
                     rec.SetCombos(r1.SourceType, r1.SourceCompany, r1.SourceUnit, r1.DestUnit);
                     rec.SetValue(r1.Value);
-                    Label NOT = (Label)rec.FindName("TrashRecieved");
+                    Label NOT = (Label)rec.FindName("DeleteItems");
                     NOT.Tag = rec;
                     NOT.MouseLeftButtonUp += new MouseButtonEventHandler(TrashRecieved_MouseLeftButtonUp);
-                    ((ComboBox)rec.FindName("DateRecivedSourceKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((ComboBox)rec.FindName("DateRecivedSourceDate")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((ComboBox)rec.FindName("DateRecivedDateRecivedCompany")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((ComboBox)rec.FindName("DateRecivedDateRecivedKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((TextBox)rec.FindName("ReceivedValue")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
+                    ((ComboBox)rec.FindName("DestUnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((ComboBox)rec.FindName("KindCombobox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((ComboBox)rec.FindName("CompanyComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((ComboBox)rec.FindName("UnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((TextBox)rec.FindName("ValueBox")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
                     RecivedItemsPanel.Children.Add(rec);
                 }
             }
@@ -1194,14 +1194,14 @@ namespace FormUtility
                     TransferdItem rec = new TransferdItem(info.Koll, m.WcfManager.MyUnitsOfCompany[UtilityBase.AccessEnum.MaterialDetail][FormCompId]);
                     rec.SetCombos(r1.SourceUnit, r1.DestType, r1.DestCompany, r1.DestUnit);
                     rec.SetValue(r1.Value);
-                    Label NOT = (Label)rec.FindName("TrashTrns");
+                    Label NOT = (Label)rec.FindName("DeleteItems");
                     NOT.Tag = rec;
                     NOT.MouseLeftButtonUp += new MouseButtonEventHandler(Trash_MouseLeftButtonUp);
-                    ((ComboBox)rec.FindName("TransferdSourceKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((ComboBox)rec.FindName("TransferdSourceCompany")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((ComboBox)rec.FindName("TransferdTransferdCompany")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((ComboBox)rec.FindName("TransferdTransferdKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-                    ((TextBox)rec.FindName("TransferdValue")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
+                    ((ComboBox)rec.FindName("SourceUnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((ComboBox)rec.FindName("KindCombobox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((ComboBox)rec.FindName("CompanyComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((ComboBox)rec.FindName("UnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+                    ((TextBox)rec.FindName("ValueBox")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
                     TransferdItemsPanel.Children.Add(rec);
                 }
             }
@@ -1220,14 +1220,14 @@ namespace FormUtility
         private void Recieved_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             RecievedItem rec = new RecievedItem(info.Koll, SelectedCompanyMaterials);
-            Label NOT = (Label)rec.FindName("TrashRecieved");
+            Label NOT = (Label)rec.FindName("DeleteItems");
             NOT.Tag = rec;
             NOT.MouseLeftButtonUp += new MouseButtonEventHandler(TrashRecieved_MouseLeftButtonUp);
-            ((ComboBox)rec.FindName("DateRecivedSourceKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((ComboBox)rec.FindName("DateRecivedSourceDate")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((ComboBox)rec.FindName("DateRecivedDateRecivedCompany")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((ComboBox)rec.FindName("DateRecivedDateRecivedKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((TextBox)rec.FindName("ReceivedValue")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
+            ((ComboBox)rec.FindName("DestUnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((ComboBox)rec.FindName("KindCombobox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((ComboBox)rec.FindName("CompanyComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((ComboBox)rec.FindName("UnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((TextBox)rec.FindName("ValueBox")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
             RecivedItemsPanel.Children.Add(rec);
         }
         RecievedItem DeletedRecieved;
@@ -1303,14 +1303,14 @@ namespace FormUtility
         private void Transferd_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             TransferdItem rec = new TransferdItem(info.Koll, SelectedCompanyMaterials);
-            Label NOT = (Label)rec.FindName("TrashTrns");
+            Label NOT = (Label)rec.FindName("DeleteItems");
             NOT.Tag = rec;
             NOT.MouseLeftButtonUp += new MouseButtonEventHandler(Trash_MouseLeftButtonUp);
-            ((ComboBox)rec.FindName("TransferdSourceKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((ComboBox)rec.FindName("TransferdSourceCompany")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((ComboBox)rec.FindName("TransferdTransferdCompany")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((ComboBox)rec.FindName("TransferdTransferdKind")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
-            ((TextBox)rec.FindName("TransferdValue")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
+            ((ComboBox)rec.FindName("SourceUnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((ComboBox)rec.FindName("KindCombobox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((ComboBox)rec.FindName("CompanyComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((ComboBox)rec.FindName("UnitComboBox")).SelectionChanged += new SelectionChangedEventHandler(TrashRecieved_SelectionChanged);
+            ((TextBox)rec.FindName("ValueBox")).TextChanged += new TextChangedEventHandler(rec_TextChanged);
             TransferdItemsPanel.Children.Add(rec);
         }
 
