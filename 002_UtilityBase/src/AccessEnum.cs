@@ -79,6 +79,51 @@ namespace UtilityBase
         Setting_Basic_Post              = 97,
         Setting_Basic_Message           = 98,
 
-        Costum = 101
+        Costum = 101,
+
+        /// <summary>
+        /// Names the screens and managers read. The codes come from the server, so each one is an
+        /// alias of the member that gates the same job and takes no code of its own.
+        /// </summary>
+        DepartmentProducOperatorReportAccess = EnterData_Production,   // ProductForm: units of the production form
+        Company                         = EnterData_Delivery,           // DataEntryManager: delivery and export (Gomrok) form info
+        Print                           = EnterData_Delivery,           // Forms_Delivery: unit columns of the delivery form
+        EqUnit                          = EnterData_Remain,             // RemainForm: unit columns of the remain form
+        Stock                           = EnterData_Remain,             // DataEntryManager.Forms_RemainGetOtherData
+        MaterialDetail                  = EnterData_Use,                // UsedForm: companies and units of the use form
+        UsedProductControl              = EnterData_Use,                // DataEntryManager: use form info and data
+        ProductionStop                  = EnterData_Stop,               // StopForm: units of the stop form
+
+        SignReport                      = Report_Association,           // ReportSetting: association report tab
+        ResolutionReport                = Report_Company,               // ReportSetting: itemised (Tafkiky) report tab
+        GroupReport                     = Report_Group,                 // ReportSetting: group report tab
+        BudgetReport                    = Report_Budget,                // ReportSetting: budget tab (also gates the report-builder tab there)
+        Budgets_Budgets                 = Report_Budget,                // BudgetReportSetting: company tree
+        Report_Product_MajmooTolid_Show = Report_Company_Production,    // TafkikyReport: production tab
+        SemiProductReportAccess         = Report_Company_Production,    // TafkikyReportSetting: opened from the production tab
+        Report_Product_MajmooTahvilToolid_Show = Report_Company_Delivery, // TafkikyReport: deliveries tab
+        MatarialDeliveryReportAccess    = Report_Company_Delivery,      // TafkikyReportSetting: opened from the deliveries tab
+        Report_Product_MajmooTahvilToolidNMasrafToolid_Show = Report_Company_Remain, // TafkikyReport: stock tab
+        بررسی_میزان_کسر_کار_کاربر       = Report_Company_Remain,        // TafkikyRemainReportSetting: opened from the stock tab
+        Report_Product_MajmooMasrefToolid_Show = Report_Company_Use,    // TafkikyReport: consumption tab
+        UsedMatarialReportAccess        = Report_Company_Use,           // TafkikyReportSetting: opened from the consumption tab
+        Report_Product_MajmooTavaghofUToolid_Show = Report_Company_Stop, // TafkikyReport: stoppages tab
+        گزارشگروهی_تولید                = Report_Group_Production,      // GroupReport: production tab
+        گزارشگروهی_تحویل                = Report_Group_Delivery,        // GroupReport: delivery tab
+        Setting_Budget_Fields           = Report_Group_Delivery,        // DeliveryGroupReportSetting: company tree of the delivery tab
+        گزارشگروهی_مقایسه               = Report_Group_CountryCompare,  // GroupReport: compare tab
+        key_Production                  = Report_Group_CountryCompare,  // CompareGroupReportSetting: company tree of the compare tab
+        گزارشگروهی_تولید_تحویل          = Report_Company_ProductAndDelivery, // GroupReport: production-and-delivery tab, the only screen of that report
+        ViewAndSet                      = Report_Company_ProductAndDelivery, // ToolidTahvilReportSetting: company tree of that tab
+
+        Production                      = Monitor,                      // MonitorDataManager: companies and units of the charts
+        ucMultiMediaReader              = Monitor,                      // MultimediaReciever: scheduled media played on the monitors
+        ucMultiMediaSender              = MultiMediaSender,             // MultimediaSenderManager
+        SpacesManagement                = Documents,                    // BankManager: companies of the document bank
+
+        سیستم                           = Setting_Users,                // SettingManager: access levels and users
+        امور_صنف                        = Setting_Basic_Post,           // SettingManager: posts and their accesses
+        مدیریت_فروش                     = Setting_DeliveryUse,          // SettingManager: second delivery and packet types
+        مدیریت_تولید                    = Setting_UnitMachine           // SettingManager: machines of the units
     };
 }

@@ -16,6 +16,14 @@ namespace UtilityBase {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Machine = 3,
+
+        // Names the callers pass to Setting_Department_GetProductedMaterials; the part id they
+        // send with each decides which part it is.
+        CompanyPart = Company,      // SettingManager.Company_GetProductMaterials: a company id
+        UnitPart = Unit,            // SettingManager.Unit_GetProductMaterials: a unit id
+        MachinePart = Machine,      // SettingManager.Machine_GetMaterialsList: a machine id
+        Production = Machine,       // ProductForm.GetAccess: a machine id of the production form
+        Kol = Unit,                 // RemainForm.CanEnterAmouns: the unit id it also sends to GetUsedMaterials
     }
 }
 
