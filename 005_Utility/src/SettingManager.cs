@@ -405,21 +405,18 @@ namespace Utility
         }
 
         /// <summary>
-        /// Fetches from the service only when the name has no entry. An existing entry counts even
-        /// when it is empty, so users added by User_Add or UpdatePrsonals are not fetched here.
+        /// Fetches from the service when the name has no entry or an empty one, such as the entries
+        /// User_Add and UpdatePrsonals make.
         /// </summary>
         public void User_UpdateAccessLevels(string UserName)
         {
             Dictionary<string, AccessCompany[]> dacc = new Dictionary<string, AccessCompany[]>();
-            if (UsersAccess.ContainsKey(UserName))
-            {
-                if (UsersAccess[UserName].Keys.Count > 0)
-                    dacc = UsersAccess[UserName];
-            }
+            if (UsersAccess.ContainsKey(UserName) && UsersAccess[UserName].Keys.Count > 0)
+                dacc = UsersAccess[UserName];
             else
             {
                 dacc = Client.Setting_Users_GetAccessLevels(WcfManager.UserId, UserName);
-                UsersAccess.Add(UserName, dacc);
+                UsersAccess[UserName] = dacc;
             }
         }
 
@@ -540,14 +537,15 @@ namespace Utility
         }
 
         /// <summary>
-        /// Companies are matched by name, and the first id found with OldName is renamed.
+        /// Companies are matched by name, and in each access the first id found with OldName is
+        /// renamed.
         /// </summary>
         public void Company_Rename(string OldName, string NewName)
         {
             Client.Setting_Department_RenameCompany(WcfManager.UserId, OldName, NewName);
-            int tmpid = -1;
             foreach (AccessEnum acc in WcfManager.CurrentUserAccesses.Keys)
             {
+                int tmpid = -1;
                 foreach (int cid in WcfManager.MyCompanies[acc].Keys)
                 {
                     if (WcfManager.MyCompanies[acc][cid] == OldName)
@@ -723,6 +721,8 @@ namespace Utility
         {
             int id = Client.Setting_Department_AddPacketType(WcfManager.UserId, Name);
             PacketTypes.Add(id, Name);
+            if (!PacketSecondTypes.ContainsKey(id))
+                PacketSecondTypes.Add(id, new Dictionary<int, string>());
 
             return id;
         }
@@ -749,8 +749,8 @@ namespace Utility
         }
 
         /// <summary>
-        /// PacketTypeID must already be a key of PacketSecondTypes, and Packet_Add does not create
-        /// one. After adding, the full id list is sent again, as for delivery second types.
+        /// PacketTypeID must already be a key of PacketSecondTypes, as Packet_Add makes it. After
+        /// adding, the full id list is sent again, as for delivery second types.
         /// </summary>
         public int PacketSecond_Add(string Name, int PacketTypeID)
         {
@@ -1095,6 +1095,9 @@ namespace Utility
         {
             Dictionary<int, string> topics = new Dictionary<int, string>();
             KeyValuePair<int, string>[] topicsli = Client.Setting_Department_GetStopingReasons(WcfManager.UserId);
+            if (topicsli != null)
+                foreach (KeyValuePair<int, string> t in topicsli)
+                    topics.Add(t.Key, t.Value);
             return topics;
         }
 
