@@ -14,7 +14,7 @@ namespace ExcelExport2
 
         public List<FormUtility.ExcellImporter.MyCell> cells;
 
-        Sxhshxy8iFbrinRapL.ReportData reportData;
+        ReportData reportData;
 
         /// <summary>
         /// Holds, for each grid column, the largest text height measured in that column. Index 0 is
@@ -32,7 +32,7 @@ namespace ExcelExport2
         /// Building and saving both happen in the constructor, so creating an instance writes the
         /// file as a side effect.
         /// </summary>
-        public SheetBuilder(Sxhshxy8iFbrinRapL.ReportData e)
+        public SheetBuilder(ReportData e)
         {
             // Both arrays are indexed directly by grid row or column number. Any row or column
             // index of 5000 or more throws IndexOutOfRangeException, so the header items and data
@@ -129,13 +129,13 @@ namespace ExcelExport2
             colCounter = 3;
             rowCounter = 1;
 
-            foreach (string groupKey in reportData.gWTsHMSdGg.Keys)
+            foreach (string groupKey in reportData.Datas.Keys)
             {
                 string groupTitle = groupKey;
 
                 int span = 0;
 
-                span = reportData.gWTsHMSdGg[groupTitle].Count;
+                span = reportData.Datas[groupTitle].Count;
 
                 // An empty column group still takes one column, matching the placement pass
                 // further down.
@@ -161,11 +161,11 @@ namespace ExcelExport2
 
             colCounter = 3;
             rowCounter = 2;
-            foreach (string groupKey in reportData.gWTsHMSdGg.Keys)
+            foreach (string groupKey in reportData.Datas.Keys)
             {
                 string groupTitle = groupKey;
 
-                foreach (string columnKey in reportData.gWTsHMSdGg[groupTitle].Keys)
+                foreach (string columnKey in reportData.Datas[groupTitle].Keys)
                 {
                     string columnTitle = columnKey;
 
@@ -190,11 +190,11 @@ namespace ExcelExport2
 
             colCounter = 3;
             rowCounter = 3;
-            foreach (string groupKey in reportData.gWTsHMSdGg.Keys)
+            foreach (string groupKey in reportData.Datas.Keys)
             {
                 string groupTitle = groupKey;
 
-                foreach (string columnKey in reportData.gWTsHMSdGg[groupTitle].Keys)
+                foreach (string columnKey in reportData.Datas[groupTitle].Keys)
                 {
                     string columnTitle = columnKey;
 
@@ -203,7 +203,7 @@ namespace ExcelExport2
                     // value lists line up with the side header order.
                     rowCounter = 3;
 
-                    foreach (double value in reportData.gWTsHMSdGg[groupTitle][columnTitle])
+                    foreach (double value in reportData.Datas[groupTitle][columnTitle])
                     {
                         double cellValue = value;
 
@@ -321,7 +321,7 @@ namespace ExcelExport2
             colCounter = 3;
             rowCounter = 1;
 
-            foreach (string groupKey in reportData.gWTsHMSdGg.Keys)
+            foreach (string groupKey in reportData.Datas.Keys)
             {
                 string groupTitle = groupKey;
 
@@ -335,7 +335,7 @@ namespace ExcelExport2
 
                 int span = 0;
 
-                span = reportData.gWTsHMSdGg[groupTitle].Count;
+                span = reportData.Datas[groupTitle].Count;
 
                 if (span == 0)
                     span++;
@@ -364,11 +364,11 @@ namespace ExcelExport2
             colCounter = 3;
             rowCounter = 2;
 
-            foreach (string groupKey in reportData.gWTsHMSdGg.Keys)
+            foreach (string groupKey in reportData.Datas.Keys)
             {
                 string groupTitle = groupKey;
 
-                foreach (string columnKey in reportData.gWTsHMSdGg[groupTitle].Keys)
+                foreach (string columnKey in reportData.Datas[groupTitle].Keys)
                 {
                     string columnTitle = columnKey;
 
@@ -407,11 +407,11 @@ namespace ExcelExport2
 
             colCounter = 3;
             rowCounter = 3;
-            foreach (string groupKey in reportData.gWTsHMSdGg.Keys)
+            foreach (string groupKey in reportData.Datas.Keys)
             {
                 string groupTitle = groupKey;
 
-                foreach (string columnKey in reportData.gWTsHMSdGg[groupTitle].Keys)
+                foreach (string columnKey in reportData.Datas[groupTitle].Keys)
                 {
                     string columnTitle = columnKey;
 
@@ -419,7 +419,7 @@ namespace ExcelExport2
                     // the size stored for its own row.
                     rowCounter = 3;
 
-                    foreach (double value in reportData.gWTsHMSdGg[groupTitle][columnTitle])
+                    foreach (double value in reportData.Datas[groupTitle][columnTitle])
                     {
                         double cellValue = value;
 
@@ -459,7 +459,7 @@ namespace ExcelExport2
             // The report title goes at (0, 0), outside the 1-based grid used above. It is the only
             // cell given no measured width or height.
             FormUtility.ExcellImporter.MyCell cell1 = new FormUtility.ExcellImporter.MyCell();
-            cell1.Value = reportData.UDts1LIrHZ;
+            cell1.Value = reportData.path;
             cell1.CellRotationAngle = 0;
             cell1.CellBackGround = Color.White;
             cell1.CellForeGround = Color.Black;
@@ -484,7 +484,7 @@ namespace ExcelExport2
 
             // The file always goes to the same name in the application's startup folder, and a new
             // report overwrites the previous one.
-            importer.ExportToExcell(System.Windows.Forms.Application.StartupPath + String.Intern(@"\ExcellFile.xlsx")
+            importer.ExportToExcell(System.Windows.Forms.Application.StartupPath + String.Intern(@"\tafkiky.xlsx")
                 , cells);
         }
         /// <summary>

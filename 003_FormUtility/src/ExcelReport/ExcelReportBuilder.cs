@@ -18,7 +18,7 @@ namespace ExcelReport
         public int ColumnCount;
         public List<FormUtility.ExcellImporter.MyCell> Cells;
 
-        R7NOLNvmqv9T0g7UAi.ReportModel report;
+        ExcelReport4.ReportData report;
         float[] rowHeights;
         float[] columnWidths;
 
@@ -28,7 +28,7 @@ namespace ExcelReport
         /// Builds the whole cell list and writes the file during construction, so creating an
         /// instance has the side effect of an export.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public ExcelReportBuilder(R7NOLNvmqv9T0g7UAi.ReportModel e)
+        [MethodImpl(MethodImplOptions.NoInlining)] public ExcelReportBuilder(ExcelReport4.ReportData e)
         {
             this.rowOffset = 0;
             // Sizes are kept per grid index, with row and column indices used directly. Every row
@@ -72,12 +72,12 @@ namespace ExcelReport
 
             l = 1 + this.rowOffset;
             l2 = 3 + columnOffset;
-            foreach (string s in this.report.eFWBsJ7KZ6.Keys)
+            foreach (string s in this.report.Sections.Keys)
             {
                 int ll = 0;
-                foreach (string s2 in this.report.eFWBsJ7KZ6[s].Keys)
+                foreach (string s2 in this.report.Sections[s].Keys)
                 {
-                    ll = ll + this.report.eFWBsJ7KZ6[s][s2].Count;
+                    ll = ll + this.report.Sections[s][s2].Count;
                 }
                 // A top group with no leaf entries still takes one column, so its header has
                 // somewhere to sit. The same floor applies to the placement pass.
@@ -98,12 +98,12 @@ namespace ExcelReport
 
             l = 2 + this.rowOffset;
             l2 = 3 + columnOffset;
-            foreach (string s in this.report.eFWBsJ7KZ6.Keys)
+            foreach (string s in this.report.Sections.Keys)
             {
-                foreach (string s2 in this.report.eFWBsJ7KZ6[s].Keys)
+                foreach (string s2 in this.report.Sections[s].Keys)
                 {
                     int ll = 0;
-                    ll = this.report.eFWBsJ7KZ6[s][s2].Count;
+                    ll = this.report.Sections[s][s2].Count;
                     if (ll == 0)
                         ll++;
                     System.Drawing.SizeF size = g.MeasureString(s2, f2);
@@ -119,13 +119,13 @@ namespace ExcelReport
 
             l = 3 + this.rowOffset;
             l2 = 3 + columnOffset;
-            foreach (string s in this.report.eFWBsJ7KZ6.Keys)
+            foreach (string s in this.report.Sections.Keys)
             {
-                foreach (string s2 in this.report.eFWBsJ7KZ6[s].Keys)
+                foreach (string s2 in this.report.Sections[s].Keys)
                 {
                     // Leaf headers each take exactly one column. Together with the two passes
                     // above, this is what gives the top and middle headers their span.
-                    foreach (string s3 in this.report.eFWBsJ7KZ6[s][s2])
+                    foreach (string s3 in this.report.Sections[s][s2])
                     {
                         int ll = 1;
                         if (ll == 0)
@@ -146,10 +146,10 @@ namespace ExcelReport
             // the two row header levels, and data begins in column 3.
             l = 4 + this.rowOffset;
             l2 = 1;
-            foreach (string s in this.report.uslBBEH7Mp.Keys)
+            foreach (string s in this.report.Rows.Keys)
             {
                 int ll = 0;
-                ll = ll + this.report.uslBBEH7Mp[s].Count;
+                ll = ll + this.report.Rows[s].Count;
                 if (ll == 0)
                     ll++;
                 System.Drawing.SizeF size = g.MeasureString(s, f1);
@@ -167,9 +167,9 @@ namespace ExcelReport
             
             l = 4 + this.rowOffset;
             l2 = 2;
-            foreach (string s in this.report.uslBBEH7Mp.Keys)
+            foreach (string s in this.report.Rows.Keys)
             {
-                foreach (string s2 in this.report.uslBBEH7Mp[s].Keys)
+                foreach (string s2 in this.report.Rows[s].Keys)
                 {
                     int ll = 1;
                     if (ll == 0)
@@ -196,7 +196,7 @@ namespace ExcelReport
 
             FormUtility.ExcellImporter.MyCell myCell;
             myCell = new FormUtility.ExcellImporter.MyCell();
-            myCell.Value = this.report.rP7BN6LBQg[0];
+            myCell.Value = this.report.Titles[0];
             myCell.CellRotationAngle = 0;
             myCell.CellBackGround = System.Drawing.Color.LightGreen;
             myCell.CellForeGround = System.Drawing.Color.Black;
@@ -215,7 +215,7 @@ namespace ExcelReport
 
             l2 = 2;
             myCell = new FormUtility.ExcellImporter.MyCell();
-            myCell.Value = this.report.rP7BN6LBQg[1];
+            myCell.Value = this.report.Titles[1];
             myCell.CellRotationAngle = 0;
             myCell.CellBackGround = System.Drawing.Color.LightGreen;
             myCell.CellForeGround = System.Drawing.Color.Black;
@@ -234,7 +234,7 @@ namespace ExcelReport
             l2 = 3 + columnOffset;
             l = 1;
             
-            foreach (string s in this.report.eFWBsJ7KZ6.Keys)
+            foreach (string s in this.report.Sections.Keys)
             {
                 myCell = new FormUtility.ExcellImporter.MyCell();
                 myCell.Value = s;
@@ -243,9 +243,9 @@ namespace ExcelReport
                 myCell.CellForeGround = System.Drawing.Color.Black;
                 myCell.StartLocation = new System.Drawing.Point(l, l2);
                 int ll = 0;
-                foreach (string s2 in this.report.eFWBsJ7KZ6[s].Keys)
+                foreach (string s2 in this.report.Sections[s].Keys)
                 {
-                    ll = ll + this.report.eFWBsJ7KZ6[s][s2].Count;
+                    ll = ll + this.report.Sections[s][s2].Count;
                 }
                 if (ll == 0)
                     ll++;
@@ -266,9 +266,9 @@ namespace ExcelReport
 
             l = 2 + this.rowOffset;
             l2 = 3 + columnOffset;
-            foreach (string s in this.report.eFWBsJ7KZ6.Keys)
+            foreach (string s in this.report.Sections.Keys)
             {
-                foreach (string s2 in this.report.eFWBsJ7KZ6[s].Keys)
+                foreach (string s2 in this.report.Sections[s].Keys)
                 {
                     myCell = new FormUtility.ExcellImporter.MyCell();
                     myCell.Value = s2;
@@ -277,7 +277,7 @@ namespace ExcelReport
                     myCell.CellForeGround = System.Drawing.Color.Black;
                     myCell.StartLocation = new System.Drawing.Point(l, l2);
                     int ll = 0;
-                    ll = this.report.eFWBsJ7KZ6[s][s2].Count;
+                    ll = this.report.Sections[s][s2].Count;
                     if (ll == 0)
                         ll++;
                     myCell.CellSize = new System.Drawing.Size(1, ll);
@@ -296,11 +296,11 @@ namespace ExcelReport
 
             l = 3 + this.rowOffset;
             l2 = 3 + columnOffset;
-            foreach (string s in this.report.eFWBsJ7KZ6.Keys)
+            foreach (string s in this.report.Sections.Keys)
             {
-                foreach (string s2 in this.report.eFWBsJ7KZ6[s].Keys)
+                foreach (string s2 in this.report.Sections[s].Keys)
                 {
-                    foreach (string s3 in this.report.eFWBsJ7KZ6[s][s2])
+                    foreach (string s3 in this.report.Sections[s][s2])
                     {
                         myCell = new FormUtility.ExcellImporter.MyCell();
                         myCell.Value = s3;
@@ -329,7 +329,7 @@ namespace ExcelReport
 
             l = 4 + this.rowOffset;
             l2 = 1;
-            foreach (string s in this.report.uslBBEH7Mp.Keys)
+            foreach (string s in this.report.Rows.Keys)
             {
                 myCell = new FormUtility.ExcellImporter.MyCell();
                 myCell.Value = s;
@@ -340,7 +340,7 @@ namespace ExcelReport
                 myCell.CellForeGround = System.Drawing.Color.Black;
                 myCell.StartLocation = new System.Drawing.Point(l, l2);
                 int ll = 0;
-                ll = ll + this.report.uslBBEH7Mp[s].Count;
+                ll = ll + this.report.Rows[s].Count;
                 if (ll == 0)
                     ll++;
                 // It spans one row per second-level entry, which matches the one data row per
@@ -360,9 +360,9 @@ namespace ExcelReport
 
             l = 4 + this.rowOffset;
             l2 = 2;
-            foreach (string s in this.report.uslBBEH7Mp.Keys)
+            foreach (string s in this.report.Rows.Keys)
             {
-                foreach (string s2 in this.report.uslBBEH7Mp[s].Keys)
+                foreach (string s2 in this.report.Rows[s].Keys)
                 {
                     myCell = new FormUtility.ExcellImporter.MyCell();
                     myCell.Value = s2;
@@ -392,15 +392,15 @@ namespace ExcelReport
             // its list takes the next column from 3.
             l = 4 + this.rowOffset;
             l2 = 3;
-            foreach (string s in this.report.uslBBEH7Mp.Keys)
+            foreach (string s in this.report.Rows.Keys)
             {
-                foreach (string s2 in this.report.uslBBEH7Mp[s].Keys)
+                foreach (string s2 in this.report.Rows[s].Keys)
                 {
                     // Every data row starts again at column 3. The row header keys and the column
                     // headers are linked only by position, so the value count per row should match
                     // the number of leaf column headers.
                     l2 =3;
-                    foreach (string s3 in this.report.uslBBEH7Mp[s][s2])
+                    foreach (string s3 in this.report.Rows[s][s2])
                     {
                         myCell = new FormUtility.ExcellImporter.MyCell();
                         myCell.Value = s3;
@@ -432,7 +432,7 @@ namespace ExcelReport
             // column of the final row, and that is the column span used here. If there are no data
             // rows, the span is 3.
             myCell = new FormUtility.ExcellImporter.MyCell();
-            myCell.Value = this.report.LSRBS976Ng;
+            myCell.Value = this.report.Caption;
             myCell.CellRotationAngle = 0;
             myCell.CellBackGround = System.Drawing.Color.White;
             myCell.CellForeGround = System.Drawing.Color.Black;

@@ -6,7 +6,7 @@ using FormUtility;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
-namespace App.Reporting
+namespace ExcelReport3
 {
     class ExcelReportBuilder
     {
@@ -51,6 +51,27 @@ namespace App.Reporting
             BuildCells();
             ExportToExcel();
         }
+
+        /// <summary>
+        /// Lays out the used-material report: each section, one per period, becomes a level-one
+        /// group under its period label, with its three levels of rows below it. The unit names
+        /// of the first section head the value columns, one column each.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ExcelReportBuilder(List<araL5R6L9Ghk77QLVV.ReportSection> sections, string title)
+            : this(ToLevels(sections), sections.Count > 0 ? sections[0].Header.Values.First() : new List<string>(), 1, title)
+        {
+        }
+
+        private static Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> ToLevels(List<araL5R6L9Ghk77QLVV.ReportSection> sections)
+        {
+            Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> data = new Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>>();
+            foreach (araL5R6L9Ghk77QLVV.ReportSection section in sections)
+                data[section.Header.Keys.First()] = section.pwxsoI1LTy.ToDictionary(first => first.Key,
+                    first => first.Value.ToDictionary(second => second.Key,
+                        second => second.Value.ToDictionary(third => third.Key, third => third.Value.ToList())));
+            return data;
+        }
         #endregion
 
         #region methods
@@ -67,8 +88,9 @@ namespace App.Reporting
             // MeasureString, so sizes follow that control's device.
             Graphics graphics = measureBox.CreateGraphics();
             Int32 row = 1;
-            // Header items start at column 7. Each item covers headerSpan columns, side by side.
-            Int32 column = 7;
+            // Header items start at column 5, over the values. Each item covers headerSpan columns,
+            // side by side.
+            Int32 column = 5;
             if (headerItems.Count > 0)
             {
                 foreach (string header in headerItems)
@@ -271,7 +293,7 @@ namespace App.Reporting
             // The placing passes below repeat the row and column walk of the measuring passes
             // above, reading back the sizes recorded there.
             row = 1;
-            column = 7;
+            column = 5;
             Cells = new List<FormUtility.ExcellImporter.MyCell>();
             if (headerItems.Count > 0)
             {

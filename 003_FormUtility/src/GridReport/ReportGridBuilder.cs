@@ -81,7 +81,7 @@ namespace GridReport
                 // Group sizing pass, column 1. Group cells are rotated 90 degrees, so the text
                 // height feeds the column width and the text width, divided over the rows the
                 // group spans, feeds the row heights.
-                rowIndex = 1;
+                rowIndex = 2;
                 colIndex = 1;
                 foreach (var group in data.Keys)
                 {

@@ -1,0 +1,17 @@
+// Stands in for the program's hidden-string table. The table is not shipped and nothing is
+// decoded: each lookup returns the id as text.
+namespace StringResources
+{
+    public static class StringTable
+    {
+        public static string tVEP9iTZE6(int id)
+        {
+            return id.ToString();
+        }
+
+        public static string GetString(int id)
+        {
+            return id.ToString();
+        }
+    }
+}
