@@ -844,7 +844,7 @@ namespace FormUtility
                 _columnSpan = 0;
                 // Row total for the subtotal row. It covers unit columns only: columns - 3 is the
                 // total, so unit columns end at columns - 4.
-                for (int i = 0; i < columns - 4; i++)
+                for (int i = 0; i < columns - 3; i++)
                 {
                   _columnSpan += double.Parse(Data[l2, i].Text);
                 }
@@ -876,7 +876,7 @@ namespace FormUtility
                 // END Sum
                 // Write Sumi 
                 _columnSpan = 0;
-                for (int i = 0; i < columns - 4; i++)
+                for (int i = 0; i < columns - 3; i++)
                 {
                   _columnSpan += double.Parse(Data[l2, i].Text);
                 }
@@ -920,7 +920,7 @@ namespace FormUtility
                 // END Sum
                 // Write Sumi 
                 _columnSpan = 0;
-                for (int i = 0; i < columns - 4; i++)
+                for (int i = 0; i < columns - 3; i++)
                 {
                   _columnSpan += double.Parse(Data[l2, i].Text);
                 }
@@ -952,7 +952,7 @@ namespace FormUtility
                 // END Sum
                 // Write Sumi 
                 _columnSpan = 0;
-                for (int i = 0; i < columns - 4; i++)
+                for (int i = 0; i < columns - 3; i++)
                 {
                   _columnSpan += double.Parse(Data[l2, i].Text);
                 }

@@ -768,7 +768,7 @@ namespace FormUtility {
             for (int j = 0; j < Rows.Count; j++) {
                 RowP[j] = Rows[j];
             }
-            var Res = Manager.Forms_DeliverySetData(time, RowP);
+            client.Department_ModifyExportData(wcf.UserId, time, RowP);
             CustomeControler.MessageBox msg = new CustomeControler.MessageBox("Data saved.");
             msg.Show();
             BtnSave.IsEnabled = false;
