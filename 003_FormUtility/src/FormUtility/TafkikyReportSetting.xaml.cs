@@ -316,7 +316,7 @@ namespace FormUtility
         string completeCompName;
         Dictionary<int, string> completeUnitIds;
 
-        List<RFerZnuleX0LbtVDkI.MachineRecord> MachineRecords;
+        List<MachineRecord> MachineRecords;
 
        /// <summary>
        /// Turns the checked periods into Gregorian start/end pairs in a fixed order: daily, weekly,
@@ -437,13 +437,13 @@ namespace FormUtility
             string _company = StringResources.StringTable.tVEP9iTZE6(36382) + completeCompName;
 
             ReportManager = new ReportManager(completeCompId, Client, Wcf);
-            MachineRecords = new List<RFerZnuleX0LbtVDkI.MachineRecord>();
+            MachineRecords = new List<MachineRecord>();
             Dictionary<string, int> indexes = new Dictionary<string, int>();
             Dictionary<string, int> Totalindexes = new Dictionary<string, int>();
 
             foreach (int machinetype in MachineTypes.Keys)
             {
-                RFerZnuleX0LbtVDkI.MachineRecord record = new RFerZnuleX0LbtVDkI.MachineRecord();
+                MachineRecord record = new MachineRecord();
                 record.oBaslE5lCE = MachineTypes[machinetype];
 
                 if (ReportTimes.Count > 0)
@@ -748,19 +748,19 @@ namespace FormUtility
                     }
                     foreach (KeyValuePair<int, string> first in Actors.Materials.Keys)
                     {
-                        ExcelManager.lm1swkxJyV.Add(first.Value, new Dictionary<string, Dictionary<string, Dictionary<string, double[]>>>());
+                        ExcelManager.Data.Add(first.Value, new Dictionary<string, Dictionary<string, Dictionary<string, double[]>>>());
 
                         foreach (KeyValuePair<int, string> second in Actors.Materials[first].Keys)
                         {
-                            ExcelManager.lm1swkxJyV[first.Value].Add(second.Value, new Dictionary<string, Dictionary<string, double[]>>());
+                            ExcelManager.Data[first.Value].Add(second.Value, new Dictionary<string, Dictionary<string, double[]>>());
                             foreach (KeyValuePair<int, string> third in Actors.Materials[first][second].Keys)
                             {
-                                ExcelManager.lm1swkxJyV[first.Value][second.Value].Add(third.Value, new Dictionary<string, double[]>());
+                                ExcelManager.Data[first.Value][second.Value].Add(third.Value, new Dictionary<string, double[]>());
                                 foreach (KeyValuePair<int,string> fourth in Actors.Materials[first][second][third])
                                 {
-                                    ExcelManager.lm1swkxJyV[first.Value][second.Value][third.Value].Add(fourth.Value, new double[counter]);
+                                    ExcelManager.Data[first.Value][second.Value][third.Value].Add(fourth.Value, new double[counter]);
                                     for (int i = 0; i < counter; i++)
-                                        ExcelManager.lm1swkxJyV[first.Value][second.Value][third.Value][fourth.Value][i] = 0;
+                                        ExcelManager.Data[first.Value][second.Value][third.Value][fourth.Value][i] = 0;
                                 }
                             }
                         }
@@ -802,7 +802,7 @@ namespace FormUtility
                                                     if (Data[unitIds[i]][first.Key].ContainsKey(second.Key))
                                                         if (Data[unitIds[i]][first.Key][second.Key].ContainsKey(third.Key))
                                                             if (Data[unitIds[i]][first.Key][second.Key][third.Key].ContainsKey(fourth.Key))
-                                                                ExcelManager.lm1swkxJyV[first.Value][second.Value][third.Value][fourth.Value][i] = Data[unitIds[i]][first.Key][second.Key][third.Key][fourth.Key];
+                                                                ExcelManager.Data[first.Value][second.Value][third.Value][fourth.Value][i] = Data[unitIds[i]][first.Key][second.Key][third.Key][fourth.Key];
                                         }
                                     }
                                 }
@@ -811,7 +811,7 @@ namespace FormUtility
                     }
             try
             {
-                ExcelManager.YEMs6ioAff = _company;
+                ExcelManager.Title = _company;
                 ExcelReport2.ReportLayout report = new ExcelReport2.ReportLayout(ExcelManager);
                 ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(37034));
                 Ef.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Ef_FormClosed);
