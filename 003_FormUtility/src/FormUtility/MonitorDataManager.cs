@@ -2062,9 +2062,9 @@ namespace FormUtility
                     // next month minus one day. Month 12 rolls over to day 1 of month 1 in the
                     // next year. The date is clamped to now for months not yet finished.
                     if (i < 12)
-                        tmpStart = PersianDate.ShamsiToMiladi("1-" + (i + 1).ToString() + "-" + mt.StartYear);
+                        tmpStart = PersianDate.ShamsiToMiladi("1/" + (i + 1).ToString() + "/" + mt.StartYear);
                     else
-                        tmpStart = PersianDate.ShamsiToMiladi("1-1-" + (mt.StartYear + 1));
+                        tmpStart = PersianDate.ShamsiToMiladi("1/1/" + (mt.StartYear + 1));
                     tmpStart -= TimeSpan.FromDays(1);
                     if (tmpStart.CompareTo(DateTime.Now) > 0)
                         tmpStart = DateTime.Now;
@@ -2174,9 +2174,9 @@ namespace FormUtility
                     string ms = tmpMonth[i - 1] + '-' + y;
                     DateTime tmpStart;
                     if (i < 12)
-                        tmpStart = PersianDate.ShamsiToMiladi("1-" + (i + 1).ToString() + "-" + y);
+                        tmpStart = PersianDate.ShamsiToMiladi("1/" + (i + 1).ToString() + "/" + y);
                     else
-                        tmpStart = PersianDate.ShamsiToMiladi("1-1-" + (y + 1));
+                        tmpStart = PersianDate.ShamsiToMiladi("1/1/" + (y + 1));
                     tmpStart -= TimeSpan.FromDays(1);
                     if (tmpStart.CompareTo(DateTime.Now) > 0)
                         tmpStart = DateTime.Now;
@@ -2268,7 +2268,7 @@ namespace FormUtility
             {
                 // The stock date is the last day of year y, or now if that day is still in the
                 // future.
-                DateTime tmpStart = PersianDate.ShamsiToMiladi("1-1-" + (y + 1));
+                DateTime tmpStart = PersianDate.ShamsiToMiladi("1/1/" + (y + 1));
                 tmpStart -= TimeSpan.FromDays(1);
                 if (tmpStart.CompareTo(DateTime.Now) > 0)
                     tmpStart = DateTime.Now;
