@@ -45,42 +45,31 @@ namespace Client
         /// </summary>
         void AddScreens()
         {
-#if PRODUCT_FORM
             if (Allowed(AccessEnum.EnterData_Production))
             {
                 ProductForm form = new ProductForm();
                 AddTab(AccessEnum.EnterData_Production, "تولید", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
-#endif
-#if DELIVERY_FORM
             if (Allowed(AccessEnum.EnterData_Delivery))
             {
                 DeliveryForm form = new DeliveryForm();
                 AddTab(AccessEnum.EnterData_Delivery, "تحویل", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
-#endif
-#if REMAIN_FORM
             if (Allowed(AccessEnum.EnterData_Remain))
             {
                 RemainForm form = new RemainForm();
                 AddTab(AccessEnum.EnterData_Remain, "موجودی", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
-#endif
-#if USED_FORM
             if (Allowed(AccessEnum.EnterData_Use))
             {
                 UsedForm form = new UsedForm();
                 AddTab(AccessEnum.EnterData_Use, "مصرف", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
-#endif
-#if STOP_FORM
             if (Allowed(AccessEnum.EnterData_Stop))
             {
                 StopForm form = new StopForm();
                 AddTab(AccessEnum.EnterData_Stop, "توقفات", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
-#endif
-#if GOMROK_FORM
             // The export (customs) form is read through the delivery access: DataEntryManager
             // takes its units under AccessEnum.Company, an alias of EnterData_Delivery.
             if (Allowed(AccessEnum.EnterData_Delivery))
@@ -88,8 +77,6 @@ namespace Client
                 GomrokForm form = new GomrokForm();
                 AddTab(AccessEnum.EnterData_Delivery, "صادرات", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
-#endif
-#if ASSOCIATION_FORM
             // The association form takes the Persian year and month of the chosen day, and no company.
             if (wcf.MyAccessEnums.Contains(AccessEnum.Association))
             {
@@ -97,11 +84,8 @@ namespace Client
                 AddTab(AccessEnum.Association, "انجمن", form, (c, d) => form.Generate(wcf, wcf.Client, (short)Persian.GetYear(d), (short)Persian.GetMonth(d)), null,
                     d => form.UpdateCurrentTime((short)Persian.GetYear(d), (short)Persian.GetMonth(d)));
             }
-#endif
-#if REPORT_SETTING
             if (wcf.MyAccessEnums.Contains(AccessEnum.Report))
                 btnReport.Visibility = Visibility.Visible;
-#endif
         }
 
         bool Allowed(AccessEnum access)
@@ -170,13 +154,11 @@ namespace Client
         /// </summary>
         private void btnReport_Click(object sender, RoutedEventArgs e)
         {
-#if REPORT_SETTING
             Grid panel = new Grid();
             panel.Children.Add(new ReportSetting(wcf, wcf.Client, (int)SystemParameters.PrimaryScreenWidth, (int)SystemParameters.PrimaryScreenHeight));
             Grid root = new Grid();
             root.Children.Add(new ScrollViewer { Content = panel, HorizontalScrollBarVisibility = ScrollBarVisibility.Auto });
             new Window { Title = "گزارش", Content = root, Owner = this, WindowState = WindowState.Maximized }.Show();
-#endif
         }
 
         private void btnLogOut_Click(object sender, RoutedEventArgs e)
