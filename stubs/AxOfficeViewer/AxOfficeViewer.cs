@@ -1,6 +1,6 @@
 // Stand-in for the ActiveX Office viewer (AxOfficeViewer.AxOfficeViewer, an AxHost wrapper of a
 // COM control; not shipped). Showing a workbook needs the host program, which is not rebuilt:
-// this Windows Forms control records the file it opens and whether it was closed.
+// this Windows Forms control opens an existing file and refuses a missing one.
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -9,12 +9,6 @@ namespace AxOfficeViewer
 {
     public class AxOfficeViewer : Control, ISupportInitialize
     {
-        /// <summary>File given to the last Open.</summary>
-        public string FileName { get; private set; }
-
-        /// <summary>True from Open until Close.</summary>
-        public bool IsOpen { get; private set; }
-
         /// <summary>Saved state of the COM control; nothing here reads it.</summary>
         public AxHost.State OcxState { get; set; }
 
@@ -32,13 +26,10 @@ namespace AxOfficeViewer
             {
                 throw new FileNotFoundException(fileName);
             }
-            FileName = fileName;
-            IsOpen = true;
         }
 
         public void Close()
         {
-            IsOpen = false;
         }
     }
 }

@@ -151,16 +151,6 @@ namespace DevExpress.Xpf.Charts
         public static readonly DependencyProperty LabelPositionProperty =
             DependencyProperty.RegisterAttached("LabelPosition", typeof(Bar2DLabelPosition), typeof(BarSideBySideSeries2D),
                 new PropertyMetadata(Bar2DLabelPosition.Outside));
-
-        public static Bar2DLabelPosition GetLabelPosition(SeriesLabel label)
-        {
-            return (Bar2DLabelPosition)label.GetValue(LabelPositionProperty);
-        }
-
-        public static void SetLabelPosition(SeriesLabel label, Bar2DLabelPosition position)
-        {
-            label.SetValue(LabelPositionProperty, position);
-        }
     }
 
     public class AreaSeries2D : Series
