@@ -1107,8 +1107,8 @@ using System.IO;
 
         /// <summary>
         /// Builds every cell of the grid and sets each cell's Tag. Edit cells get
-        /// "row;kind;col;material;machineId;...;itemId", total cells get "row;false;col", and all
-        /// other cells keep the plain "row;col". The kind is true, use, io or out. Other handlers
+        /// "row;col;material,machineId,...,itemId", whose third field is the key that the load
+        /// matches and the save sends; all other cells keep the plain "row;col". Other handlers
         /// split this Tag, so its field order must stay as it is.
         /// </summary>
         private void bulfillTable()
@@ -1185,7 +1185,7 @@ using System.IO;
                             b.Background = Brushes.PapayaWhip;
                         // Material cells carry the machine id and the material id so that
                         // GetProducts can match loaded values by the end of the Tag.
-                        tf[q, j].Tag = q + ";true;" + j + ";material;" + machineType_xsdList[j].Id + ";person;" + person_xsdList[i].Id;
+                        tf[q, j].Tag = q + ";" + j + ";material," + machineType_xsdList[j].Id + ",person," + person_xsdList[i].Id;
                         // Editing a material cell depends on the service listing that material for
                         // this machine; otherwise the cell is greyed out and skipped by keyboard
                         // navigation.
@@ -1206,7 +1206,7 @@ using System.IO;
                     bb.BorderThickness = new Thickness(2);
                     bb.CornerRadius = new CornerRadius(5, 5, 5, 5);
                     bb.Background = Brushes.Khaki as SolidColorBrush;
-                    tf[q, col].Tag = q + ";false;" + col;
+                    tf[q, col].Tag = q + ";" + col;
                     tf[q, col].Background = Brushes.Khaki as SolidColorBrush;
                     bb.Child = tf[q, col];
                     tf[q, col].IsReadOnly = true;
@@ -1285,7 +1285,7 @@ using System.IO;
                             b.Background = Brushes.LightGoldenrodYellow as SolidColorBrush;
                         else
                             b.Background = Brushes.PapayaWhip;
-                        tf[q, j].Tag = q + ";use;" + j + ";material;" + machineType_xsdList[j].Id + ";Utility;" + WorkHour_xsdList[i].Id;
+                        tf[q, j].Tag = q + ";" + j + ";material," + machineType_xsdList[j].Id + ",Utility," + WorkHour_xsdList[i].Id;
                         // A utility cell stays editable only when its machine lists that field id;
                         // machines with no fields at all are fully greyed out.
                         if (!fieldAccess.ContainsKey(machineType_xsdList[j].Id) || !fieldAccess[machineType_xsdList[j].Id].Contains(WorkHour_xsdList[i].Id))
@@ -1305,7 +1305,7 @@ using System.IO;
                     bb.BorderThickness = new Thickness(2);
                     bb.CornerRadius = new CornerRadius(5, 5, 5, 5);
                     bb.Background = Brushes.Khaki as SolidColorBrush;
-                    tf[q, col].Tag = q + ";false;" + col;
+                    tf[q, col].Tag = q + ";" + col;
                     tf[q, col].IsReadOnly = true;
                     tf[q, col].Focusable = false;
                     bb.Child = tf[q, col];
@@ -1329,7 +1329,7 @@ using System.IO;
                             b.Background = Brushes.LightGoldenrodYellow as SolidColorBrush;
                         else
                             b.Background = Brushes.Yellow;
-                        tf[q, j].Tag = q + ";io;" + j + ";material;" + machineType_xsdList[j].Id + ";Utility;" + UsedElect_xsdList[i].Id;
+                        tf[q, j].Tag = q + ";" + j + ";material," + machineType_xsdList[j].Id + ",Utility," + UsedElect_xsdList[i].Id;
                         if (!fieldAccess.ContainsKey(machineType_xsdList[j].Id) || !fieldAccess[machineType_xsdList[j].Id].Contains(UsedElect_xsdList[i].Id))
                         {
                             tf[q, j].Background = Brushes.LightGray;
@@ -1348,7 +1348,7 @@ using System.IO;
                     bb.CornerRadius = new CornerRadius(5, 5, 5, 5);
                     bb.Background = Brushes.Khaki as SolidColorBrush;
                     tf[q, col].Background = Brushes.Khaki as SolidColorBrush;
-                    tf[q, col].Tag = q + ";false;" + col;
+                    tf[q, col].Tag = q + ";" + col;
                     bb.Child = tf[q, col];
                     tf[q, col].IsReadOnly = true;
                     tf[q, col].Focusable = false;
@@ -1410,7 +1410,7 @@ using System.IO;
                             b.Background = Brushes.LightGoldenrodYellow as SolidColorBrush;
                         else
                             b.Background = Brushes.White;
-                        tf[q, j].Tag = q + ";out;" + j + ";material;" + machineType_xsdList[j].Id + ";Utility;" + UsedFuel_xsdList[i].Id;
+                        tf[q, j].Tag = q + ";" + j + ";material," + machineType_xsdList[j].Id + ",Utility," + UsedFuel_xsdList[i].Id;
                         if (!fieldAccess.ContainsKey(machineType_xsdList[j].Id) || !fieldAccess[machineType_xsdList[j].Id].Contains(UsedFuel_xsdList[i].Id))
                         {
                             tf[q, j].Background = Brushes.LightGray;
@@ -1430,7 +1430,7 @@ using System.IO;
                     bb.Background = Brushes.Khaki as SolidColorBrush;
                     tf[q, col].IsReadOnly = true;
                     tf[q, col].Focusable = false;
-                    tf[q, col].Tag = q + ";false;" + col;
+                    tf[q, col].Tag = q + ";" + col;
                     bb.Child = tf[q, col];
                     tf[q, col].Background = Brushes.Khaki as SolidColorBrush;
                     Layout.Children.Add(bb);
