@@ -45,10 +45,10 @@ namespace Client
         /// </summary>
         void AddScreens()
         {
-            if (Allowed(AccessEnum.EnterData_Production))
+            if (Allowed(AccessEnum.DepartmentProducOperatorReportAccess))
             {
                 ProductForm form = new ProductForm();
-                AddTab(AccessEnum.EnterData_Production, "تولید", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
+                AddTab(AccessEnum.DepartmentProducOperatorReportAccess, "تولید", form, (c, d) => form.Generate(wcf.UserName, c, wcf, wcf.Client, d), form.UpdateCompany, form.UpdateCurrentTime);
             }
             if (Allowed(AccessEnum.EnterData_Delivery))
             {

@@ -85,7 +85,7 @@ namespace UtilityBase
         /// Names the screens and managers read. The codes come from the server, so each one is an
         /// alias of the member that gates the same job and takes no code of its own.
         /// </summary>
-        DepartmentProducOperatorReportAccess = EnterData_Production,   // ProductForm: units of the production form
+        DepartmentProducOperatorReportAccess = Report_Company_Production, // ProductForm and DataEntryManager: units of the production form
         Company                         = EnterData_Delivery,           // DataEntryManager: delivery and export (Gomrok) form info
         Print                           = EnterData_Delivery,           // Forms_Delivery: unit columns of the delivery form
         EqUnit                          = EnterData_Remain,             // RemainForm: unit columns of the remain form
