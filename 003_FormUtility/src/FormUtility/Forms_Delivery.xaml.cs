@@ -518,6 +518,7 @@ namespace FormUtility
       if (Layout != null)
         Layout.Children.Clear();
       GenerateFormStructure();
+      LoadEnteredData(_Time);
     }
     //--------------------------
     public void UpdateCompany(int CompanyId)
