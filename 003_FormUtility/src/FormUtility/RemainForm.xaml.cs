@@ -187,14 +187,14 @@ namespace FormUtility
         {
             if (Data == null)
                 return;
-            // Also clears the totals row and column. TextChanged fires for each cell but takes the
-            // empty-text branch, so no cell is marked red.
+            // Also clears the totals row and column. "0" parses, so no cell is marked red and the
+            // sums and the save still read every cell.
             for (int i = 0; i <= RowCount - StartDataRows - 1; i++)
             {
                 for (int j = 0; j <= ColumnCount - StartDataColumns - 1; j++)
                 {
                     if (Data[i, j] != null)
-                        Data[i, j].Text = "";
+                        Data[i, j].Text = "0";
                 }
             }
         }
@@ -405,6 +405,7 @@ namespace FormUtility
             Backgrounds2 = new Brush[rows, columns];
             Tag = new String[rows, columns];
             Tages = new System.Collections.Generic.Dictionary<string, int>();
+            int[] units = dm.WcfManager.MyUnitsOfCompany[AccessEnum.EqUnit][companyId].Keys.ToArray();
 
             for (int i = 0; i < rows; i++)
             {
@@ -420,7 +421,7 @@ namespace FormUtility
                         Data[i, j].Background = Brushes.LightYellow;
                     else
                         Data[i, j].Background = Brushes.White;
-                    Data[i, j].Text = "";
+                    Data[i, j].Text = "0";
                     Data[i, j].FlowDirection = System.Windows.FlowDirection.LeftToRight;
                     // The "i;j" tag is how every handler finds the cell's position in Data, Tag
                     // and the background arrays.
@@ -434,6 +435,13 @@ namespace FormUtility
                         Data[i, j].Focusable = false;
                         Data[i, j].IsReadOnly = true;
                         Data[i, j].Background = Brushes.Khaki;
+                    }
+                    // A material the unit may not enter is locked and greyed.
+                    else if (!CanEnterAmouns(units[j], formInfo.KindMaterials[prevKind][i]))
+                    {
+                        Data[i, j].Focusable = false;
+                        Data[i, j].IsReadOnly = true;
+                        Data[i, j].Background = Brushes.LightGray;
                     }
                     // The cell's normal colour is saved so TextChanged can restore it after a red
                     // invalid state.
