@@ -214,8 +214,8 @@ namespace FormUtility
         }
 
         /// <summary>
-        /// Blanks every cell including totals; totals are recomputed only when cells lose focus or
-        /// data is reloaded.
+        /// Sets every cell including totals to 0; totals are recomputed only when cells lose focus
+        /// or data is reloaded.
         /// </summary>
         private void ClearWorks()
         {
@@ -226,7 +226,7 @@ namespace FormUtility
             {
                 for (int j = 0; j < Co + 1; j++)
                 {
-                    Data[i, j].Text = "";
+                    Data[i, j].Text = "0";
                 }
             }
         }
@@ -363,7 +363,7 @@ namespace FormUtility
                     // Row colours are recorded so TextChanged can restore them after an invalid
                     // entry turns a cell red.
                     OldBorderColor[i] = Data[i, j].Background;
-                    Data[i, j].Text = "---";
+                    Data[i, j].Text = "0";
                     Data[i, j].FlowDirection = System.Windows.FlowDirection.LeftToRight;
                     // The "row;col" tag is how every event handler finds a cell's position.
                     Data[i, j].Tag = i.ToString() + ";" + j.ToString();
@@ -689,8 +689,7 @@ namespace FormUtility
                 New = New.Remove(New.IndexOf(","), 1);
             }
             ((TextBox)sender).Text = New;
-            // Throws if the text is not a number, e.g. the "---" placeholder of a cell never
-            // loaded.
+            // Throws if the text is not a number.
             LastTextBoxEnteredValue = double.Parse(((TextBox)sender).Text);
             if (((TextBox)sender).Text == "0")
                 ((TextBox)sender).Text = "";
