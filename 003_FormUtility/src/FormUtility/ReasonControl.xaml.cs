@@ -53,6 +53,8 @@ namespace FormUtility
 
             (FromCalendar.FindName("DayButton") as System.Windows.Controls.Button).Click += new RoutedEventHandler(ReasonControl_Click);
             (ToCalendar.FindName("DayButton") as System.Windows.Controls.Button).Click += new RoutedEventHandler(ReasonControl_Click_1);
+            (FromCalendar.FindName("Today") as System.Windows.Controls.Button).Click += new RoutedEventHandler(ReasonControl_Click);
+            (ToCalendar.FindName("Today") as System.Windows.Controls.Button).Click += new RoutedEventHandler(ReasonControl_Click_1);
 
 
             DescriptionBox.Text = ev.Discription;

@@ -29,12 +29,14 @@ namespace FormUtility
             FromCalendar.SetTime(DateTime.Now);
             ((Button) FromCalendar.FindName("Today")).Click += FromCalendar_Loaded;
             ((Button) ToCalendar.FindName("Today")).Click += FromCalendar_Loaded;
+            ((Button) FromCalendar.FindName("DayButton")).Click += FromCalendar_Loaded;
+            ((Button) ToCalendar.FindName("DayButton")).Click += FromCalendar_Loaded;
             ToCalendar.SetTime(DateTime.Now);
         }
 
         /// <summary>
-        /// Handles the calendars' Today buttons; a date change only matters when the date-range
-        /// filter is active.
+        /// Handles the calendars' Today and DayButton buttons; a date change only matters when the
+        /// date-range filter is active.
         /// </summary>
         private void FromCalendar_Loaded(object sender, RoutedEventArgs e)
         {
