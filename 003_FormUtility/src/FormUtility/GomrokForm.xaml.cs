@@ -738,8 +738,7 @@ namespace FormUtility {
 
         }
         /// <summary>
-        /// Sends one entry for each tagged cell, which means each material row's Quantity and Unit
-        /// Price cells. Key:
+        /// Sends one entry for each material row's Quantity cell (column 0). Key:
         /// "packetType,secondType,machineType,materialIndex,customer,country,priceType,unitPrice";
         /// value: the number in that cell. Commas are removed from the unit price because commas
         /// separate the key fields.
@@ -748,7 +747,7 @@ namespace FormUtility {
             int row = RowCount - StartDataRows;
             int col = ColumnCount - StartDataColumns;
             List<KeyValuePair<string, double>> Rows = new List<KeyValuePair<string, double>>();
-            for (int i = 0; i < col; i++) {
+            for (int i = 0; i < 1; i++) {
                 for (int j = 0; j < row; j++) {
                     if (Tages.ContainsKey(j + ";" + i)) {
                         var value = Tages[j + ";" + i];
@@ -798,18 +797,18 @@ namespace FormUtility {
                 KeyValuePair<string, double> Row = Values[j];
                 if (Row.Key != null) {
                     string[] Codes = Row.Key.Split(',');
-                    if (Codes.Length == 5) {
+                    if (Codes.Length == 8) {
                         for (int r = 0; r < Rows; r++) {
                             if (Tages.ContainsKey(r + ";" + column)) {
                                 string Tag = Tages[r + ";" + column];
                                 if (Tag == Codes[0] + "," +
                                           Codes[1] + "," +
-                                          Codes[3]) {
+                                          Codes[3] + ",0") {
                                     if (Data[r, column] != null) {
                                         if (Row.Value == (int)Row.Value) Data[r, column].Text = Row.Value.ToString("#,0"); else
                                         if ((10 * Row.Value) == (int)(10 * Row.Value)) Data[r, column].Text = Row.Value.ToString("#,0.#"); else Data[r, column].Text = Row.Value.ToString("#,0.##");
                                         Data[r, column].Text = Utility.Seprate(Data[r, column].Text);
-                                        Data[r, Columns - 2].Text = Codes[10];
+                                        Data[r, Columns - 2].Text = Codes[7];
                                         CalculateHeadRow(r, column);
                                         break;
                                     }
