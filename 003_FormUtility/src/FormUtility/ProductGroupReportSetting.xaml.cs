@@ -270,15 +270,15 @@ namespace FormUtility
             return item;
         }
         /// <summary>
-        /// Lists the companies, with their units, that the user reaches for budget fields, as the
-        /// delivery tab does.
+        /// Lists the companies, with their units, that the user reaches under the production tab's
+        /// access.
         /// </summary>
         void Group_box()
         {
             Dictionary<int, Dictionary<KeyValuePair<int, string>, KeyValuePair<int, string>[]>> _reesult = Client.GetCompaniesAndUnits();
             foreach (KeyValuePair<int, string> k in _reesult[1].Keys)
             {
-                if (_reesult[1][k].Length > 0 && WcfManager.MyCompanies[UtilityBase.AccessEnum.Setting_Budget_Fields].ContainsKey(k.Key))
+                if (_reesult[1][k].Length > 0 && WcfManager.MyCompanies[UtilityBase.AccessEnum.گزارشگروهی_تولید].ContainsKey(k.Key))
                 {
                     TreeViewItem _TreeViewItem = new TreeViewItem();
                     TreeViewCheckableItem _TreeViewCheckableItem = NewItem(k.Value, k.Key);
@@ -287,7 +287,7 @@ namespace FormUtility
                     _TreeViewItem.Header = _TreeViewCheckableItem;
                     Companies.Items.Add(_TreeViewItem);
                     foreach (KeyValuePair<int, string> present in _reesult[1][k])
-                        if (WcfManager.MyUnitsOfCompany[UtilityBase.AccessEnum.Setting_Budget_Fields][k.Key].ContainsKey(present.Key))
+                        if (WcfManager.MyUnitsOfCompany[UtilityBase.AccessEnum.گزارشگروهی_تولید][k.Key].ContainsKey(present.Key))
                         {
                             TreeViewCheckableItem _child1 = NewItem(present.Value, present.Key);
                             _child1.chSelect.Checked += new RoutedEventHandler(chkAdressPresentBlocks_Checked);
