@@ -596,16 +596,17 @@ namespace FormUtility
                                 tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36780) + utility.MiladiToShamsi(ReportTime.Start);
                             break;
                     }
-                    // Custom End is moved past the last chosen day here, after the label is built,
-                    // so the label still shows the chosen end date. The stored ReportTime is
-                    // changed, so a second pass over ReportTimes would extend it again.
+                    // Custom End is moved past the last chosen day for the fetch only. The stored
+                    // ReportTime keeps the chosen end date, so every machine type fetches and
+                    // labels the same period.
+                    DateTime end = ReportTime.End;
                     if (ReportTime.Type == TimeType.Custom)
-                        ReportTime.End += new TimeSpan(1, 0, 0, 0);
+                        end += new TimeSpan(1, 0, 0, 0);
                     try
                     {
                         // Each period is fetched separately. An error shows its message and stops
                         // the whole report; records built so far are dropped.
-                        Data = Client.Report_GetData_Production(Wcf.UserId, completeCompId, machinetype, completeUnitIds.Keys.ToArray(), ReportTime.Start, ReportTime.End);
+                        Data = Client.Report_GetData_Production(Wcf.UserId, completeCompId, machinetype, completeUnitIds.Keys.ToArray(), ReportTime.Start, end);
                     }
                     catch (Exception ex)
                     {
@@ -771,7 +772,7 @@ namespace FormUtility
                         try
                         {
                             // The day is added inside the try, before the fetch. The stored custom
-                            // End is changed, as in the production report.
+                            // End is changed.
                             if (ReportTime.Type == TimeType.Custom)
                                 ReportTime.End += new TimeSpan(1, 0, 0, 0);
                             Data = Client.Report_GetData_Delivery(Wcf.UserId, completeUnitIds.Keys.ToArray(), ReportTime.Start, ReportTime.End);
