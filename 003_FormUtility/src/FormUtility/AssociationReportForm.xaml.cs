@@ -43,6 +43,13 @@ namespace FormUtility
             else if (RbStore.IsChecked.Value) operation = OperationType.Store;
             SortingType sorting = ChByMonth.IsChecked.Value ? SortingType.BY_MONTH : SortingType.REGULARITY;
 
+            // With no display type chosen ShowType is 0 and MonitorDataManager fills nothing.
+            if (!ShowingType.MonthlyTafkik.IsChecked.Value && !ShowingType.YearlyTafkik.IsChecked.Value && !ShowingType.Tajmiei.IsChecked.Value)
+            {
+                CustomeControler.MessageBox msg = new CustomeControler.MessageBox("لطفا نوع نمایش را مشخص نمائید");
+                msg.Show();
+                return;
+            }
             List<ChartData> charts = new List<ChartData>();
             try
             {
@@ -53,6 +60,10 @@ namespace FormUtility
                     case 1:
                         MonthlyData monthly = ShowingType.GetMonthlyData();
                         charts.Add(manager.Chart_Association_HoldingsData(monthly, (ShowKind)monthly.ShowType, material, operation, sorting));
+                        // A null holdings chart has already warned the user, and the companies
+                        // chart would warn again.
+                        if (charts[0] == null)
+                            break;
                         Dictionary<string, ChartData> companies = manager.Chart_Association_HoldingsCompaniesData(monthly, (ShowKind)monthly.ShowType, material, operation, sorting);
                         string holding = HoldingSetting.GetSettingData().HoldingName;
                         if (companies != null && companies.ContainsKey(holding))
@@ -67,6 +78,13 @@ namespace FormUtility
                         break;
                     case 3:
                         CustomData custom = ShowingType.GetCustomData();
+                        // MonitorDataManager's month walk never ends for a start after the end.
+                        if (custom.StartYear > custom.EndYear || (custom.StartYear == custom.EndYear && custom.StartMonth > custom.EndMonth))
+                        {
+                            CustomeControler.MessageBox msg = new CustomeControler.MessageBox("تاریخ پایان گزارش باید تاریخی بعد از تاریخ آغاز گزارش باشد.");
+                            msg.Show();
+                            return;
+                        }
                         charts.Add(manager.Chart_Association_HoldingsData(custom, (ShowKind)custom.ShowType, material, operation, sorting));
                         break;
                 }
