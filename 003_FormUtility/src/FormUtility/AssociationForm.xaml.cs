@@ -593,9 +593,8 @@ namespace FormUtility
             // SelectString32 output being parseable once the commas are gone.
             CDC = double.Parse(((TextBox)sender).Text);
 
-            // A lone Persian zero is cleared so that typing replaces it rather than appending to
-            // it.
-            if (((TextBox)sender).Text == "۰")
+            // A lone zero is cleared so that typing replaces it rather than appending to it.
+            if (((TextBox)sender).Text == "0")
                 ((TextBox)sender).Text = "";
         }
 
