@@ -870,8 +870,8 @@ namespace FormUtility
             List<TransferdItem> NOtTRANSFERS = new List<TransferdItem>();
             List<RecievedItem> NOtReciveds = new List<RecievedItem>();
             List<string> Coll = new List<string>();
-            // Rows with value 0 or less are not sent but are remembered and removed from the panel
-            // only after a successful save.
+            // Rows with value 0 or less, or left empty, are not sent but are remembered and removed
+            // from the panel only after a successful save.
             if (TransferdItemsPanel.Children.Count > 0)
             {
                 foreach (UIElement el in TransferdItemsPanel.Children)
@@ -881,7 +881,7 @@ namespace FormUtility
                         TransferdItem ti = (TransferdItem)el;
 
                         string Val = ((TextBox)ti.FindName("ValueBox")).Text;
-                        if (double.Parse(Val) > 0)
+                        if (double.TryParse(Val, out double amount) && amount > 0)
                         {
                             string SourceCompanyName = "";
                             string companyName = "";
@@ -980,7 +980,7 @@ namespace FormUtility
                     {
                         RecievedItem ri = (RecievedItem)el;
                         string Val = ((TextBox)ri.FindName("ValueBox")).Text;
-                        if (double.Parse(Val) > 0)
+                        if (double.TryParse(Val, out double amount) && amount > 0)
                         {
                             string SourceCompanyName = "";
                             string companyName = "";
