@@ -84,10 +84,6 @@ namespace FormUtility
 
 
             Dictionary<int, Dictionary<int, List<int>>> sendObject = new Dictionary<int, Dictionary<int, List<int>>>();
-            // Key 4 is always added, even when nothing in the cement tree is checked. So
-            // Titrategroup always holds key 4 and the ContainsKey(4) checks in the title code
-            // below are always true.
-            sendObject.Add(4, new Dictionary<int, List<int>>());
 
 
             // Key 3 is created only when at least one clinker delivery type is checked. Under each
