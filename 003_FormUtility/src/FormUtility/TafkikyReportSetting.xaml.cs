@@ -784,11 +784,10 @@ namespace FormUtility
                             return;
                         }
 
-                        // Every period's data is written across all columns, not only that
-                        // period's range. A later period therefore overwrites earlier ones
-                        // wherever it has a value, and missing entries leave earlier values in
-                        // place.
-                        for (int i = 0; i < counter; i++)
+                        // Each period's data is written into its own block of supplier columns,
+                        // the blocks following ReportTimes as the headers do.
+                        int start = ReportTimes.IndexOf(ReportTime) * Actors.Units.Length;
+                        for (int i = start; i < start + Actors.Units.Length; i++)
                         {
                             foreach (KeyValuePair<int, string> first in Actors.Materials.Keys)
                             {
