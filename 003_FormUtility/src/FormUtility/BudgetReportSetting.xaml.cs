@@ -119,10 +119,10 @@ namespace FormUtility
                     TreeViewCheckableItem u = ((TreeViewCheckableItem)OneMainCat.Header);
                     if (u.chSelect.IsChecked == true)
                     {
-                        // Node -1 gets no entry in SumList. Each other checked parent, including
-                        // the customer node, adds its label with the count of its checked
+                        // The customer node (-10) gets no entry in SumList; CountTitr counts it.
+                        // Each other checked parent adds its label with the count of its checked
                         // children, for example 3 checked packet types gives ("label", 3).
-                        if (u.Tag.ToString() != "-1")
+                        if (u.Tag.ToString() != "-10")
                         {
                             int Count = 0;
                             foreach (TreeViewItem SayerItem in OneMainCat.Items)
@@ -683,8 +683,7 @@ namespace FormUtility
         }
 
         /// <summary>
-        /// Runs when a company is checked. It only finds the matching item and toggles the flag, so
-        /// checking a company leaves its units unchecked.
+        /// Runs when a company is checked and checks every unit under it, under the flag.
         /// </summary>
         private void CompanyCheckA_click(object sender, RoutedEventArgs e)
         {
@@ -696,6 +695,10 @@ namespace FormUtility
                         if (((TreeViewCheckableItem)item.Header).Tag.ToString() == chbox.Tag.ToString())
                         {
                             check = false;
+                            foreach (TreeViewItem item1 in item.Items)
+                            {
+                                ((TreeViewCheckableItem)item1.Header).chSelect.IsChecked = true;
+                            }
                             check = true;
                             break;
                         }
@@ -815,8 +818,8 @@ namespace FormUtility
         /// <summary>
         /// Runs when a packet-type child is unchecked. If no sibling under the same parent stays
         /// checked, the parent is unchecked too, with the flag off so its handler does not clear
-        /// the children again. The match is by tag alone, and every packet type sits under every
-        /// parent, so the first parent in list order holding that tag is the one examined.
+        /// the children again. The match is by reference, because every packet type sits under
+        /// every parent with the same tag.
         /// </summary>
         private void HisotryCheckG_click(object sender, RoutedEventArgs e)
         {
@@ -828,7 +831,7 @@ namespace FormUtility
                     {
                         foreach (TreeViewItem Itm1 in Itm.Items)
                         {
-                            if (((TreeViewCheckableItem)Itm1.Header).Tag.ToString() == His.Tag.ToString())
+                            if (Itm1.Header == His)
                             {
                                 check = false;
                                 bool upd = false;
@@ -854,8 +857,8 @@ namespace FormUtility
 
         /// <summary>
         /// Runs when a packet-type child is checked and checks its parent. The flag is off during
-        /// this, so the parent's handler does not check every sibling. Matching by tag alone picks
-        /// the first parent in list order that holds this tag.
+        /// this, so the parent's handler does not check every sibling. The match is by reference,
+        /// as in HisotryCheckG_click.
         /// </summary>
         private void HisotryCheckA_click(object sender, RoutedEventArgs e)
         {
@@ -867,7 +870,7 @@ namespace FormUtility
                     {
                         foreach (TreeViewItem Itm1 in Itm.Items)
                         {
-                            if (((TreeViewCheckableItem)Itm1.Header).Tag.ToString() == His.Tag.ToString())
+                            if (Itm1.Header == His)
                             {
                                 check = false;
 
