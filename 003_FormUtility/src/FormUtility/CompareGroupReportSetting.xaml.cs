@@ -527,8 +527,7 @@ namespace FormUtility
 
         /// <summary>
         /// When a child is unchecked, its parent is unchecked only if no sibling is still checked.
-        /// Because matching is by Tag string and every parent has children with the same ids, the
-        /// first parent holding that id is the one examined.
+        /// The match is by reference, because every parent has children with the same ids.
         /// </summary>
         private void TreeClinker_Unchecked(object sender, RoutedEventArgs e)
         {
@@ -540,7 +539,7 @@ namespace FormUtility
                 {
                     foreach (TreeViewItem tempItem in temp.Items)
                     {
-                        if (((TreeViewCheckableItem)tempItem.Header).Tag.ToString() == temporaryObject.Tag.ToString())
+                        if (tempItem.Header == temporaryObject)
                         {
                             CheckChange = false;
                             bool CheckFind = false;
@@ -565,8 +564,7 @@ namespace FormUtility
         }
 
         /// <summary>
-        /// Checking any child checks its parent. Because matching is by Tag string, this is the
-        /// first parent holding a child with that id.
+        /// Checking any child checks its parent, matched by reference as above.
         /// </summary>
         private void TreeClinker_Checked(object sender, RoutedEventArgs e)
         {
@@ -578,7 +576,7 @@ namespace FormUtility
                 {
                     foreach (TreeViewItem tempItem in temp.Items)
                     {
-                        if (((TreeViewCheckableItem)tempItem.Header).Tag.ToString() == temporaryObject.Tag.ToString())
+                        if (tempItem.Header == temporaryObject)
                         {
                             CheckChange = false;
                             ((TreeViewCheckableItem)temp.Header).chSelect.IsChecked = true;
@@ -653,7 +651,7 @@ namespace FormUtility
                 {
                     foreach (TreeViewItem tempItem in temp.Items)
                     {
-                        if (((TreeViewCheckableItem)tempItem.Header).Tag.ToString() == temporaryObject.Tag.ToString())
+                        if (tempItem.Header == temporaryObject)
                         {
                             CheckChange = false;
                             bool CheckFind = false;
@@ -687,7 +685,7 @@ namespace FormUtility
                 {
                     foreach (TreeViewItem tempItem in temp.Items)
                     {
-                        if (((TreeViewCheckableItem)tempItem.Header).Tag.ToString() == temporaryObject.Tag.ToString())
+                        if (tempItem.Header == temporaryObject)
                         {
                             CheckChange = false;
                             ((TreeViewCheckableItem)temp.Header).chSelect.IsChecked = true;
