@@ -73,7 +73,7 @@ using System.IO;
             {
                 for (int j = 0; j < MaxColCount - 2; j++)
                 {
-                    tf[i, j].Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString();
+                    tf[i, j].Text = "0";
                 }
             }
         }
@@ -352,17 +352,17 @@ using System.IO;
                                 if (row >= bddd && row <= EdfOff)
                                 {
 
-                                    tf.Text = vals[i].Value.ToString(@"00\.##");
+                                    tf.Text = vals[i].Value.ToString("00.00");
                                     tf.Text = Utility.Seprate(tf.Text);
                                 }
                                 else
                                 {
                                     if (vals[i].Value == (int)vals[i].Value)
-                                        tf.Text = vals[i].Value.ToString(@"####");
+                                        tf.Text = vals[i].Value.ToString("0");
                                     else if (vals[i].Value * 10 == (int)(vals[i].Value * 10))
-                                        tf.Text = vals[i].Value.ToString(@"####\.#");
+                                        tf.Text = vals[i].Value.ToString("0.0");
                                     else
-                                        tf.Text = vals[i].Value.ToString(@"####\.##");
+                                        tf.Text = vals[i].Value.ToString("0.00");
 
                                     tf.Text = Utility.Seprate(tf.Text);
                                 }
@@ -1140,7 +1140,7 @@ using System.IO;
                         tf[i, j].Background = Brushes.White;
                     headOfTotalBackGround[i] = Brushes.LightGoldenrodYellow;
                     headOfDateBackGround[i] = tf[i, j].Background;
-                    tf[i, j].Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString() ;
+                    tf[i, j].Text = "0";
                     tf[i, j].Tag = i + ";" + j;
                     tf[i, j].LostFocus += new RoutedEventHandler(TextBox_LostFocus);
                     tf[i, j].GotFocus += new RoutedEventHandler(TextBox_GotFocus);
@@ -1162,7 +1162,7 @@ using System.IO;
                 tf[i, j].Margin = new Thickness(1);
                 tf[i, j].Background = Brushes.Khaki as SolidColorBrush;
                 headOfTotalBackGround[i] = Brushes.LightGoldenrodYellow;
-                tf[i, j].Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString()  + "";
+                tf[i, j].Text = "0";
                 tf[i, j].IsReadOnly = true;
                 tf[i, j].Focusable = false;
                 tf[i, j].Tag = i + ";" + j;
@@ -1696,7 +1696,7 @@ using System.IO;
         void TextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             if ((sender as TextBox).Text == "")
-                (sender as TextBox).Text = new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString()+"" ;
+                (sender as TextBox).Text = "0";
             try
             {
                 TextBox txt = sender as TextBox;
@@ -1722,7 +1722,7 @@ using System.IO;
                             int jk = 0;
                             jk = int.Parse("دقت نمائید دقیقه درست نمی باشد");
                         }
-                        (sender as TextBox).Text = h.ToString(@"00\.##");
+                        (sender as TextBox).Text = h.ToString("00.00");
                     }
                     // Saving is enabled only after a value has really changed.
                     SaveProductBtn.IsEnabled = true;
@@ -1798,22 +1798,24 @@ using System.IO;
                         res += ress / 60;
                         res += 0.01 * (ress % 60);
                     }
-                    tf[row, machineType_xsdList.Count].Text = res.ToString(@"00\.##");
+                    tf[row, machineType_xsdList.Count].Text = res.ToString("00.00");
                 }
                 else
                 {
                     // All other rows are plain sums. The format keeps only the decimals that are
                     // needed, so 12.0 shows "12", 12.5 shows "12.5" and 12.25 shows "12.25".
+                    // An idle machine's "---" ratio is passed over.
                     for (int i = 0; i < machineType_xsdList.Count; i++)
                     {
-                        res += double.Parse(tf[row, i].Text);
+                        if (tf[row, i].Text != "---")
+                            res += double.Parse(tf[row, i].Text);
                     }
                     if (res == (int)res)
-                        tf[row, machineType_xsdList.Count].Text = res.ToString(@"####");
+                        tf[row, machineType_xsdList.Count].Text = res.ToString("0");
                     else if (res * 10 == (int)(res * 10))
-                        tf[row, machineType_xsdList.Count].Text = res.ToString(@"####\.#");
+                        tf[row, machineType_xsdList.Count].Text = res.ToString("0.0");
                     else
-                        tf[row, machineType_xsdList.Count].Text = res.ToString(@"####\.##");
+                        tf[row, machineType_xsdList.Count].Text = res.ToString("0.00");
 
                     tf[row, machineType_xsdList.Count].Text = Utility.Seprate(tf[row, machineType_xsdList.Count].Text);
                 }
@@ -1833,11 +1835,11 @@ using System.IO;
                 for (int i = 2; i < person_xsdList.Count + 2; i++)
                     res += double.Parse(tf[i, cl].Text);
                 if (res == (int)res)
-                    tf[person_xsdList.Count + 2, cl].Text = res.ToString(@"####");
+                    tf[person_xsdList.Count + 2, cl].Text = res.ToString("0");
                 else if (res * 10 == (int)(res * 10))
-                    tf[person_xsdList.Count + 2, cl].Text = res.ToString(@"####\.#");
+                    tf[person_xsdList.Count + 2, cl].Text = res.ToString("0.0");
                 else
-                    tf[person_xsdList.Count + 2, cl].Text = res.ToString(@"####\.##");
+                    tf[person_xsdList.Count + 2, cl].Text = res.ToString("0.00");
 
                 tf[person_xsdList.Count + 2, cl].Text = Utility.Seprate(tf[person_xsdList.Count + 2, cl].Text);
                 SetTuruPersonal(person_xsdList.Count + 2);
@@ -1859,11 +1861,11 @@ using System.IO;
                     res = res / double.Parse(tf[person_xsdList.Count + 2, cl].Text);
 
                     if (res == (int)res)
-                        tf[row, cl].Text = res.ToString(@"####");
+                        tf[row, cl].Text = res.ToString("0");
                     else if (res * 10 == (int)(res * 10))
-                        tf[row, cl].Text = res.ToString(@"####\.#");
+                        tf[row, cl].Text = res.ToString("0.0");
                     else
-                        tf[row, cl].Text = res.ToString(@"####\.##");
+                        tf[row, cl].Text = res.ToString("0.00");
 
                     tf[row, cl].Text = Utility.Seprate(tf[row, cl].Text);
                 }
@@ -1871,8 +1873,6 @@ using System.IO;
                     tf[row, cl].Text = "---";
                 SetTuruPersonal(row);
             }
-
-            int[] mashin_Id = m_wcf.MyUnitsOfCompany[AccessEnum.DepartmentProducOperatorReportAccess][_CompanyId].Keys.ToArray();
 
             if (UsedFuel_xsdList.Count > 0)
             {
@@ -1885,10 +1885,11 @@ using System.IO;
                         string[] tag = tf[i, cl].Tag.ToString().Split(';');
                         string[] inout = tag[2].Split(',');
                         double p = 0;
-                        // Each fuel row is weighted by a per-unit cost for its kind, taken from
-                        // the manager. Kinds other than the two named ones count as zero.
-                        if (inout[2] == "آب") p = m_mng.MazotCost[mashin_Id[int.Parse(tag[1])]];
-                        else if (inout[2] == "گاز") p = m_mng.GasCost[mashin_Id[int.Parse(tag[1])]];
+                        // Each fuel row is weighted by its machine's unit cost for the key's fuel
+                        // id, taken from the manager: 7 from MazotCost, 8 from GasCost. Other
+                        // fuels, and a unit with no cost for the fuel, count as zero.
+                        if (inout[3] == "7") m_mng.MazotCost.TryGetValue(machineType_xsdList[int.Parse(tag[1])].UnitId, out p);
+                        else if (inout[3] == "8") m_mng.GasCost.TryGetValue(machineType_xsdList[int.Parse(tag[1])].UnitId, out p);
                         res += p * double.Parse(tf[i, cl].Text);
                     }
 
@@ -1898,11 +1899,11 @@ using System.IO;
                     res = 0.001 * res / double.Parse(tf[person_xsdList.Count + 2, cl].Text);
 
                     if (res == (int)res)
-                        tf[row, cl].Text = res.ToString(@"####");
+                        tf[row, cl].Text = res.ToString("0");
                     else if (res * 10 == (int)(res * 10))
-                        tf[row, cl].Text = res.ToString(@"####\.#");
+                        tf[row, cl].Text = res.ToString("0.0");
                     else
-                        tf[row, cl].Text = res.ToString(@"####\.##");
+                        tf[row, cl].Text = res.ToString("0.00");
 
                     tf[row, cl].Text = Utility.Seprate(tf[row, cl].Text);
                 }
@@ -1914,8 +1915,8 @@ using System.IO;
 	
         /// <summary>
         /// Strips the commas from the display text so the user edits the raw number. A cell whose
-        /// text equals today's day of month, the fill value used by ResetTables, is emptied. The
-        /// original value is kept for LostFocus to compare against.
+        /// text is "0", the fill value used by ResetTables, is emptied. The original value is kept
+        /// for LostFocus to compare against.
         /// </summary>
         private void TextBox_GotFocus(object sender, RoutedEventArgs e)
         {
@@ -1927,7 +1928,7 @@ using System.IO;
                 org = org.Remove(org.IndexOf(','), 1);
             (sender as TextBox).Text = org;
             tempPtStr = oldptTempStr;
-            if ((sender as TextBox).Text == new System.Globalization.PersianCalendar().GetDayOfMonth(CurrentTime).ToString() + "")
+            if ((sender as TextBox).Text == "0")
                 (sender as TextBox).Text = "";
             newGotFocusBackGroundcolor = (sender as TextBox).Background;
         }
