@@ -194,9 +194,7 @@ namespace FormUtility
         return;
       _MachineType = int.Parse(((ComboBoxItem)MachineTypeBox.cmb.SelectedItem).Tag.ToString());
       // Visibility 
-      string n = DeliveryTypeBox.cmb.Text;
-      // The combo box text is tested here, while DeliveryType_SelectionChanged tests the
-      // FormInfo.Deliveries name. Both must equal "ارسال" for the same item.
+      string n = FormInfo.Deliveries[_DeliveryType];
       if (n == "ارسال")
       {
         if (_MachineType == 3)
@@ -1456,8 +1454,8 @@ namespace FormUtility
         ((TextBox)sender).Text = "0";
       try
       {
-        // Compares against LastValue, which is never assigned in this class, so it stays 0. Any
-        // nonzero entry enables Save.
+        // Compares against LastValue, the value the cell held on entry, so only a change enables
+        // Save.
         if (double.Parse(((TextBox)sender).Text) != LastValue)
         {
           SaveBtn.IsEnabled = true;
@@ -1477,8 +1475,9 @@ namespace FormUtility
         // [Sum Little Columns] 
         foreach (int i in ColumnCanEdit)
         {
-          // [Amount * Quantity]
-          Calc_Column(i, col - 1);
+          // [Amount * Quantity] The row above the subtotal, so its materials' values are summed
+          // into it and into the packet total; the subtotal's own price is 0.
+          Calc_Column(i - 1, col - 1);
         }
         ((TextBox)sender).Text = Utility.Seprate(((TextBox)sender).Text);
       }
@@ -1501,6 +1500,7 @@ namespace FormUtility
       int colCurrent = int.Parse(SplitNameCurrent[1]);
 
       ((Border)((TextBox)sender).Parent).Tag = ((TextBox)sender).Text;
+      LastValue = double.Parse(str);
       // An empty box on entry lets the user type straight away. LostFocus puts "0" back if nothing
       // is typed.
       if (((TextBox)sender).Text == "0" || ((TextBox)sender).Text == "0.00")
@@ -1852,6 +1852,9 @@ namespace FormUtility
           }
         }
       }
+      // Subtotal and packet-total values, summed from their materials' values.
+      foreach (int i in ColumnCanEdit)
+        Calc_Column(i - 1, MainC - 1);
       //************************************************************************
       int[] CurrentUnits = _DataEntryManager.WcfManager.MyUnitsOfCompany[AccessEnum.Print][_DataEntryManager.CompanyId].Keys.ToArray<int>();
       // Locking Actions
