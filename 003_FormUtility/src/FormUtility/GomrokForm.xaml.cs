@@ -58,13 +58,10 @@ namespace FormUtility {
             PriceTypeBox.cmb.SelectionChanged += PriceTypeBox_SelectionChanged;
         }
 
-        /// <summary>
-        /// Only records the price type; the grid is reloaded on the next country or machine type
-        /// change.
-        /// </summary>
         private void PriceTypeBox_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (PriceTypeBox.cmb.SelectedItem == null) return;
             InitialTypeOfPrice = int.Parse(PriceTypeBox.cmb.SelectedValue.ToString());
+            LoadEnteredData(time);
         }
 
         private void KeshvarBox_SelectionChanged(object sender, SelectionChangedEventArgs e) {
@@ -379,9 +376,6 @@ namespace FormUtility {
                             for (int r = start; r < totalRow; r++)
                                 if (k == 0 || !LastPacketTypes.Contains(r)) sum += double.Parse(Data[r, column].Text);
                             Data[totalRow, column].Text = Utility.Seprate(FormatNumber(sum));
-                            sum = 0;
-                            for (int c = 0; c < Columns - 2; c++) sum += double.Parse(Data[totalRow, c].Text);
-                            Data[totalRow, Columns - 1].Text = Utility.Seprate(FormatNumber(sum));
                             break;
                         }
                     }
@@ -395,9 +389,6 @@ namespace FormUtility {
                             for (int r = start; r < totalRow; r++)
                                 if (SecondPacketTypes.Contains(r)) sum += double.Parse(Data[r, column].Text);
                             Data[totalRow, column].Text = Utility.Seprate(FormatNumber(sum));
-                            sum = 0;
-                            for (int c = 0; c < Columns - 2; c++) sum += double.Parse(Data[totalRow, c].Text);
-                            Data[totalRow, Columns - 1].Text = Utility.Seprate(FormatNumber(sum));
                             break;
                         }
                     }
@@ -547,7 +538,7 @@ namespace FormUtility {
             try {
                 double.Parse(box.Text);
                 DataStr[row, column] = box.Text;
-                if (column != Columns) box.Background = Data[row, column].Background; else box.Background = Brushes.Khaki;
+                if (!box.IsReadOnly) box.Background = BackGroundRows[row];
                 ((Border)box.Parent).Background = Data[row, column].Background;
             } catch {
                 if (box.Text != "" && box.Text != "...") {
@@ -594,7 +585,7 @@ namespace FormUtility {
                 int row = int.Parse(parts[0]);
                 int column = int.Parse(parts[1]);
                 CalculateHeadRow(row, column);
-                foreach (int totalRow in SecondPacketTypes) CalculateHeadRow(totalRow, Columns - 1);
+                foreach (int totalRow in SecondPacketTypes) CalculateHeadRow(totalRow - 1, Columns - 1);
                 box.Text = Utility.Seprate(box.Text);
             } catch {
                 box.Text = OldValue.ToString();
@@ -609,6 +600,7 @@ namespace FormUtility {
             TextBox box = (TextBox)sender;
             box.Text = box.Text.Replace(",", "");
             ((Border)box.Parent).Tag = box.Text;
+            double.TryParse(box.Text, out OldValue);
             if (box.Text == "0" || box.Text == "...") box.Text = "";
         }
 
@@ -818,6 +810,7 @@ namespace FormUtility {
                     }
                 }
             }
+            foreach (int totalRow in SecondPacketTypes) CalculateHeadRow(totalRow - 1, Columns - 1);
             if (BtnSave != null) BtnSave.IsEnabled = false;
         }
         /// <summary>
