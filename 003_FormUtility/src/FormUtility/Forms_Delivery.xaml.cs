@@ -1072,9 +1072,8 @@ namespace FormUtility
             Data[row, col].Focusable = false;
             Data[row, col].IsReadOnly = true;
           }
-          // This condition is true for every column, so _Colors[row] ends up holding the
-          // background of the last cell in the row.
-          if (col != LastColumn - 3 || col != LastColumn - 1)
+          // _Colors[row] keeps the row colour of the editable cells.
+          if (col != LastColumn - 3 && col != LastColumn - 1)
             _Colors[row] = Data[row, col].Background;
 
           Data[row, col].FlowDirection = System.Windows.FlowDirection.LeftToRight;
@@ -1277,15 +1276,14 @@ namespace FormUtility
       string[] SplitNameCurrent = ((TextBox)sender).Tag.ToString().Split(';');
       int rowCurrent = int.Parse(SplitNameCurrent[0]);
       int colCurrent = int.Parse(SplitNameCurrent[1]);
-      int col = ColumnCount - StartDataColumns;
       try
       {
         // The last parsable text is kept per cell. The beep only sounds when invalid text gets
         // longer, so deleting back toward a valid number stays quiet.
         double value = double.Parse(((TextBox)sender).Text);
         ErrorCheckerArray[rowCurrent, colCurrent] = ((TextBox)sender).Text;
-        if (colCurrent != col)
-          ((TextBox)sender).Background = Data[rowCurrent, colCurrent].Background;
+        if (!((TextBox)sender).IsReadOnly)
+          ((TextBox)sender).Background = _Colors[rowCurrent];
         else
           ((TextBox)sender).Background = Brushes.Khaki;
         ((Border)((TextBox)sender).Parent).Background = Data[rowCurrent, colCurrent].Background;
