@@ -319,7 +319,7 @@ namespace Updater
             // This replaces WebRequest.DefaultWebProxy for the whole process, which affects every
             // other WebRequest that relies on the default proxy.
             System.Net.WebProxy proxy = new System.Net.WebProxy("http://172.16.1.5:8080", false);
-            proxy.Credentials = new System.Net.NetworkCredential("proxyuser", "<PROXY_PASSWORD>");
+            proxy.Credentials = System.Net.CredentialCache.DefaultNetworkCredentials;
             System.Net.WebRequest.DefaultWebProxy = proxy;
         }
         #endregion
