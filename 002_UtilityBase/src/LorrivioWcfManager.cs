@@ -69,8 +69,15 @@ namespace UtilityBase
             try
             {
                 int UserId = 0;
-                SetChannel(NetworkA);
-                UserId = Client.AccountLogin(Username, Password);
+                try
+                {
+                    SetChannel(NetworkA);
+                    UserId = Client.AccountLogin(Username, Password);
+                }
+                catch
+                {
+                    UserId = 0;
+                }
                 bool SendToWan = false;
                 if (UserId > 0)
                 {
@@ -367,7 +374,7 @@ namespace UtilityBase
             myBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
             EndpointAddress endpoint = new EndpointAddress(Adrr);
             Client = new LorrivioServiceClient(myBinding, endpoint);
-            WebRequest.DefaultWebProxy = new WebProxy("proxy.corp.example:8080", false) { Credentials = new NetworkCredential("proxyuser", "<proxy-password>") };
+            WebRequest.DefaultWebProxy = new WebProxy("proxy.corp.example:8080", false) { Credentials = CredentialCache.DefaultNetworkCredentials };
         }
     }
 }
