@@ -378,6 +378,7 @@ namespace ExcelReport3
                     float height = 0;
                     for (Int32 index = row; index < row + span; index++) height = height + rowHeights[index];
                     cell.CellHeight = height;
+                    cell.CellWidth = columnWidths[column];
                     cell.FontName = "Nazanin";
                     cell.FontSize = 16;
                     cell.IsBold = true;
@@ -406,6 +407,7 @@ namespace ExcelReport3
                         float height = 0;
                         for (Int32 index = row; index < row + span; index++) height = height + rowHeights[index];
                         cell.CellHeight = height;
+                        cell.CellWidth = columnWidths[column];
                         cell.FontName = "Nazanin";
                         cell.FontSize = 15;
                         cell.IsBold = true;
@@ -446,6 +448,7 @@ namespace ExcelReport3
                                 cell.CellHeight = height;
                             }
 
+                            cell.CellWidth = columnWidths[column];
                             cell.FontName = "Lotus";
                             cell.FontSize = 15;
                             cell.IsBold = true;
@@ -488,6 +491,7 @@ namespace ExcelReport3
                                     cell.CellHeight = height;
                                 }
 
+                                cell.CellWidth = columnWidths[column];
                                 cell.FontName = "Nazanin";
                                 cell.FontSize = 14;
                                 cell.IsBold = false;
