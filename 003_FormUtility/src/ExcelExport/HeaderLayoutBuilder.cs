@@ -21,7 +21,7 @@ namespace ExcelExport
         /// <summary>
         /// Levels one to four are dictionaries, the fifth maps a key to its list of values. Each
         /// fifth-level key gets exactly one row, so the Count of a fourth-level dictionary is the
-        /// number of rows under it.
+        /// number of rows under it; an empty one still takes a single row.
         /// </summary>
         System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>>>>> groups;
         /// <summary>
@@ -88,10 +88,10 @@ namespace ExcelExport
                     {
                         foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys)
                         {
-                            // A group's row span is the number of fifth-level keys below it. This
-                            // matches the one row per fifth-level key that the value pass
-                            // advances.
-                            span += groups[level1Key][level2Key][level3Key][level4Key].Count;
+                            // A group's row span is the number of fifth-level keys below it, with
+                            // one row for each empty fourth-level group. This matches the rows
+                            // that the value pass advances.
+                            span += Math.Max(groups[level1Key][level2Key][level3Key][level4Key].Count, 1);
                         }
                     }
                 } if (span == 0)
@@ -105,7 +105,7 @@ namespace ExcelExport
                     {
                         foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys)
                         {
-                            span += groups[level1Key][level2Key][level3Key][level4Key].Count;
+                            span += Math.Max(groups[level1Key][level2Key][level3Key][level4Key].Count, 1);
                         }
                     } if (span == 0)
                         span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(level2Key, groupFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } row += span;
@@ -122,7 +122,7 @@ namespace ExcelExport
                         int span = 0;
                         foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys)
                         {
-                            span += groups[level1Key][level2Key][level3Key][level4Key].Count;
+                            span += Math.Max(groups[level1Key][level2Key][level3Key][level4Key].Count, 1);
                         } if (span == 0)
                             span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(level3Key, subGroupFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } row += span;
                     }
@@ -140,9 +140,8 @@ namespace ExcelExport
                         {
                             int span = 0;
                             span = groups[level1Key][level2Key][level3Key][level4Key].Count;
-                            // An empty fourth-level group still takes one row here. The value
-                            // pass, however, advances rows only per fifth-level key, so empty
-                            // groups shift later rows differently in the two passes.
+                            // An empty fourth-level group still takes one row here. The other
+                            // passes advance one row for it as well, so later rows stay aligned.
                             if (span == 0)
                                 span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(level4Key, sectionFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } row += span;
                         }
@@ -160,6 +159,7 @@ namespace ExcelExport
                     {
                         foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys)
                         {
+                            if (groups[level1Key][level2Key][level3Key][level4Key].Count == 0) row = row + 1;
                             foreach (string level5Key in groups[level1Key][level2Key][level3Key][level4Key].Keys)
                             {
                                 int span = 0;
@@ -185,6 +185,7 @@ namespace ExcelExport
                     {
                         foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys)
                         {
+                            if (groups[level1Key][level2Key][level3Key][level4Key].Count == 0) row = row + 1;
                             foreach (string level5Key in groups[level1Key][level2Key][level3Key][level4Key].Keys)
                             {
                                 // Every fifth-level row restarts its values at column 6, so values
@@ -249,7 +250,7 @@ namespace ExcelExport
                 cell.StartLocation = new System.Drawing.Point(row, column); int span = 0; 
                 // This span must be computed exactly as in the measuring pass, or the cell would
                 // cover different rows than those sized for it.
-                foreach (string level2Key in groups[level1Key].Keys) { foreach (string level3Key in groups[level1Key][level2Key].Keys) { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { span += groups[level1Key][level2Key][level3Key][level4Key].Count; } } } if (span == 0) span = span + 1;
+                foreach (string level2Key in groups[level1Key].Keys) { foreach (string level3Key in groups[level1Key][level2Key].Keys) { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { span += Math.Max(groups[level1Key][level2Key][level3Key][level4Key].Count, 1); } } } if (span == 0) span = span + 1;
                 cell.CellSize = new System.Drawing.Size(span, 1);
                 float height = 0.0f;
                 for (int index = row; index < row + span; index++) height = height + rowHeights[index]; 
@@ -268,7 +269,7 @@ namespace ExcelExport
                     cell.CellBackGround = System.Drawing.Color.Gold; 
                     cell.CellForeGround = System.Drawing.Color.Black;
                     cell.StartLocation = new System.Drawing.Point(row, column); int span = 0;
-                    foreach (string level3Key in groups[level1Key][level2Key].Keys) { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { span += groups[level1Key][level2Key][level3Key][level4Key].Count; } } if (span == 0) span = span + 1;
+                    foreach (string level3Key in groups[level1Key][level2Key].Keys) { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { span += Math.Max(groups[level1Key][level2Key][level3Key][level4Key].Count, 1); } } if (span == 0) span = span + 1;
                     cell.CellSize = new System.Drawing.Size(span, 1);
                     float height = 0.0f; for (int index = row; index < row + span; index++) height = height + rowHeights[index]; 
                     cell.CellHeight = height;
@@ -288,7 +289,7 @@ namespace ExcelExport
                         cell.CellBackGround = System.Drawing.Color.Khaki;
                         cell.CellForeGround = System.Drawing.Color.Black;
                         cell.StartLocation = new System.Drawing.Point(row, column); int span = 0; 
-                        foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { span += groups[level1Key][level2Key][level3Key][level4Key].Count; } if (span == 0) span = span + 1;
+                        foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { span += Math.Max(groups[level1Key][level2Key][level3Key][level4Key].Count, 1); } if (span == 0) span = span + 1;
                         cell.CellSize = new System.Drawing.Size(span, 1);
                         float height = 0.0f; 
                         for (int index = row; index < row + span; index++) height = height + rowHeights[index]; 
@@ -330,7 +331,7 @@ namespace ExcelExport
             { foreach (string level2Key in groups[level1Key].Keys)
                 { foreach (string level3Key in groups[level1Key][level2Key].Keys)
                     { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) 
-                        { foreach (string level5Key in groups[level1Key][level2Key][level3Key][level4Key].Keys) 
+                        { if (groups[level1Key][level2Key][level3Key][level4Key].Count == 0) row = row + 1; foreach (string level5Key in groups[level1Key][level2Key][level3Key][level4Key].Keys) 
                             { FormUtility.ExcellImporter.MyCell cell = new FormUtility.ExcellImporter.MyCell();
                                 cell.Value = level5Key;
                                 cell.CellRotationAngle = 0;
@@ -354,7 +355,7 @@ namespace ExcelExport
                         }
                     }
                 }
-            } row = 2; column = 6; foreach (string level1Key in groups.Keys) { foreach (string level2Key in groups[level1Key].Keys) { foreach (string level3Key in groups[level1Key][level2Key].Keys) { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { foreach (string level5Key in groups[level1Key][level2Key][level3Key][level4Key].Keys) { column = 6; foreach (string value in groups[level1Key][level2Key][level3Key][level4Key][level5Key]) { FormUtility.ExcellImporter.MyCell cell = new FormUtility.ExcellImporter.MyCell();
+            } row = 2; column = 6; foreach (string level1Key in groups.Keys) { foreach (string level2Key in groups[level1Key].Keys) { foreach (string level3Key in groups[level1Key][level2Key].Keys) { foreach (string level4Key in groups[level1Key][level2Key][level3Key].Keys) { if (groups[level1Key][level2Key][level3Key][level4Key].Count == 0) row = row + 1; foreach (string level5Key in groups[level1Key][level2Key][level3Key][level4Key].Keys) { column = 6; foreach (string value in groups[level1Key][level2Key][level3Key][level4Key][level5Key]) { FormUtility.ExcellImporter.MyCell cell = new FormUtility.ExcellImporter.MyCell();
                                 cell.Value = value;
                                 cell.CellRotationAngle = 0;
                                 cell.CellBackGround = System.Drawing.Color.White;
