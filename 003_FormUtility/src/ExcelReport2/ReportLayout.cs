@@ -122,11 +122,12 @@ namespace ExcelReport2
                 int span = 0;
                 foreach (string subGroupKey in model.Data[groupKey].Keys)
                     foreach (string categoryKey in model.Data[groupKey][subGroupKey].Keys)
-                        span += model.Data[groupKey][subGroupKey][categoryKey].Count;
+                        span += System.Math.Max(model.Data[groupKey][subGroupKey][categoryKey].Count, 1);
 
 
-                // An empty group still takes one row. The value pass only advances rows per item,
-                // so an empty group shifts later group labels one row below the items they head.
+                // A category with no items counts as one row here, as it does in the category,
+                // item and value passes. A group with no categories at all still takes one row,
+                // which those passes do not give it.
                 if (span == 0) span++;
                
                 // Group labels are drawn rotated 90 degrees, so the measured text height feeds the
@@ -136,9 +137,9 @@ namespace ExcelReport2
                     graphics.MeasureString(groupKey, groupFont);
                 size.Width /= span;
 
-                // A group spans one row per item across all of its sub-groups and categories. For
-                // example, categories holding 2 and 3 items give a span of 5, and a label 300 wide
-                // asks each of those 5 rows for 60.
+                // A group spans one row per item across all of its sub-groups and categories, and
+                // one row per empty category. For example, categories holding 2 and 3 items give a
+                // span of 5, and a label 300 wide asks each of those 5 rows for 60.
                 for (int index = row; index < row + span; index++)
                 {
                     columnWidths[column] =
@@ -162,7 +163,7 @@ namespace ExcelReport2
 
                     int span = 0;
                     foreach (string categoryKey in model.Data[groupKey][subGroupKey].Keys)
-                        span += model.Data[groupKey][subGroupKey][categoryKey].Count;
+                        span += System.Math.Max(model.Data[groupKey][subGroupKey][categoryKey].Count, 1);
 
                     if (span == 0) span++;
                     System.Drawing.SizeF size =
@@ -252,6 +253,7 @@ namespace ExcelReport2
                             }
                             row += span;
                         }
+                        if (model.Data[groupKey][subGroupKey][categoryKey].Count == 0) row++;
                     }
                 }
             }
@@ -307,6 +309,7 @@ namespace ExcelReport2
                             // visit items in the same order for their row numbers to agree.
                             row++;
                         }
+                        if (model.Data[groupKey][subGroupKey][categoryKey].Count == 0) row++;
                     }
 
 
@@ -404,7 +407,7 @@ namespace ExcelReport2
 
                 foreach (string subGroupKey in model.Data[groupKey].Keys)
                     foreach (string categoryKey in model.Data[groupKey][subGroupKey].Keys)
-                        span += model.Data[groupKey][subGroupKey][categoryKey].Count;
+                        span += System.Math.Max(model.Data[groupKey][subGroupKey][categoryKey].Count, 1);
 
                 if (span == 0) span++;
                 // A vertical label covers span rows in one column, and its height is the sum of
@@ -440,7 +443,7 @@ namespace ExcelReport2
                         new System.Drawing.Point(row, column);
                     int span = 0;
                     foreach (string categoryKey in model.Data[groupKey][subGroupKey].Keys)
-                        span += model.Data[groupKey][subGroupKey][categoryKey].Count;
+                        span += System.Math.Max(model.Data[groupKey][subGroupKey][categoryKey].Count, 1);
 
 
                     if (span == 0) span++;
@@ -493,6 +496,8 @@ namespace ExcelReport2
             foreach (string groupKey in model.Data.Keys)
                 foreach (string subGroupKey in model.Data[groupKey].Keys)
                     foreach (string categoryKey in model.Data[groupKey][subGroupKey].Keys)
+                    {
+                        if (model.Data[groupKey][subGroupKey][categoryKey].Count == 0) row++;
                         foreach (string itemKey in model.Data[groupKey][subGroupKey][categoryKey].Keys)
                         {
 
@@ -519,12 +524,15 @@ namespace ExcelReport2
                             Cells.Add(cell);
                             row += span;
                         }
+                    }
 
             row = 3;
             column = 5;
             foreach (string groupKey in model.Data.Keys)
                 foreach (string subGroupKey in model.Data[groupKey].Keys)
                     foreach (string categoryKey in model.Data[groupKey][subGroupKey].Keys)
+                    {
+                        if (model.Data[groupKey][subGroupKey][categoryKey].Count == 0) row++;
                         foreach (string itemKey in model.Data[groupKey][subGroupKey][categoryKey].Keys)
                         {
                             column = 5;
@@ -561,6 +569,7 @@ namespace ExcelReport2
                             }
                             row++;
                         }
+                    }
 
             // The title is placed at row 0, column 0, above the header rows, with no width or
             // height from the measured arrays.
