@@ -247,8 +247,8 @@ namespace ExcelReport4
                 cell.CellRotationAngle = 0;
                 cell.CellBackGround = Color.DarkOrange;
                 cell.CellForeGround = Color.Black;
-                // Group headers start at row 1 regardless of rowOffset, while the measuring pass
-                // used the fixed row 2.
+                // Group headers start at row 1 regardless of rowOffset. The measuring pass put
+                // them in row 2, which their two-row height below takes in.
                 cell.StartLocation = new Point(row, col);
                 int span = 0;
                 span += this.data.Groups[groupName].Count;
@@ -259,7 +259,7 @@ namespace ExcelReport4
                 // Group headers are two rows tall, covering rows 1 and 2, and their width is the
                 // sum of the columns they span.
                 cell.CellSize = new Size(2, span);
-                cell.CellHeight = this.rowHeights[row];
+                cell.CellHeight = this.rowHeights[row] + this.rowHeights[row + 1];
                 float width = 0f;
                 // The merged width is the sum of the per-column widths measured in phase one. For
                 // example, three columns of 100 give 300.
