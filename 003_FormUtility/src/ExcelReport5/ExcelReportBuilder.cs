@@ -390,7 +390,7 @@ namespace ExcelReport5
                 foreach (string colItem1 in Collecotions[s].Keys)
                 {
                     str = colItem1;
-                    // Level-2 cells get no CellWidth, unlike the level-1 cells.
+                    // Level-2 cells take their column width, like the level-1 cells.
                     H = new ExcellImporter.MyCell();
                     H.Value = str;
                     H.CellRotationAngle = 90;
@@ -410,6 +410,7 @@ namespace ExcelReport5
                     for (i = a; i < a + lC; i++)
                         CellHeigh = CellHeigh + HeightCell[i];
                     H.CellHeight = CellHeigh;
+                    H.CellWidth = WidthCell[xx];
                     H.FontName = StringResources.StringTable.tVEP9iTZE6(43032);
                     H.FontSize = 16;
                     H.IsBold = true;
@@ -444,6 +445,7 @@ namespace ExcelReport5
                         for (i = a; i < a + lC; i++)
                             CellHeigh = CellHeigh + HeightCell[i];
                         H.CellHeight = CellHeigh;
+                        H.CellWidth = WidthCell[xx];
                         H.FontName = StringResources.StringTable.tVEP9iTZE6(43054);
                         H.FontSize = 15;
                         H.IsBold = true;
@@ -489,6 +491,7 @@ namespace ExcelReport5
                                     CellHeigh = CellHeigh + HeightCell[i];
                                 H.CellHeight = CellHeigh;
                             }
+                            H.CellWidth = WidthCell[xx];
                             H.FontName = StringResources.StringTable.tVEP9iTZE6(43088);
                             H.FontSize = 15;
                             H.IsBold = true;
@@ -538,6 +541,7 @@ namespace ExcelReport5
                                         CellHeigh = CellHeigh + HeightCell[i];
                                     H.CellHeight = CellHeigh;
                                 }
+                                H.CellWidth = WidthCell[xx];
                                 H.FontName = StringResources.StringTable.tVEP9iTZE6(43122);
                                 H.FontSize = 14;
                                 H.IsBold = false;
