@@ -194,22 +194,21 @@ namespace ExcelReport6
                             }
                         }
                     }
-                    // The count is declared outside the package-set loop, so it keeps growing
-                    // across package sets. The measurement repeats with the running total each
-                    // time, and the final pass covers every row of the option set.
-                    if (count == 0)
-                        count++;
-                    System.Drawing.SizeF SizeCell = g.MeasureString(OptionSet, HeaderStyle0);
-                    // For example, a rotated label 300 long spanning 6 rows asks each of those
-                    // rows for 50.
-                    SizeCell.Width = SizeCell.Width/count;
-                    for (int k = i; k < i + count; k++)
-                    {
-                        // Height and width are swapped on purpose here because of the 90-degree
-                        // rotation applied in `GetAllCell`.
-                        _CellHeightColList[j] = Max(_CellHeightColList[j], SizeCell.Height);
-                        _HeaderHeightList[k] = Max(_HeaderHeightList[k], SizeCell.Width);
-                    }
+                }
+                // The count is declared outside the package-set loop, so it sums every package
+                // set, and the single measurement covers every row of the option set.
+                if (count == 0)
+                    count++;
+                System.Drawing.SizeF SizeCell = g.MeasureString(OptionSet, HeaderStyle0);
+                // For example, a rotated label 300 long spanning 6 rows asks each of those
+                // rows for 50.
+                SizeCell.Width = SizeCell.Width/count;
+                for (int k = i; k < i + count; k++)
+                {
+                    // Height and width are swapped on purpose here because of the 90-degree
+                    // rotation applied in `GetAllCell`.
+                    _CellHeightColList[j] = Max(_CellHeightColList[j], SizeCell.Height);
+                    _HeaderHeightList[k] = Max(_HeaderHeightList[k], SizeCell.Width);
                 }
                 // Moves the row cursor past this option set's rows, so the next option set starts
                 // right below it.
@@ -378,11 +377,10 @@ namespace ExcelReport6
                                 if (count == 0)
                                     count++;
                                 // A `Blanks` label over several rows asks each row only for a
-                                // share of its height. For example, with height 24 over 3 rows the
-                                // division leaves the height unchanged, because only the width is
-                                // divided.
+                                // share of its height. For example, with height 24 over 3 rows
+                                // each row asks for 8.
                                 System.Drawing.SizeF SizeCell = g.MeasureString(Blanks, CellStyle3);
-                                SizeCell.Width = SizeCell.Width/count;
+                                SizeCell.Height = SizeCell.Height/count;
                                 for (int k = i; k < i + count; k++)
                                 {
                                     _CellHeightColList[j] = Max(_CellHeightColList[j], SizeCell.Width);
@@ -423,7 +421,7 @@ namespace ExcelReport6
                                     if (count == 0)
                                         count++;
                                     System.Drawing.SizeF SizeCell = g.MeasureString(Names, CellStyle3);
-                                    SizeCell.Width = SizeCell.Width/count;
+                                    SizeCell.Height = SizeCell.Height/count;
                                     for (int k = i; k < i + count; k++)
                                     {
                                         _CellHeightColList[j] = Max(_CellHeightColList[j], SizeCell.Width);
@@ -465,7 +463,7 @@ namespace ExcelReport6
                                         if (count == 0)
                                             count++;
                                         System.Drawing.SizeF SizeCell = g.MeasureString(Containers, CellStyle3);
-                                        SizeCell.Width = SizeCell.Width/count;
+                                        SizeCell.Height = SizeCell.Height/count;
                                         for (int k = i; k < i + count; k++)
                                         {
                                             _CellHeightColList[j] = Max(_CellHeightColList[j], SizeCell.Width);
@@ -510,7 +508,7 @@ namespace ExcelReport6
                                             if (count == 0)
                                                 count++;
                                             System.Drawing.SizeF SizeCell = g.MeasureString(QualityClassification, CellStyle3);
-                                            SizeCell.Width = SizeCell.Width/count;
+                                            SizeCell.Height = SizeCell.Height/count;
                                             for (int k = i; k < i + count; k++)
                                             {
                                                 _CellHeightColList[j] = Max(_CellHeightColList[j], SizeCell.Width);
@@ -873,7 +871,7 @@ namespace ExcelReport6
                     mc.CellWidth = _CellHeightColList[j];
 
                     mc.FontName = StringTable.GetString(38734);
-                    mc.FontSize = 18;
+                    mc.FontSize = 16;
                     mc.IsBold = true;
 
                     Cells.Add(mc);
@@ -934,7 +932,7 @@ namespace ExcelReport6
                         mc.CellWidth = _CellHeightColList[j];
 
                         mc.FontName = StringTable.GetString(38756);
-                        mc.FontSize = 18;
+                        mc.FontSize = 15;
                         mc.IsBold = true;
 
                         Cells.Add(mc);
@@ -992,7 +990,7 @@ namespace ExcelReport6
                             mc.CellWidth = _CellHeightColList[j];
 
                             mc.FontName = StringTable.GetString(38778);
-                            mc.FontSize = 18;
+                            mc.FontSize = 14;
                             mc.IsBold = true;
 
                             Cells.Add(mc);
@@ -1057,8 +1055,8 @@ namespace ExcelReport6
                                 mc.CellWidth = _CellHeightColList[j];
 
                                 mc.FontName = StringTable.GetString(38800);
-                                mc.FontSize = 18;
-                                mc.IsBold = true;
+                                mc.FontSize = 14;
+                                mc.IsBold = false;
 
                                 Cells.Add(mc);
 
@@ -1116,8 +1114,8 @@ namespace ExcelReport6
                                     mc.CellWidth = _CellHeightColList[j];
 
                                     mc.FontName = StringTable.GetString(38822);
-                                    mc.FontSize = 18;
-                                    mc.IsBold = true;
+                                    mc.FontSize = 14;
+                                    mc.IsBold = false;
 
                                     Cells.Add(mc);
 
@@ -1175,8 +1173,8 @@ namespace ExcelReport6
                                         mc.CellWidth = _CellHeightColList[j];
 
                                         mc.FontName = StringTable.GetString(38844);
-                                        mc.FontSize = 18;
-                                        mc.IsBold = true;
+                                        mc.FontSize = 14;
+                                        mc.IsBold = false;
 
                                         Cells.Add(mc);
 
@@ -1237,8 +1235,8 @@ namespace ExcelReport6
                                             mc.CellWidth = _CellHeightColList[j];
 
                                             mc.FontName = StringTable.GetString(38866);
-                                            mc.FontSize = 18;
-                                            mc.IsBold = true;
+                                            mc.FontSize = 14;
+                                            mc.IsBold = false;
 
                                             Cells.Add(mc);
 
@@ -1298,8 +1296,8 @@ namespace ExcelReport6
                                                 mc.CellWidth = _CellHeightColList[j];
 
                                                 mc.FontName = StringTable.GetString(38888);
-                                                mc.FontSize = 18;
-                                                mc.IsBold = true;
+                                                mc.FontSize = 14;
+                                                mc.IsBold = false;
 
                                                 Cells.Add(mc);
 
@@ -1364,8 +1362,8 @@ namespace ExcelReport6
                                                     mc.CellWidth = _CellHeightColList[j];
 
                                                     mc.FontName = StringTable.GetString(38910);
-                                                    mc.FontSize = 18;
-                                                    mc.IsBold = true;
+                                                    mc.FontSize = 14;
+                                                    mc.IsBold = false;
 
                                                     Cells.Add(mc);
 
