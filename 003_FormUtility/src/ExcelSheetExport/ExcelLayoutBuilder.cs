@@ -81,14 +81,14 @@ namespace ExcelSheetExport
       k = 1;
       foreach (string level1 in this.sheetData.Keys)
       {
-        // The span of a level-1 group is the total count of level-4 keys beneath it, which is the
-        // number of data rows it covers, one row per level-4 key.
+        // The span of a level-1 group is the total count of level-4 keys beneath it, with an empty
+        // level-3 group counted as one row, which is the number of data rows it covers.
         int span = 0;
         foreach (string level2 in sheetData[level1].Keys)
         {
           foreach (string level3 in sheetData[level1][level2].Keys)
           {
-            span += sheetData[level1][level2][level3].Count;
+            span += Math.Max(sheetData[level1][level2][level3].Count, 1);
           }
         }
         if (span == 0)
@@ -119,7 +119,7 @@ namespace ExcelSheetExport
           int span = 0;
           foreach (string level3 in sheetData[level1][level2].Keys)
           {
-            span += sheetData[level1][level2][level3].Count;
+            span += Math.Max(sheetData[level1][level2][level3].Count, 1);
           }
           if (span == 0)
             span++;
@@ -204,6 +204,8 @@ namespace ExcelSheetExport
               }
               j = j + span;
             }
+            if (sheetData[level1][level2][level3].Count == 0)
+              j++;
 
           }
         }
@@ -256,6 +258,8 @@ namespace ExcelSheetExport
               // keeps the rows in step with the level-4 spans counted above.
               j++;
             }
+            if (sheetData[level1][level2][level3].Count == 0)
+              j++;
 
           }
         }
@@ -327,7 +331,7 @@ namespace ExcelSheetExport
         {
           foreach (string level3 in sheetData[level1][level2].Keys)
           {
-            span += sheetData[level1][level2][level3].Count;
+            span += Math.Max(sheetData[level1][level2][level3].Count, 1);
           }
         }
 
@@ -367,7 +371,7 @@ namespace ExcelSheetExport
           int span = 0;
           foreach (string level3 in sheetData[level1][level2].Keys)
           {
-            span += sheetData[level1][level2][level3].Count;
+            span += Math.Max(sheetData[level1][level2][level3].Count, 1);
           }
 
           if (span == 0)
@@ -470,6 +474,8 @@ namespace ExcelSheetExport
 
               j = j + span;
             }
+            if (sheetData[level1][level2][level3].Count == 0)
+              j++;
 
           }
         }
@@ -521,6 +527,8 @@ namespace ExcelSheetExport
               }
               j++;
             }
+            if (sheetData[level1][level2][level3].Count == 0)
+              j++;
 
           }
         }
