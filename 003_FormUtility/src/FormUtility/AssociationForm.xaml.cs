@@ -589,9 +589,9 @@ namespace FormUtility
             if (((TextBox)sender).Text == "")
                 ((TextBox)sender).Text = "0";
 
-            // The text is parsed right after the separators are removed. This relies on
-            // SelectString32 output being parseable once the commas are gone.
-            CDC = double.Parse(((TextBox)sender).Text);
+            // The text is parsed right after the separators are removed. Text that cannot be
+            // parsed, e.g. pasted from the clipboard, is captured as zero.
+            double.TryParse(((TextBox)sender).Text, out CDC);
 
             // A lone zero is cleared so that typing replaces it rather than appending to it.
             if (((TextBox)sender).Text == "0")
@@ -631,10 +631,10 @@ namespace FormUtility
                 double total_number = 0;
                 for (int i = 0; i <  rowCounts; i++)
                 {
-                    // Empty cells count as zero. A cell whose text double.Parse rejects still
-                    // throws here, because no handler catches it.
-                    if (Data[i, colIndex].Text != "")
-                        total_number = total_number + (double.Parse(Data[i, colIndex].Text));
+                    // Empty cells and cells whose text cannot be parsed count as zero.
+                    double cellValue;
+                    if (Data[i, colIndex].Text != "" && double.TryParse(Data[i, colIndex].Text, out cellValue))
+                        total_number = total_number + cellValue;
 
                 }
                 // The (int) casts limit this test to sums that fit in an int. Larger sums fall
