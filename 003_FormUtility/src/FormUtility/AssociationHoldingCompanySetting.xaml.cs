@@ -13,7 +13,7 @@ namespace FormUtility
     public partial class AssociationHoldingCompanySetting : UserControl
     {
         /// <summary>
-        /// The loading code shown never reads this flag.
+        /// The loading code reads this flag so controls are built only once.
         /// </summary>
         bool FirstLoad = true;
         private Dictionary<int, string> SelectedTypeItems;
@@ -74,6 +74,7 @@ namespace FormUtility
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!FirstLoad) return;
             HoldingBox.Width = 220;
             HoldingBox.lbl.Content = "قديمي";
 
@@ -89,6 +90,7 @@ namespace FormUtility
                 msg.Show();
                 return;
             }
+            FirstLoad = false;
             // A null or empty result leaves the combo empty, and no item gets selected.
             if (HS != null)
                 if (HS.Length > 0)
