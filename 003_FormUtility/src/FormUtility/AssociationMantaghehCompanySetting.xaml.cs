@@ -15,7 +15,7 @@ namespace FormUtility
     public partial class AssociationMantaghehCompanySetting : UserControl
     {
         /// <summary>
-        /// The loading code shown never reads this flag.
+        /// Loading builds the controls only while this flag is still set.
         /// </summary>
         bool FirstLoad = true;
         private List<int> SelectedTypeItems;
@@ -113,6 +113,8 @@ namespace FormUtility
         /// </summary>
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!FirstLoad) return;
+            FirstLoad = false;
             HoldingBox.Width = 220;
             HoldingBox.lbl.Content = "منطقه";
 
