@@ -74,6 +74,8 @@ namespace FormUtility
         /// </summary>
         void AllMenu_Loaded(object sender, RoutedEventArgs e)
         {
+            if (!mIsFirstLoad) return;
+            mIsFirstLoad = false;
             SelectedContent = new List<int>();
 
 
