@@ -35,6 +35,8 @@ namespace FormUtility {
         
         private void UserControl1_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
+            if (_selectedItems != null)
+                return;
             _selectedItems = new System.Collections.Generic.Dictionary<int, string>();
             System.Collections.Generic.Dictionary<int, string> categoryType = new System.Collections.Generic.Dictionary<int, string>();
 
