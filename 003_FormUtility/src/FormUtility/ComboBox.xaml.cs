@@ -63,9 +63,8 @@ namespace FormUtility
         /// </summary>
         public  UtilityBase.Report_Variable GetVariable()
         {
-            // SelectedValue is null when nothing is picked, so this throws unless an item is
-            // selected first.
-            Variable.VariableValue = Combo.SelectedValue.ToString();
+            // SelectedValue is null when nothing is picked, so the value is then empty.
+            Variable.VariableValue = System.Convert.ToString(Combo.SelectedValue);
             return Variable;
         }
     }
