@@ -9,10 +9,20 @@ namespace Aspose.Cells
 {
     public class Workbook
     {
-        internal readonly XLWorkbook Book = new XLWorkbook();
+        internal readonly XLWorkbook Book;
 
-        public Workbook()
+        public Workbook() : this(new XLWorkbook())
         {
+        }
+
+        /// <summary>Opens the .xlsx workbook stored in the file, with its sheets.</summary>
+        public Workbook(string fileName) : this(new XLWorkbook(fileName))
+        {
+        }
+
+        private Workbook(XLWorkbook book)
+        {
+            Book = book;
             Worksheets = new WorksheetCollection(this);
             Settings = new WorkbookSettings();
         }
@@ -53,6 +63,8 @@ namespace Aspose.Cells
         internal WorksheetCollection(Workbook owner)
         {
             this.owner = owner;
+            foreach (IXLWorksheet sheet in owner.Book.Worksheets)
+                sheets.Add(new Worksheet(sheet));
         }
 
         public int Count

@@ -42,9 +42,9 @@ namespace FormUtility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LoadFile(string Address)
         {
-            // The workbook is created empty and only given a file name, so ReadData reads whatever
-            // sheets this instance holds.
-            wb = new Workbook();
+            // The workbook is opened from the given file, so ReadData reads the sheets stored
+            // there.
+            wb = new Workbook(Address);
 
             wb.FileName = Address;
         }
@@ -64,7 +64,7 @@ namespace FormUtility
                     {
                         // Indexes are relative to StartCell, so the cell at row 2, column 1 lands
                         // in [0,0].
-                        Txt[C.Row - StartCell.X, C.Column - StartCell.Y] = C.Value.ToString();
+                        Txt[C.Row - StartCell.X, C.Column - StartCell.Y] = C.Value == null ? null : C.Value.ToString();
                     }
                 }
             }
@@ -168,8 +168,8 @@ namespace FormUtility
             stfx.FontName = true;
             stfx.FontScript = true;
             wb1.Worksheets[0].Cells.ApplyStyle(st1, stfx);
-            // The range runs from (0,0) with MaxRow and MaxColumn used as counts.
-            Range TX = wb1.Worksheets[0].Cells.CreateRange(0, 0, wb1.Worksheets[0].Cells.MaxRow, wb1.Worksheets[0].Cells.MaxColumn);
+            // The range runs from (0,0) up to and including MaxRow and MaxColumn.
+            Range TX = wb1.Worksheets[0].Cells.CreateRange(0, 0, wb1.Worksheets[0].Cells.MaxRow + 1, wb1.Worksheets[0].Cells.MaxColumn + 1);
             TX.ApplyStyle(st1, stfx);
             try
             {
@@ -179,8 +179,8 @@ namespace FormUtility
             {
                 // If the first save fails, this loop retries every 200 ms until a save succeeds.
                 // It ends processes named WINWORD, first those with the main window title
-                // "Microsoft Word" and then all of them after another failure. It never exits
-                // while the save keeps failing.
+                // "Microsoft Word" and then all of them after another failure. If a save fails
+                // while no such process is left, the error is passed on to the caller.
                 bool isOk = false;
                 string ProcName = "WINWORD";
                 Process[] oProcess = Process.GetProcessesByName(ProcName);
@@ -209,6 +209,10 @@ namespace FormUtility
                             {
                                 oPro.Kill();
                             }
+                        }
+                        else
+                        {
+                            throw;
                         }
                     }
                     // The process list is refreshed on each pass so processes started later are
