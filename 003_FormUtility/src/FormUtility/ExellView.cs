@@ -33,7 +33,7 @@ namespace FormUtility
             {
                 CustomeControler.MessageBox cMessage = new CustomeControler.MessageBox("خطا در آجاد مشاهده گر");
                 cMessage.Show();
-                    return;
+                    throw;
             }
             this.Address = Address;
 
