@@ -168,6 +168,17 @@ namespace FormUtility
             this.companyId = CompanyId;
             dm.CompanyId = CompanyId;
             formInfo = dm.Forms_RemainGetInfo();
+            //Order materials by name
+            formInfo.Materials = formInfo.Materials.OrderBy(entry => entry.Value).ToDictionary(pair => pair.Key, pair => pair.Value);
+            //Made List of Materials of Kind
+            for (int i = 1; i < 5; i++)
+            {
+                List<int> lst = new List<int>();
+                foreach (int id in formInfo.Materials.Keys)
+                    if (formInfo.KindMaterials[i].Contains(id))
+                        lst.Add(id);
+                formInfo.KindMaterials[i] = lst;
+            }
             AddKindCombo();
             MainPanel.Children.Clear();
             GenerateRowsColumns(prevKind);
@@ -748,7 +759,7 @@ namespace FormUtility
                 
             }
             ((TextBox)sender).Text = str;
-            currentValue = double.Parse(((TextBox)sender).Text);
+            currentValue = str == "" ? 0 : double.Parse(str);
             if (((TextBox)sender).Text == "0")
                 ((TextBox)sender).Text = "";
         }
@@ -922,7 +933,7 @@ namespace FormUtility
                 {
                     string Key = unitId.ToString() + "-" + materialId.ToString();
                     j = Tages[materialId.ToString()];
-                    double Val= double.Parse(Data[j, tmpUnitId].Text.ToString());
+                    double Val= Data[j, tmpUnitId].Text == "" ? 0 : double.Parse(Data[j, tmpUnitId].Text.ToString());
                     KeyValuePair<string, double> tPair = new KeyValuePair<string, double>(Key,Val);
                     lst.Add(tPair);
                 }
