@@ -127,11 +127,16 @@ namespace FormUtility {
         }
 
         /// <summary>
-        /// Runs back on the UI thread, so a message box can be shown here. It appears even if
-        /// DoWork threw, because e.Error is not checked.
+        /// Runs back on the UI thread, so a message box can be shown here. If DoWork threw, the
+        /// error is shown instead of the success message.
         /// </summary>
         private void backgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e) {
             CustomeControler.MessageBox msg;
+            if ((e.Error != null)) {
+                msg = new CustomeControler.MessageBox(e.Error.Message);
+                msg.Show();
+                return;
+            }
             msg = new CustomeControler.MessageBox(Localization.StringLookup.GetString(2074));
             msg.Show();
         }
