@@ -167,13 +167,13 @@ namespace FormUtility
         }
 
         /// <summary>
-        /// This check asks only for the budget right, not for any permitted company. The up handler
-        /// that follows on the same click applies the stricter test.
+        /// This check asks for the budget right and at least one permitted company, the same test
+        /// that the up handler following on the same click applies.
         /// </summary>
         private void lblEnterpriseReport_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (wcf.MyAccessEnums != null)
-                if (wcf.MyAccessEnums.Contains(AccessEnum.BudgetReport))
+                if (wcf.MyAccessEnums.Contains(AccessEnum.BudgetReport) && wcf.MyCompanies[AccessEnum.BudgetReport].Count > 0)
                 {
                     this.lblEnterpriseReport.Background = classBackground.getBackground(new Point(0.5, 1.03), new Point(0.5, 1.03), 0.666, 0.666, new Color() { R = 183, G = 206, B = 57, A = 0 }, 1, new Color() { R = 183, G = 206, B = 57, A = 255 });
                     this.TafkikyLabel.Background = classBackground.getBackground(new Point(0.5, 1.03), new Point(0.5, 1.03), 0.666, 0.666, new Color() { R = 62, G = 57, B = 206, A = 0 }, 1, new Color() { R = 62, G = 57, B = 206, A = 255 });
@@ -198,9 +198,9 @@ namespace FormUtility
 
         /// <summary>
         /// A single click raises the down handler first and then this one, so both run for one
-        /// click on the report-builder label. This one also requires at least one company under the
-        /// budget right, so with the right but no companies the builder opened by the down handler
-        /// stays in place and the access-denied message is shown. With companies present, the
+        /// click on the report-builder label. This one applies the same test as the down handler,
+        /// so with the right but no companies neither handler opens the builder and the
+        /// access-denied message is shown. With companies present, the
         /// builder is built a second time and replaces the first.
         /// </summary>
         private void lblEnterpriseReport_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
