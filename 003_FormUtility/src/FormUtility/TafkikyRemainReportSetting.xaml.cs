@@ -212,11 +212,16 @@ namespace FormUtility
                         break;
                     }
                 }
-                // Checking any unit checks its company, which in turn unchecks every other company
-                // and its units through the guard-free path.
+                // Checking any unit checks its company without checking its other units, then
+                // unchecks every other company and its units.
                 disableCheckSelection = false;
                 ((TreeViewCheckableItem)parent.Header).chSelect.IsChecked = true;
                 disableCheckSelection = true;
+                foreach (TreeViewItem y in Companies.Items)
+                {
+                    TreeViewCheckableItem g = (TreeViewCheckableItem)y.Header;
+                    if (y != parent && g.chSelect.IsChecked.Value) g.chSelect.IsChecked = false;
+                }
             }
         }
         
