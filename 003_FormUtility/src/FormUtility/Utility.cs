@@ -377,11 +377,11 @@ namespace FormUtility
             obj.Arrange(new Rect(size));
 
            
-            // The pixel size comes from DesiredSize after the Measure/Arrange pass above, and the
-            // bitmap is rendered at 300 DPI.
+            // The pixel size comes from DesiredSize after the Measure/Arrange pass above, scaled
+            // to 300 DPI, and the bitmap is rendered at 300 DPI.
             RenderTargetBitmap bmp = new RenderTargetBitmap(
-                (int)(obj.DesiredSize.Width),
-                (int)(obj.DesiredSize.Height),
+                (int)(obj.DesiredSize.Width * 300 / 96),
+                (int)(obj.DesiredSize.Height * 300 / 96),
                 300, 300, PixelFormats.Pbgra32);
             bmp.Render(obj);
 
@@ -460,7 +460,9 @@ namespace FormUtility
             // Reads from the start regardless of the current position. The caller's stream is
             // closed afterwards.
             stream.Position = 0;
-            Image result = System.Drawing.Image.FromStream(stream);
+            Image result;
+            using (Image source = System.Drawing.Image.FromStream(stream))
+                result = new Bitmap(source);
             stream.Close();
             return result;
         }
@@ -479,7 +481,9 @@ namespace FormUtility
             ms.Write(Content, 0, Content.Length);
             ms.Flush();
             ms.Position = 0;
-            System.Drawing.Image result = System.Drawing.Image.FromStream(ms);
+            System.Drawing.Image result;
+            using (System.Drawing.Image source = System.Drawing.Image.FromStream(ms))
+                result = new Bitmap(source);
             ms.Close();
             return result;
         }
