@@ -95,10 +95,9 @@ namespace MachineReport
                     size.Width /= (float)span;
                     for (int column = cellStart; column < cellStart + span; column++)
                     {
-                        // This assigns the value rather than taking Max, so the top header row
-                        // sets the starting widths for this machine. The two header rows below can
-                        // only widen them.
-                        columnWidths[column] = size.Width;
+                        // Max keeps the widest requirement of every machine that shares this
+                        // column. The two header rows below can only widen it further.
+                        columnWidths[column] = Max(columnWidths[column], size.Width);
                         rowHeights[currentStart] = size.Height;
                     }
                     cellStart += span;
@@ -208,12 +207,12 @@ namespace MachineReport
                 // StartLocation is (row, column). CellSize is (rows spanned, columns spanned), so
                 // Size(1, span) is a horizontal merge and Size(span, 1) is a vertical merge.
                 titleCell.StartLocation = new System.Drawing.Point(currentStart, 1);
-                // The machine title covers columns 1 to 3 and two rows, starting at the top header
-                // row of the block.
+                // The machine title covers the three header rows of the block in columns 1 and 2,
+                // starting at the top header row of the block.
                 int height = 2;
                 titleCell.CellSize = new System.Drawing.Size(3, height);
-                titleCell.CellHeight = rowHeights[3] + rowHeights[4];
-                titleCell.CellWidth = (columnWidths[startRow] + columnWidths[startRow + 1] + columnWidths[startRow + 2]);
+                titleCell.CellHeight = rowHeights[startRow] + rowHeights[startRow + 1] + rowHeights[startRow + 2];
+                titleCell.CellWidth = (columnWidths[1] + columnWidths[2]);
                 titleCell.FontName = StringResources.StringTable.tVEP9iTZE6(40402);
                 titleCell.FontSize = 20;
                 titleCell.IsBold = true;
@@ -371,6 +370,7 @@ namespace MachineReport
                             totalHeight += rowHeights[row];
                         }
                         cell.CellHeight = totalHeight;
+                        cell.CellWidth = columnWidths[cellStart];
                         cell.FontName = StringResources.StringTable.tVEP9iTZE6(40512);
                         cell.FontSize = 16;
                         cell.IsBold = true;
@@ -407,6 +407,7 @@ namespace MachineReport
                                 totalHeight += rowHeights[row];
                             }
                             cell.CellHeight = totalHeight;
+                            cell.CellWidth = columnWidths[cellStart];
                             cell.FontName = StringResources.StringTable.tVEP9iTZE6(40534);
                             cell.FontSize = 14;
                             cell.IsBold = false;
