@@ -141,8 +141,8 @@ namespace SpreadsheetExport
             foreach (System.String level1Key in reportData.Keys)
             {
                 {
-                    // The span is the number of level-5 keys under this level-1 key, which is the
-                    // number of value rows it covers.
+                    // The span is the number of value rows under this level-1 key: one per level-5
+                    // key, and one for each level-4 key that has none.
                     int span = 0;
                     foreach (System.String level2Key in reportData[level1Key].Keys)
                     {
@@ -153,7 +153,7 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
-                                            span += reportData[level1Key][level2Key][level3Key][level4Key].Count;
+                                            span += Math.Max(reportData[level1Key][level2Key][level3Key][level4Key].Count, 1);
                                         }
                                     }
                                 }
@@ -200,7 +200,7 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
-                                            span += reportData[level1Key][level2Key][level3Key][level4Key].Count;
+                                            span += Math.Max(reportData[level1Key][level2Key][level3Key][level4Key].Count, 1);
                                         }
                                     }
                                 }
@@ -239,7 +239,7 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
-                                            span += reportData[level1Key][level2Key][level3Key][level4Key].Count;
+                                            span += Math.Max(reportData[level1Key][level2Key][level3Key][level4Key].Count, 1);
                                         }
                                     }
 
@@ -318,6 +318,8 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
+                                            if (reportData[level1Key][level2Key][level3Key][level4Key].Count == 0)
+                                                row++;
                                             foreach (System.String level5Key in reportData[level1Key][level2Key][level3Key][level4Key].Keys)
                                             {
                                                 {
@@ -378,6 +380,8 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
+                                            if (reportData[level1Key][level2Key][level3Key][level4Key].Count == 0)
+                                                row++;
                                             foreach (System.String level5Key in reportData[level1Key][level2Key][level3Key][level4Key].Keys)
                                             {
                                                 {
@@ -508,7 +512,7 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
-                                            span += reportData[level1Key][level2Key][level3Key][level4Key].Count;
+                                            span += Math.Max(reportData[level1Key][level2Key][level3Key][level4Key].Count, 1);
                                         }
                                     }
                                 }
@@ -559,7 +563,7 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
-                                            span += reportData[level1Key][level2Key][level3Key][level4Key].Count;
+                                            span += Math.Max(reportData[level1Key][level2Key][level3Key][level4Key].Count, 1);
                                         }
                                     }
                                 }
@@ -606,7 +610,7 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
-                                            span += reportData[level1Key][level2Key][level3Key][level4Key].Count;
+                                            span += Math.Max(reportData[level1Key][level2Key][level3Key][level4Key].Count, 1);
                                         }
                                     }
 
@@ -692,6 +696,8 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
+                                            if (reportData[level1Key][level2Key][level3Key][level4Key].Count == 0)
+                                                row++;
                                             foreach (System.String level5Key in reportData[level1Key][level2Key][level3Key][level4Key].Keys)
                                             {
                                                 {
@@ -756,6 +762,8 @@ namespace SpreadsheetExport
                                     foreach (System.String level4Key in reportData[level1Key][level2Key][level3Key].Keys)
                                     {
                                         {
+                                            if (reportData[level1Key][level2Key][level3Key][level4Key].Count == 0)
+                                                row++;
                                             foreach (System.String level5Key in reportData[level1Key][level2Key][level3Key][level4Key].Keys)
                                             {
                                                 {
