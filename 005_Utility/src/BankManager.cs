@@ -346,11 +346,12 @@ namespace Utility
                 {
                     if (d.Name == FileName)
                     {
-                        // The server delete runs first. Any later exception, such as no cached
-                        // list for the current folder, still returns the error text.
+                        // The server delete runs first. Any later exception still returns the
+                        // error text.
                         lorrivioService.DocumentDeleteDocumentFile(this.WcfManager.UserId, d.ID);
                         BankFiles.Remove(d.ID);
-                        NodesFiles[GetCurrentRootId()].Remove(d.ID);
+                        if (NodesFiles.Keys.Contains(d.ParentNodeID))
+                            NodesFiles[d.ParentNodeID].Remove(d.ID);
                         ActiveNodeFiles.Remove(d.ID);
                         try_1 = true;
                         // The break is required because the Remove calls below would break the
@@ -438,8 +439,10 @@ namespace Utility
         public void DeleteNode(string text)
         {
             // When no child of the current folder has this name, GetSelectedFolderId returns the
-            // current folder's id, and that folder is the one deleted.
+            // current folder's id, and nothing is deleted.
             string Id = GetSelectedFolderId(text);
+            if (Id == GetCurrentRootId())
+                return;
             lorrivioService.DocumentDeleteNode(this.WcfManager.UserId, Id);
             Dictionary<string, Node> BNodesTemp = new Dictionary<string, Node>();
             // Keys are copied first because removing from BankNodes while enumerating its own Keys
@@ -478,6 +481,9 @@ namespace Utility
 
         public void EditNode(string OldText , string NewText)
         {
+            // As in DeleteNode, a name that is not a child of the current folder renames nothing.
+            if (GetSelectedFolderId(OldText) == GetCurrentRootId())
+                return;
             Node d = BankNodes[GetSelectedFolderId(OldText)];
             string key=GetSelectedFolderId(OldText);
             lorrivioService.DocumentEditNode(this.WcfManager.UserId, GetSelectedFolderId(OldText), NewText);
@@ -601,11 +607,11 @@ namespace Utility
         public void Serach(string FileName)
         {
             string ParentId = GetCurrentRootId();
-            // The bar is saved for Back and reset to "Root", so GetCurrentRootId returns the root
+            // The bar is saved for Back and cleared, so GetCurrentRootId returns the root
             // id during the search. The search scope is the company prefix of the folder that was
             // current.
             BackupAddressBar = AddressBar;
-            AddressBar = "Root";
+            AddressBar = "";
             if (ParentId.Length > 3) 
             {
                 ParentId = ParentId.Remove(3);
