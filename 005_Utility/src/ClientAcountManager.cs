@@ -26,7 +26,7 @@ namespace Utility
                 if (System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + @"\useraccount\" + this.service.UserId + @".png"))
                 {
                     System.IO.FileStream fs = new System.IO.FileStream(System.Windows.Forms.Application.StartupPath + @"\useraccount\" + this.service.UserId + @".png", System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                    this.MyImage = System.Drawing.Image.FromStream(fs);
+                    using (System.Drawing.Image loaded = System.Drawing.Image.FromStream(fs)) this.MyImage = new System.Drawing.Bitmap(loaded);
                     fs.Close();
                 }
                 else
