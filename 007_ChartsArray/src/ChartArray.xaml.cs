@@ -43,7 +43,8 @@ namespace ChartsArray
         {
             add
             {
-                this.btnexpend.Click += value;
+                if (this.btnexpend != null)
+                    this.btnexpend.Click += value;
             }
             remove
             {
