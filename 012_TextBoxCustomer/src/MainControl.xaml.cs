@@ -9,8 +9,11 @@ namespace TextBoxCustomer
 
     public partial class MainControl : UserControl
     {
+        private Brush backGround;
+
         public void UpdateBackGround(Brush br)
         {
+            backGround = br;
             // Both get the brush so the area around the field matches it.
             Text.Background = br;
             Border2.Background = br;
@@ -28,9 +31,9 @@ namespace TextBoxCustomer
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Runs on each Loaded, so a brush set earlier through UpdateBackGround is replaced on
-            // Border2 only, while Text keeps it.
-            Border2.Background = Brushes.White;
+            // Runs on each Loaded, so a brush set earlier through UpdateBackGround is kept on
+            // Border2, matching Text; otherwise Border2 is white.
+            Border2.Background = backGround ?? Brushes.White;
         }
     }
 }
