@@ -246,7 +246,7 @@ namespace FormUtility
 
         /// <summary>
         /// Checking one unit checks its company under the guard. The company's Checked logic does
-        /// not run, so sibling units stay as they are and other companies stay checked.
+        /// not run, so sibling units stay as they are; other companies are then unchecked here.
         /// </summary>
         private void ChUnit_Checked(object sender, RoutedEventArgs e)
         {
@@ -269,6 +269,11 @@ namespace FormUtility
                  Settilng = false;
                 ((TreeViewCheckableItem)Company.Header).chSelect.IsChecked = true;
                 Settilng = true;
+                foreach (TreeViewItem node in Companies.Items)
+                {
+                    TreeViewCheckableItem _comapny = (TreeViewCheckableItem)node.Header;
+                    if (node != Company && _comapny.chSelect.IsChecked.Value) _comapny.chSelect.IsChecked = false;
+                }
             }
         }
 
