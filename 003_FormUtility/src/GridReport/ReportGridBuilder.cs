@@ -85,9 +85,9 @@ namespace GridReport
                 colIndex = 1;
                 foreach (var group in data.Keys)
                 {
-                    // A group spans one row per entry key across all its items. The count here
-                    // must match the row stepping in the value passes, or the later cells fall out
-                    // of alignment.
+                    // A group spans one row per entry key across all its items, and one row for
+                    // each item with no entries. The count here must match the row stepping in the
+                    // value passes, or the later cells fall out of alignment.
                     int span = 0;
                     foreach (var section in data[group].Keys)
                     {
@@ -95,7 +95,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
-                                span += data[group][section][subSection][item].Count;
+                                span += System.Math.Max(data[group][section][subSection][item].Count, 1);
                             }
                         }
                     }
@@ -126,7 +126,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
-                                span += data[group][section][subSection][item].Count;
+                                span += System.Math.Max(data[group][section][subSection][item].Count, 1);
                             }
                         }
                         if (span == 0) {
@@ -157,7 +157,7 @@ namespace GridReport
                             int span = 0;
                             foreach (var item in data[group][section][subSection].Keys)
                             {
-                                span += data[group][section][subSection][item].Count;
+                                span += System.Math.Max(data[group][section][subSection][item].Count, 1);
                             }
                             if (span == 0) {
                                 span++;
@@ -234,6 +234,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
+                                if (data[group][section][subSection][item].Count == 0) rowIndex++;
                                 foreach (var entry in data[group][section][subSection][item].Keys)
                                 {
                                     int span = 1;
@@ -278,6 +279,7 @@ namespace GridReport
                             {
                                 foreach (var item in data[group][section][subSection].Keys)
                                 {
+                                    if (data[group][section][subSection][item].Count == 0) rowIndex++;
                                     foreach (var entry in data[group][section][subSection][item].Keys)
                                     {
                                         colIndex = 6;
@@ -389,7 +391,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
-                                span += data[group][section][subSection][item].Count;
+                                span += System.Math.Max(data[group][section][subSection][item].Count, 1);
                             }
                         }
                     }
@@ -431,7 +433,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
-                                span += data[group][section][subSection][item].Count;
+                                span += System.Math.Max(data[group][section][subSection][item].Count, 1);
                             }
                         }
                         if (span == 0) {
@@ -473,7 +475,7 @@ namespace GridReport
                             int span = 0;
                             foreach (var item in data[group][section][subSection].Keys)
                             {
-                                span += data[group][section][subSection][item].Count;
+                                span += System.Math.Max(data[group][section][subSection][item].Count, 1);
                             }
                             if (span == 0) {
                                 span++;
@@ -562,6 +564,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
+                                if (data[group][section][subSection][item].Count == 0) rowIndex++;
                                 foreach (var entry in data[group][section][subSection][item].Keys)
                                 {
                                     FormUtility.ExcellImporter.MyCell cell = new FormUtility.ExcellImporter.MyCell
@@ -617,6 +620,7 @@ namespace GridReport
                         {
                             foreach (var item in data[group][section][subSection].Keys)
                             {
+                                if (data[group][section][subSection][item].Count == 0) rowIndex++;
                                 foreach (var entry in data[group][section][subSection][item].Keys)
                                 {
                                     // Values restart at column 6 for each entry, so columns line
