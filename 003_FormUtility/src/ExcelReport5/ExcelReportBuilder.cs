@@ -118,8 +118,9 @@ namespace ExcelReport5
             foreach (string  item1 in Collecotions.Keys)
             {
                 s = item1;
-                // Span of a top-level key is the total number of third-level entries under it; for
-                // example two second-level keys holding 3 and 2 entries give a span of 5 rows.
+                // Span of a top-level key is the total number of third-level entries under it, with
+                // an empty level-3 key counted as one row; for example two second-level keys
+                // holding 3 and 2 entries give a span of 5 rows.
                 lC = 0;
                 foreach (string  colItem1 in Collecotions[s].Keys)
                 {
@@ -127,7 +128,7 @@ namespace ExcelReport5
                     foreach (string  colItem2 in Collecotions[s][str].Keys)
                     {
                         str1 = colItem2;
-                        lC = lC + Collecotions[s][str][str1].Count;
+                        lC = lC + Math.Max(Collecotions[s][str][str1].Count, 1);
                     }
                 }
                 // A key with nothing under it still takes one row, which also keeps the division
@@ -162,7 +163,7 @@ namespace ExcelReport5
                     foreach (string colItem2 in Collecotions[s][str].Keys)
                     {
                         str1 = colItem2;
-                        lC = lC + Collecotions[s][str][str1].Count;
+                        lC = lC + Math.Max(Collecotions[s][str][str1].Count, 1);
                     }
                     if (lC == 0)
                         lC++;
@@ -177,7 +178,7 @@ namespace ExcelReport5
                 }
             }
             // Level-3 pass uses the same row walk; every third-level entry spans as many rows as
-            // it has fourth-level keys.
+            // it has fourth-level keys, or one row when it has none.
             a = 2;
             xx = 3;
             foreach (string item1 in Collecotions.Keys)
@@ -243,6 +244,8 @@ namespace ExcelReport5
                             }
                             a = a + lC;
                         }
+                        if (Collecotions[s][str][str1].Count == 0)
+                            a++;
                     }
                 }
 
@@ -295,6 +298,8 @@ namespace ExcelReport5
                             // is empty, keeping rows aligned with the level-4 pass.
                             a++;
                         }
+                        if (Collecotions[s][str][str1].Count == 0)
+                            a++;
                     }
                 }
 
@@ -365,7 +370,7 @@ namespace ExcelReport5
                     foreach (string colItem2 in Collecotions[s][str].Keys)
                     {
                         str1 = colItem2;
-                        lC = lC + Collecotions[s][str][str1].Count;
+                        lC = lC + Math.Max(Collecotions[s][str][str1].Count, 1);
                     }
                 }
                 if (lC == 0)
@@ -401,7 +406,7 @@ namespace ExcelReport5
                     foreach (string colItem2 in Collecotions[s][str].Keys)
                     {
                         str1 = colItem2;
-                        lC = lC + Collecotions[s][str][str1].Count;
+                        lC = lC + Math.Max(Collecotions[s][str][str1].Count, 1);
                     }
                     if (lC == 0)
                         lC++;
@@ -498,6 +503,8 @@ namespace ExcelReport5
                             Cells.Add(H);
                             a = a + lC;
                         }
+                        if (Collecotions[s][str][str1].Count == 0)
+                            a++;
                     }
                 }
 
@@ -553,6 +560,8 @@ namespace ExcelReport5
                             a++;
 
                         }
+                        if (Collecotions[s][str][str1].Count == 0)
+                            a++;
                     }
                 }
 
