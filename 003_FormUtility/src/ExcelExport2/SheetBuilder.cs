@@ -186,6 +186,8 @@ namespace ExcelExport2
 
                     colCounter = colCounter + span;
                 }
+                if (reportData.Datas[groupTitle].Count == 0)
+                    colCounter++;
             }
 
             colCounter = 3;
@@ -223,6 +225,8 @@ namespace ExcelExport2
                     // column titles in row 2.
                     colCounter++;
                 }
+                if (reportData.Datas[groupTitle].Count == 0)
+                    colCounter++;
             }
             #endregion
 
@@ -403,6 +407,8 @@ namespace ExcelExport2
 
                     colCounter = colCounter + span;
                 }
+                if (reportData.Datas[groupTitle].Count == 0)
+                    colCounter++;
             }
 
             colCounter = 3;
@@ -453,6 +459,8 @@ namespace ExcelExport2
 
                     colCounter++;
                 }
+                if (reportData.Datas[groupTitle].Count == 0)
+                    colCounter++;
             }
 
 
