@@ -381,8 +381,8 @@ namespace ExcelSheetExport
           float total = 0;
           for (int i = j; i < j + span; i++)
             total += rowHeights[i];
-          // Level-2 and level-3 cells set only a height; no CellWidth is assigned to them.
           mcell.CellHeight = total;
+          mcell.CellWidth = columnWidths[k];
 
           mcell.FontName = StringResources.StringTable.GetString(42360);
           mcell.FontSize = 16;
@@ -421,6 +421,7 @@ namespace ExcelSheetExport
             for (int i = j; i < j + span; i++)
               total += rowHeights[i];
             mcell.CellHeight = total;
+            mcell.CellWidth = columnWidths[k];
 
             mcell.FontName = StringResources.StringTable.GetString(42382);
             mcell.FontSize = 15;
@@ -456,6 +457,7 @@ namespace ExcelSheetExport
               for (int i = j; i < j + span; i++)
                 total += rowHeights[i];
               mcell.CellHeight = total;
+              mcell.CellWidth = columnWidths[k];
 
               // For this level-1 key the caption is turned 90 degrees; the height is the same row
               // sum as above.
@@ -509,6 +511,7 @@ namespace ExcelSheetExport
                 for (int i = j; i < j + span; i++)
                   total += rowHeights[i];
                 mcell.CellHeight = total;
+                mcell.CellWidth = columnWidths[k];
 
                 if (level1 == StringResources.StringTable.GetString(42438))
                 {
