@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using FormUtility;
@@ -73,6 +74,20 @@ namespace Tests
             Check(Written("43584"), FiveLevelSheet);
         }
 
+        // An empty fourth level beside a full one still takes its row in every column.
+        [Fact]
+        public void FiveLevelBuilders_EmptyFourthLevel_KeepsLaterRowsAligned()
+        {
+            Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>>> data = FiveLevels();
+            data["A"]["B"]["C"] = new Dictionary<string, Dictionary<string, List<string>>> {
+                { "D1", new Dictionary<string, List<string>>() }, { "D2", new Dictionary<string, List<string>> { { "E", L("1", "2") } } } };
+            string[] sheet = { "B3=A", "B3:B4", "C3:C4", "D3=C", "D3:D4", "E3=D1", "E4=D2", "F4=E", "G4=1", "H4=2" };
+            new ExcelExport.HeaderLayoutBuilder(data, new List<KeyValuePair<string, int>> { new KeyValuePair<string, int>("H", 2) }, 6, "T");
+            Check(Written("42158"), sheet);
+            new GridReport.ReportGridBuilder(data, L("H"), 2, "T");
+            Check(Written("43584"), sheet);
+        }
+
         [Fact]
         public void BudgetAndToolidTahvil_ExcelLayoutBuilder_FourLevels()
         {
@@ -85,6 +100,21 @@ namespace Tests
         {
             new ExcelReport5.ExcelReportBuilder(FourLevels(), L("H"), 2, "T");
             Check(Written("43166"), FourLevelSheet);
+        }
+
+        // An empty third level beside a full one, then a second group: each keeps its own rows.
+        [Fact]
+        public void FourLevelBuilders_EmptyThirdLevel_KeepsLaterGroupsOnTheirRows()
+        {
+            Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> data = FourLevels();
+            data["A"]["B"]["E"] = new Dictionary<string, List<string>>();
+            data.Add("X", new Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>> {
+                { "Y", new Dictionary<string, Dictionary<string, List<string>>> { { "Z", new Dictionary<string, List<string>> { { "W", L("5", "6") } } } } } });
+            string[] sheet = { "B3=A", "B3:B5", "D3=C", "D5=E", "E3=D1", "E4=D2", "B6=X", "C6=Y", "D6=Z", "E6=W", "F6=5", "G6=6" };
+            new ExcelSheetExport.ExcelLayoutBuilder(data, new List<KeyValuePair<string, int>> { new KeyValuePair<string, int>("H", 2) }, 5, "T");
+            Check(Written("42494"), sheet);
+            new ExcelReport5.ExcelReportBuilder(data, L("H"), 2, "T");
+            Check(Written("43166"), sheet);
         }
 
         [Fact]
@@ -111,6 +141,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TafkikyDelivery_ReportLayout_EmptyCategory_KeepsLaterGroupsOnTheirItems()
+        {
+            ReportModels.DeliveryReportModel model = new ReportModels.DeliveryReportModel { Title = "T" };
+            model.Header.Add("P", L("U1", "U2"));
+            model.Data.Add("A", new Dictionary<string, Dictionary<string, Dictionary<string, double[]>>> {
+                { "B", new Dictionary<string, Dictionary<string, double[]>> {
+                    { "C", new Dictionary<string, double[]> { { "I1", new double[] { 1, 2 } } } }, { "E", new Dictionary<string, double[]>() } } } });
+            model.Data.Add("X", new Dictionary<string, Dictionary<string, Dictionary<string, double[]>>> {
+                { "Y", new Dictionary<string, Dictionary<string, double[]>> { { "Z", new Dictionary<string, double[]> { { "I2", new double[] { 3, 4 } } } } } } });
+            new ExcelReport2.ReportLayout(model);
+            Check(Written("40888"), "B4=A", "B4:B5", "C4:C5", "D4=C", "D5=E", "E4=I1", "F4=1", "B6=X", "C6=Y", "D6=Z", "E6=I2", "F6=3", "G6=4");
+        }
+
+        [Fact]
         public void TafkikyProduction_MachineReportLayout()
         {
             MachineRecord machine = new MachineRecord { oBaslE5lCE = "M", hpKsF8bjOf = 7 };
@@ -128,6 +172,26 @@ namespace Tests
             layout.Datas.Add("G", new Dictionary<string, double[]> { { "M1", new double[] { 1, 2 } }, { "M2", new double[] { 3, 4 } } });
             new ExcelExport2.SheetBuilder(layout);
             Check(Written("\\" + "tafkiky.xlsx"), "A1=T", "A1:E1", "D2=P", "D2:E2", "D3=U1", "E3=U2", "B4=G", "B4:B5", "C4=M1", "C5=M2", "D4=1", "E4=2", "D5=3", "E5=4");
+        }
+
+        [Fact]
+        public void TafkikyRemain_SheetBuilder_EmptyGroup_KeepsLaterMaterialsUnderTheirGroup()
+        {
+            ExcelExport2.ReportData layout = new ExcelExport2.ReportData { path = "T" };
+            layout.Header.Add("P", L("U1", "U2"));
+            layout.Datas.Add("E", new Dictionary<string, double[]>());
+            layout.Datas.Add("G", new Dictionary<string, double[]> { { "M1", new double[] { 1, 2 } } });
+            new ExcelExport2.SheetBuilder(layout);
+            Check(Written("\\" + "tafkiky.xlsx"), "B4=E", "B5=G", "C5=M1", "D5=1", "E5=2");
+        }
+
+        [Fact]
+        public void ExportToExcell_IntoAMissingFolder_ThrowsInsteadOfRetryingForever()
+        {
+            string path = Path.Combine(Temp, Guid.NewGuid().ToString(), "x.xlsx");
+            Task export = Task.Run(() => new ExcellImporter().ExportToExcell(path, new List<ExcellImporter.MyCell>()));
+            Assert.True(((IAsyncResult)export).AsyncWaitHandle.WaitOne(10000), "ExportToExcell never returned");
+            Assert.IsType<DirectoryNotFoundException>(export.Exception.InnerException);
         }
 
         [Fact]
