@@ -45,7 +45,7 @@ namespace ExcelExport
         {
             // The whole job runs inside the constructor. BuildCells must finish before
             // ExportCells, because the export reads the Cells list it fills.
-            columnWidths = new float[5000]; rowHeights = new float[5000]; groups = data; headerItems = HeaderItems; startRow = startRow; this.firstColumn = firstColumn; this.title = title; BuildCells(); ExportCells();
+            columnWidths = new float[5000]; rowHeights = new float[5000]; groups = data; headerItems = HeaderItems; this.firstColumn = firstColumn; this.title = title; BuildCells(); ExportCells();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

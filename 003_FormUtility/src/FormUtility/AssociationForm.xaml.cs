@@ -665,7 +665,6 @@ namespace FormUtility
             {
                 
                 List<AssociationProductData> df = DEMan.Forms_AssociationGetData(year, month);
-                int ind = -1;
                 foreach (AssociationProductData dc in df)
                 {
 

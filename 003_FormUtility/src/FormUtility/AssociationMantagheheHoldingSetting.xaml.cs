@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using UtilityBase;
 using System.Windows.Forms;
-using System.Linq;
 
 namespace FormUtility
 {

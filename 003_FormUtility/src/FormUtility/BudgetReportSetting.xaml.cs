@@ -153,7 +153,6 @@ namespace FormUtility
                 string CaptionTitle = "گزارش بودجه " + BudgetType + " برای شرکت های " + CompanysName;
                 List<string> Days = new List<string>();
                 List<string> Month = ut.ShamsiGetMonthName();
-                int Index = 0;
                 if (ChMonthly.IsChecked == true)
                 {
                     int Year = int.Parse(((ComboBoxItem)StartYearBox.cmb.SelectedItem).Tag.ToString());

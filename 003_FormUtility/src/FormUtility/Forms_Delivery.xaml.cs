@@ -1098,7 +1098,6 @@ namespace FormUtility
         }
       }
 
-      int l2 = -1;
       int l3 = -1;
       Tages = new Dictionary<string, string>();
 

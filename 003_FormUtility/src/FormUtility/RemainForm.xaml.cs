@@ -922,7 +922,6 @@ namespace FormUtility
             int _ColumnCount = ColumnCount - StartDataColumns;
 
             int tmpUnitId = -1;
-            int tmpMaterialId;
             System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, double>> lst;
             lst = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, double>>();
             foreach (int unitId in dm.WcfManager.MyUnitsOfCompany[AccessEnum.EqUnit][companyId].Keys)

@@ -507,7 +507,6 @@ namespace FormUtility
             int maxRow = RowCount - StartDataRows - 1;
             int maxCol = ColumnCount - StartDataColumns - 1;
             TextBox AA;
-            string[] ag;
             int row;
             int col;
             // Down/Enter go down a column, then to the top of the next column, wrapping from the
