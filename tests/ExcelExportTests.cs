@@ -120,11 +120,11 @@ namespace Tests
         [Fact]
         public void TafkikyUsedMaterial_ExcelReport3_SectionsAsGroupsWithUnitsOverValues()
         {
-            araL5R6L9Ghk77QLVV.ReportSection section = new araL5R6L9Ghk77QLVV.ReportSection();
+            ExcelReport3.ReportSection section = new ExcelReport3.ReportSection();
             section.Header.Add("P", L("U1", "U2"));
-            section.pwxsoI1LTy.Add("A", new Dictionary<string, Dictionary<string, string[]>> {
+            section.Data.Add("A", new Dictionary<string, Dictionary<string, string[]>> {
                 { "B", new Dictionary<string, string[]> { { "C1", new[] { "1", "2" } }, { "C2", new[] { "3", "4" } } } } });
-            new ExcelReport3.ExcelReportBuilder(new List<araL5R6L9Ghk77QLVV.ReportSection> { section }, "T");
+            new ExcelReport3.ExcelReportBuilder(new List<ExcelReport3.ReportSection> { section }, "T");
             Check(Written("\\mainExellFile.xlsx"), "A1=T", "A1:G1", "F2=U1", "G2=U2", "B3=P", "B3:B4", "C3=A", "C3:C4", "D3:D4", "E3=C1", "E4=C2", "F3=1", "G3=2", "F4=3", "G4=4");
         }
 
@@ -157,9 +157,9 @@ namespace Tests
         [Fact]
         public void TafkikyProduction_MachineReportLayout()
         {
-            MachineRecord machine = new MachineRecord { oBaslE5lCE = "M", hpKsF8bjOf = 7 };
+            MachineRecord machine = new MachineRecord { Name = "M", RowCount = 7 };
             machine.Header.Add("P", new Dictionary<string, List<string>> { { "U", L("L1", "L2") } });
-            machine.mEysptaTTW.Add("G", new Dictionary<string, double[]> { { "R1", new double[] { 1, 2 } }, { "R2", new double[] { 3, 4 } } });
+            machine.Data.Add("G", new Dictionary<string, double[]> { { "R1", new double[] { 1, 2 } }, { "R2", new double[] { 3, 4 } } });
             new MachineReport.MachineReportLayout(new List<MachineRecord> { machine }, "T");
             Check(Written("40578"), "A1=T", "A1:E1", "B2=M", "B2:C4", "D2=P", "D2:E2", "D3=U", "D3:E3", "D4=L1", "E4=L2", "B5=G", "B5:B6", "C5=R1", "C6=R2", "D5=1", "E5=2", "D6=3", "E6=4");
         }

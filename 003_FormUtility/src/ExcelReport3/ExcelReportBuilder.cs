@@ -58,16 +58,16 @@ namespace ExcelReport3
         /// of the first section head the value columns, one column each.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ExcelReportBuilder(List<araL5R6L9Ghk77QLVV.ReportSection> sections, string title)
+        public ExcelReportBuilder(List<ReportSection> sections, string title)
             : this(ToLevels(sections), sections.Count > 0 ? sections[0].Header.Values.First() : new List<string>(), 1, title)
         {
         }
 
-        private static Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> ToLevels(List<araL5R6L9Ghk77QLVV.ReportSection> sections)
+        private static Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> ToLevels(List<ReportSection> sections)
         {
             Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> data = new Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>>();
-            foreach (araL5R6L9Ghk77QLVV.ReportSection section in sections)
-                data[section.Header.Keys.First()] = section.pwxsoI1LTy.ToDictionary(first => first.Key,
+            foreach (ReportSection section in sections)
+                data[section.Header.Keys.First()] = section.Data.ToDictionary(first => first.Key,
                     first => first.Value.ToDictionary(second => second.Key,
                         second => second.Value.ToDictionary(third => third.Key, third => third.Value.ToList())));
             return data;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace araL5R6L9Ghk77QLVV
+namespace ExcelReport3
 {
     /// <summary>
     /// One period of the used-material report: TafkikyReportSetting fills one per period and
@@ -11,10 +11,10 @@ namespace araL5R6L9Ghk77QLVV
         /// <summary>The period label → the unit names, one value column each.</summary>
         public Dictionary<string, List<string>> Header = new Dictionary<string, List<string>>();
         /// <summary>Three levels of row labels → one value per unit.</summary>
-        public Dictionary<string, Dictionary<string, Dictionary<string, string[]>>> pwxsoI1LTy = new Dictionary<string, Dictionary<string, Dictionary<string, string[]>>>();
+        public Dictionary<string, Dictionary<string, Dictionary<string, string[]>>> Data = new Dictionary<string, Dictionary<string, Dictionary<string, string[]>>>();
         /// <summary>The number of sheet rows the section takes.</summary>
-        public int M0FsMGHF8D;
+        public int RowCount;
         /// <summary>The section's title.</summary>
-        public string afqsqQu4mW;
+        public string Title;
     }
 }

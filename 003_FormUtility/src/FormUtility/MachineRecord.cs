@@ -9,12 +9,12 @@ namespace FormUtility
     public class MachineRecord
     {
         /// <summary>The machine type's name.</summary>
-        public string oBaslE5lCE;
+        public string Name;
         /// <summary>Period label → unit name → the unit's layer names, one column each.</summary>
         public Dictionary<string, Dictionary<string, List<string>>> Header = new Dictionary<string, Dictionary<string, List<string>>>();
         /// <summary>Row group → row label → one value per layer column.</summary>
-        public Dictionary<string, Dictionary<string, double[]>> mEysptaTTW = new Dictionary<string, Dictionary<string, double[]>>();
+        public Dictionary<string, Dictionary<string, double[]>> Data = new Dictionary<string, Dictionary<string, double[]>>();
         /// <summary>The number of sheet rows the block takes.</summary>
-        public int hpKsF8bjOf;
+        public int RowCount;
     }
 }

@@ -449,7 +449,7 @@ namespace FormUtility
             foreach (int machinetype in MachineTypes.Keys)
             {
                 MachineRecord record = new MachineRecord();
-                record.oBaslE5lCE = MachineTypes[machinetype];
+                record.Name = MachineTypes[machinetype];
 
                 if (ReportTimes.Count > 0)
                 {
@@ -548,31 +548,31 @@ namespace FormUtility
                 {
                     // Materials and fields share one row dictionary. A field group whose name
                     // equals a material group name makes Add throw.
-                    record.mEysptaTTW.Add(L1Material, new Dictionary<string, double[]>());
+                    record.Data.Add(L1Material, new Dictionary<string, double[]>());
 
                     foreach (KeyValuePair<int, string> L2Meterial in form.Materials[L1Material])
                     {
-                        record.mEysptaTTW[L1Material].Add(L2Meterial.Value, new double[ii]);
+                        record.Data[L1Material].Add(L2Meterial.Value, new double[ii]);
                         counter++;
                         for (int i = 0; i < ii; i++)
-                            record.mEysptaTTW[L1Material][L2Meterial.Value][i] = 0;
+                            record.Data[L1Material][L2Meterial.Value][i] = 0;
                     }
                 }
                 foreach (string L1Field in form.Fields.Keys)
                 {
-                    record.mEysptaTTW.Add(L1Field, new Dictionary<string, double[]>());
+                    record.Data.Add(L1Field, new Dictionary<string, double[]>());
                     foreach (KeyValuePair<int, string> L2Field in form.Fields[L1Field])
                     {
-                        record.mEysptaTTW[L1Field].Add(L2Field.Value, new double[ii]);
+                        record.Data[L1Field].Add(L2Field.Value, new double[ii]);
                         counter++;
                         for (int i = 0; i < ii; i++)
-                            record.mEysptaTTW[L1Field][L2Field.Value][i] = 0;
+                            record.Data[L1Field][L2Field.Value][i] = 0;
                     }
                 }
 
                 // Rows plus 5. The extra 5 is passed to MachineRecord, whose use of it is not
                 // shown here.
-                record.hpKsF8bjOf = counter + 5;
+                record.RowCount = counter + 5;
                 foreach (ReportTime ReportTime in ReportTimes)
                 {
                     Report_Data_Production Data = null;
@@ -629,7 +629,7 @@ namespace FormUtility
                                 // their initial 0.
                                 KeyValuePair<int, int> uniqu = new KeyValuePair<int, int>(unitIds[i], L2Material.Key);
                                 if (Data.Materials.ContainsKey(uniqu))
-                                    record.mEysptaTTW[L1Material][L2Material.Value][i] = Data.Materials[uniqu];
+                                    record.Data[L1Material][L2Material.Value][i] = Data.Materials[uniqu];
                             }
                         }
                     }
@@ -642,7 +642,7 @@ namespace FormUtility
                             {
                                 KeyValuePair<int, int> uniqu = new KeyValuePair<int, int>(unitIds[i], L2Field.Key);
                                 if (Data.Fields.ContainsKey(uniqu))
-                                    record.mEysptaTTW[L1Field][L2Field.Value][i] = Data.Fields[uniqu];
+                                    record.Data[L1Field][L2Field.Value][i] = Data.Fields[uniqu];
                             }
                         }
                     }
@@ -843,7 +843,7 @@ namespace FormUtility
 
             string _company = StringResources.StringTable.tVEP9iTZE6(37058) + completeCompName;
 
-            List<araL5R6L9Ghk77QLVV.ReportSection> Sections = new List<araL5R6L9Ghk77QLVV.ReportSection>();
+            List<ExcelReport3.ReportSection> Sections = new List<ExcelReport3.ReportSection>();
             // With no period checked, no section is built and an empty report is still produced.
             Dictionary<string, Dictionary<string, Dictionary<string, string[]>>> ReportPack = null;
             if (ReportTimes.Count > 0)
@@ -851,7 +851,7 @@ namespace FormUtility
                 
                 foreach (ReportTime ReportTime in ReportTimes)
                 {
-                    araL5R6L9Ghk77QLVV.ReportSection ExcelManager = new araL5R6L9Ghk77QLVV.ReportSection();
+                    ExcelReport3.ReportSection ExcelManager = new ExcelReport3.ReportSection();
                     string tempDate = "";
                     switch (ReportTime.Type)
                     {
@@ -912,20 +912,20 @@ namespace FormUtility
                             // A first-level group is added only if it has children. The
                             // ContainsKey checks below then skip the inner levels of groups that
                             // were not added.
-                            if (!ExcelManager.pwxsoI1LTy.ContainsKey(first) && ReportPack[first].Count > 0)
-                                    ExcelManager.pwxsoI1LTy.Add(first, new Dictionary<string, Dictionary<string, string[]>>());
+                            if (!ExcelManager.Data.ContainsKey(first) && ReportPack[first].Count > 0)
+                                    ExcelManager.Data.Add(first, new Dictionary<string, Dictionary<string, string[]>>());
                                 foreach (string second in ReportPack[first].Keys)
                                 {
-                                    if (ExcelManager.pwxsoI1LTy.ContainsKey(first))
-                                        if (!ExcelManager.pwxsoI1LTy[first].ContainsKey(second))
-                                            ExcelManager.pwxsoI1LTy[first].Add(second, new Dictionary<string, string[]>());
+                                    if (ExcelManager.Data.ContainsKey(first))
+                                        if (!ExcelManager.Data[first].ContainsKey(second))
+                                            ExcelManager.Data[first].Add(second, new Dictionary<string, string[]>());
                                     foreach (string third in ReportPack[first][second].Keys)
                                     {
-                                        if (ExcelManager.pwxsoI1LTy.ContainsKey(first))
-                                            if (ExcelManager.pwxsoI1LTy[first].ContainsKey(second))
-                                                if (!ExcelManager.pwxsoI1LTy[first][second].ContainsKey(third))
+                                        if (ExcelManager.Data.ContainsKey(first))
+                                            if (ExcelManager.Data[first].ContainsKey(second))
+                                                if (!ExcelManager.Data[first][second].ContainsKey(third))
                                                 {
-                                                    ExcelManager.pwxsoI1LTy[first][second].Add(third, ReportPack[first][second][third]);
+                                                    ExcelManager.Data[first][second].Add(third, ReportPack[first][second][third]);
                                                     counter2++;
                                                 }
                                     }
@@ -934,8 +934,8 @@ namespace FormUtility
                     }
                     // Counts only third-level rows actually added, plus the same extra 5 used in
                     // the production report.
-                    ExcelManager.M0FsMGHF8D = counter2 + 5;
-                    ExcelManager.afqsqQu4mW = _company;
+                    ExcelManager.RowCount = counter2 + 5;
+                    ExcelManager.Title = _company;
                     Sections.Add(ExcelManager);
                 }
 

@@ -149,9 +149,9 @@ namespace MachineReport
                 }
                 currentStart++;
                 cellStart = 1;
-                foreach (string group in machine.mEysptaTTW.Keys)
+                foreach (string group in machine.Data.Keys)
                 {
-                    int span = machine.mEysptaTTW[group].Count;
+                    int span = machine.Data[group].Count;
                     if (span == 0)
                     {
                         span++;
@@ -171,9 +171,9 @@ namespace MachineReport
                 // currentStart past every group.
                 currentStart = 3 + startRow;
                 cellStart = 2;
-                foreach (string group in machine.mEysptaTTW.Keys)
+                foreach (string group in machine.Data.Keys)
                 {
-                    foreach (string label in machine.mEysptaTTW[group].Keys)
+                    foreach (string label in machine.Data[group].Keys)
                     {
                         int span = 1;
                         SizeF size = graphics.MeasureString(label, labelFont);
@@ -188,7 +188,7 @@ namespace MachineReport
                 }
                 // Moves the next machine's block down by this machine's row count. The placing
                 // pass advances the same way, so both passes index the same rows.
-                startRow += machine.hpKsF8bjOf;
+                startRow += machine.RowCount;
             }
             // Second pass: create the cells from the measured sizes. The start rows and columns
             // must follow the same sequence as the first pass, or sizes will be read from the
@@ -200,7 +200,7 @@ namespace MachineReport
                 int currentStart = startRow;
                 int cellStart = 3;
                 MyCell titleCell = default(MyCell);
-                titleCell.Value = machine.oBaslE5lCE;
+                titleCell.Value = machine.Name;
                 titleCell.CellRotationAngle = 0;
                 titleCell.CellBackGround = System.Drawing.Color.LightGreen;
                 titleCell.CellForeGround = System.Drawing.Color.Black;
@@ -319,7 +319,7 @@ namespace MachineReport
                 }
                 currentStart = 3 + startRow;
                 cellStart = 1;
-                foreach (string group in machine.mEysptaTTW.Keys)
+                foreach (string group in machine.Data.Keys)
                 {
                     MyCell cell = default(MyCell);
                     cell.Value = group;
@@ -329,7 +329,7 @@ namespace MachineReport
                     cell.CellBackGround = System.Drawing.Color.DarkOrange;
                     cell.CellForeGround = System.Drawing.Color.Black;
                     cell.StartLocation = new System.Drawing.Point(currentStart, cellStart);
-                    int span = machine.mEysptaTTW[group].Count;
+                    int span = machine.Data[group].Count;
                     if (span == 0)
                     {
                         span++;
@@ -352,9 +352,9 @@ namespace MachineReport
                 }
                 currentStart = 3 + startRow;
                 cellStart = 2;
-                foreach (string group in machine.mEysptaTTW.Keys)
+                foreach (string group in machine.Data.Keys)
                 {
-                    foreach (string label in machine.mEysptaTTW[group].Keys)
+                    foreach (string label in machine.Data[group].Keys)
                     {
                         MyCell cell = default(MyCell);
                         cell.Value = label;
@@ -380,14 +380,14 @@ namespace MachineReport
                 }
                 currentStart = 3 + startRow;
                 cellStart = 3;
-                foreach (string group in machine.mEysptaTTW.Keys)
+                foreach (string group in machine.Data.Keys)
                 {
-                    foreach (string label in machine.mEysptaTTW[group].Keys)
+                    foreach (string label in machine.Data[group].Keys)
                     {
                         // Each label's values restart at column 3, so value i of every label falls
                         // under the i-th caption column.
                         cellStart = 3;
-                        double[] values = machine.mEysptaTTW[group][label];
+                        double[] values = machine.Data[group][label];
                         double value;
                         // An empty values array adds no cells, but the label still uses up a row.
                         for (int index = 0; index < values.Length; index++)
@@ -436,7 +436,7 @@ namespace MachineReport
                     reportTitleCell.IsBold = true;
                     Cells.Add(reportTitleCell);
                 }
-                startRow += machine.hpKsF8bjOf;
+                startRow += machine.RowCount;
             }
         }
 
