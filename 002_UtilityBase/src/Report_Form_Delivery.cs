@@ -4,8 +4,7 @@ namespace UtilityBase
     using System.Runtime.Serialization;
     using System;
     using System.Collections.Generic;
-    using ol7huAd0BOoI8fZK0I;
-    using XnHC73BJJjuUPPGpnp;
+    using HiddenStrings;
     using System.CodeDom.Compiler;
     
     
@@ -56,7 +55,7 @@ namespace UtilityBase
                 if ((object.ReferenceEquals(this.materialsField, value) != true))
                 {
                     this.materialsField = value;
-                    this.RaisePropertyChanged(KQZuaQagpZnI83pZ9V.L31Updrrn5(1890));
+                    this.RaisePropertyChanged(StringTable.GetString(1890));
                 }
             }
         }
@@ -75,7 +74,7 @@ namespace UtilityBase
                 if ((object.ReferenceEquals(this.unitsField, value) != true))
                 {
                     this.unitsField = value;
-                    this.RaisePropertyChanged(KQZuaQagpZnI83pZ9V.L31Updrrn5(1912));
+                    this.RaisePropertyChanged(StringTable.GetString(1912));
                 }
             }
         }
@@ -133,7 +132,7 @@ namespace UtilityBase
         public Report_Form_Delivery() : 
                 base()
         {
-            MNFEKGHgpqX3CXI0Ft.vaPGmVKzMFtOC();
+            Bootstrapper.Start();
         }
     }
 }

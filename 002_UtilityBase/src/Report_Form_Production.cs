@@ -4,8 +4,7 @@ namespace UtilityBase
     using System.Runtime.Serialization;
     using System;
     using System.Collections.Generic;
-    using ol7huAd0BOoI8fZK0I;
-    using XnHC73BJJjuUPPGpnp;
+    using HiddenStrings;
     using System.CodeDom.Compiler;
     
     
@@ -59,7 +58,7 @@ namespace UtilityBase
                 if ((object.ReferenceEquals(this.fieldsField, value) != true))
                 {
                     this.fieldsField = value;
-                    this.RaisePropertyChanged(KQZuaQagpZnI83pZ9V.L31Updrrn5(1800));
+                    this.RaisePropertyChanged(StringTable.GetString(1800));
                 }
             }
         }
@@ -78,7 +77,7 @@ namespace UtilityBase
                 if ((object.ReferenceEquals(this.materialsField, value) != true))
                 {
                     this.materialsField = value;
-                    this.RaisePropertyChanged(KQZuaQagpZnI83pZ9V.L31Updrrn5(1816));
+                    this.RaisePropertyChanged(StringTable.GetString(1816));
                 }
             }
         }
@@ -97,7 +96,7 @@ namespace UtilityBase
                 if ((object.ReferenceEquals(this.unitsField, value) != true))
                 {
                     this.unitsField = value;
-                    this.RaisePropertyChanged(KQZuaQagpZnI83pZ9V.L31Updrrn5(1838));
+                    this.RaisePropertyChanged(StringTable.GetString(1838));
                 }
             }
         }
@@ -155,7 +154,7 @@ namespace UtilityBase
         public Report_Form_Production() : 
                 base()
         {
-            MNFEKGHgpqX3CXI0Ft.vaPGmVKzMFtOC();
+            Bootstrapper.Start();
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Bootstrap
 {
     public static class Bootstrapper
     {
-        public static void kiT8wJXz8AbG1()
+        public static void Start()
         {
         }
     }

@@ -53,7 +53,7 @@ namespace ExcelExport
         {
             // The text is measured against a Graphics created from a throwaway TextBox, so sizes
             // come from the screen device rather than from the spreadsheet.
-            System.Drawing.Font largeFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(41824), 18, System.Drawing.FontStyle.Bold); System.Drawing.Font groupFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(41846), 16, System.Drawing.FontStyle.Bold); System.Drawing.Font subGroupFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(41868), 15, System.Drawing.FontStyle.Bold); System.Drawing.Font sectionFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(41890), 14, System.Drawing.FontStyle.Bold); System.Drawing.Font valueFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(41912), 14, System.Drawing.FontStyle.Regular); System.Windows.Forms.TextBox textBox = new System.Windows.Forms.TextBox(); System.Drawing.Graphics graphics = textBox.CreateGraphics(); Cells = new System.Collections.Generic.List<FormUtility.ExcellImporter.MyCell>(); int row = 1; int column = firstColumn;
+            System.Drawing.Font largeFont = new System.Drawing.Font(StringResources.StringTable.GetString(41824), 18, System.Drawing.FontStyle.Bold); System.Drawing.Font groupFont = new System.Drawing.Font(StringResources.StringTable.GetString(41846), 16, System.Drawing.FontStyle.Bold); System.Drawing.Font subGroupFont = new System.Drawing.Font(StringResources.StringTable.GetString(41868), 15, System.Drawing.FontStyle.Bold); System.Drawing.Font sectionFont = new System.Drawing.Font(StringResources.StringTable.GetString(41890), 14, System.Drawing.FontStyle.Bold); System.Drawing.Font valueFont = new System.Drawing.Font(StringResources.StringTable.GetString(41912), 14, System.Drawing.FontStyle.Regular); System.Windows.Forms.TextBox textBox = new System.Windows.Forms.TextBox(); System.Drawing.Graphics graphics = textBox.CreateGraphics(); Cells = new System.Collections.Generic.List<FormUtility.ExcellImporter.MyCell>(); int row = 1; int column = firstColumn;
             if (headerItems.Count > 0)
             {
                 foreach (KeyValuePair<string, int> headerItem in headerItems)
@@ -168,7 +168,7 @@ namespace ExcelExport
                                 // Under one particular first-level key they are also measured
                                 // rotated, so both orientations fit.
                                 if (span == 0)
-                                    span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(level5Key, valueFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Width); rowHeights[index] = Max(rowHeights[index], size.Height); } if (level1Key == StringResources.StringTable.tVEP9iTZE6(41934)) { for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } } row += span;
+                                    span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(level5Key, valueFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Width); rowHeights[index] = Max(rowHeights[index], size.Height); } if (level1Key == StringResources.StringTable.GetString(41934)) { for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } } row += span;
                             }
                         }
                     }
@@ -198,7 +198,7 @@ namespace ExcelExport
                                     int span = 0;
                                     span = 1;
                                     if (span == 0)
-                                        span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(value, valueFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Width); rowHeights[index] = Max(rowHeights[index], size.Height); } if (level1Key == StringResources.StringTable.tVEP9iTZE6(41946)) { for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } } column = column + 1;
+                                        span = span + 1; System.Drawing.SizeF size = graphics.MeasureString(value, valueFont); size.Width = size.Width / span; for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Width); rowHeights[index] = Max(rowHeights[index], size.Height); } if (level1Key == StringResources.StringTable.GetString(41946)) { for (int index = row; index < row + span; index++) { columnWidths[column] = Max(columnWidths[column], size.Height); rowHeights[index] = Max(rowHeights[index], size.Width); } } column = column + 1;
                                 }
                                 // One row per fifth-level key, however many values it has.
                                 row = row + 1;
@@ -233,7 +233,7 @@ namespace ExcelExport
                     for (int index = column; index < column + span; index++)
                         width = width + columnWidths[index];
                     cell.CellWidth = width; 
-                    cell.FontName = StringResources.StringTable.tVEP9iTZE6(41958); 
+                    cell.FontName = StringResources.StringTable.GetString(41958); 
                     cell.FontSize = 18;
                     cell.IsBold = true; 
                     Cells.Add(cell);
@@ -256,7 +256,7 @@ namespace ExcelExport
                 for (int index = row; index < row + span; index++) height = height + rowHeights[index]; 
                 cell.CellHeight = height;
                 cell.CellWidth = columnWidths[column];
-                cell.FontName = StringResources.StringTable.tVEP9iTZE6(41980);
+                cell.FontName = StringResources.StringTable.GetString(41980);
                 cell.FontSize = 18;
                 cell.IsBold = true;
                 Cells.Add(cell);
@@ -274,7 +274,7 @@ namespace ExcelExport
                     float height = 0.0f; for (int index = row; index < row + span; index++) height = height + rowHeights[index]; 
                     cell.CellHeight = height;
                     cell.CellWidth = columnWidths[column]; 
-                    cell.FontName = StringResources.StringTable.tVEP9iTZE6(42002); 
+                    cell.FontName = StringResources.StringTable.GetString(42002); 
                     cell.FontSize = 16;
                     cell.IsBold = true; Cells.Add(cell);
                     row = row + span;
@@ -295,7 +295,7 @@ namespace ExcelExport
                         for (int index = row; index < row + span; index++) height = height + rowHeights[index]; 
                         cell.CellHeight = height;
                         cell.CellWidth = columnWidths[column];
-                        cell.FontName = StringResources.StringTable.tVEP9iTZE6(42024); 
+                        cell.FontName = StringResources.StringTable.GetString(42024); 
                         cell.FontSize = 15;
                         cell.IsBold = true;
                         Cells.Add(cell);
@@ -320,7 +320,7 @@ namespace ExcelExport
                             for (int index = row; index < row + span; index++) height = height + rowHeights[index];
                             cell.CellHeight = height; 
                             cell.CellWidth = columnWidths[column]; 
-                            cell.FontName = StringResources.StringTable.tVEP9iTZE6(42046);
+                            cell.FontName = StringResources.StringTable.GetString(42046);
                             cell.FontSize = 15;
                             cell.IsBold = true; Cells.Add(cell);
                             row = row + span;
@@ -346,7 +346,7 @@ namespace ExcelExport
                                 // Under this one first-level key, fifth-level captions are rotated
                                 // to match the rotated measurement taken for them in the first
                                 // pass.
-                                if (level1Key == StringResources.StringTable.tVEP9iTZE6(42068)) { cell.CellRotationAngle = 90; height = 0.0f; for (int index = row; index < row + span; index++) height = height + rowHeights[index]; cell.CellHeight = height; cell.CellWidth = columnWidths[column]; } cell.FontName = StringResources.StringTable.tVEP9iTZE6(42080);
+                                if (level1Key == StringResources.StringTable.GetString(42068)) { cell.CellRotationAngle = 90; height = 0.0f; for (int index = row; index < row + span; index++) height = height + rowHeights[index]; cell.CellHeight = height; cell.CellWidth = columnWidths[column]; } cell.FontName = StringResources.StringTable.GetString(42080);
                                 cell.FontSize = 15;
                                 cell.IsBold = true;
                                 Cells.Add(cell);
@@ -368,7 +368,7 @@ namespace ExcelExport
                                 cell.CellWidth = columnWidths[column]; 
                                 // The same first-level key rotates its values too, matching the
                                 // rotated measurement taken for them earlier.
-                                if (level1Key == StringResources.StringTable.tVEP9iTZE6(42102)) { cell.CellRotationAngle = 90; height = 0.0f; for (int index = row; index < row + span; index++) height = height + rowHeights[index]; cell.CellHeight = height; cell.CellWidth = columnWidths[column]; } cell.FontName = StringResources.StringTable.tVEP9iTZE6(42114);
+                                if (level1Key == StringResources.StringTable.GetString(42102)) { cell.CellRotationAngle = 90; height = 0.0f; for (int index = row; index < row + span; index++) height = height + rowHeights[index]; cell.CellHeight = height; cell.CellWidth = columnWidths[column]; } cell.FontName = StringResources.StringTable.GetString(42114);
                                 cell.FontSize = 14;
                                 cell.IsBold = false;
                                 Cells.Add(cell);
@@ -387,7 +387,7 @@ namespace ExcelExport
             // The title spans as many columns as the column counter reached after the last value
             // row.
             titleCell.CellSize = new System.Drawing.Size(1, column);
-            titleCell.FontName = StringResources.StringTable.tVEP9iTZE6(42136);
+            titleCell.FontName = StringResources.StringTable.GetString(42136);
             titleCell.FontSize = 20; 
             titleCell.IsBold = true; 
             Cells.Add(titleCell); 
@@ -398,7 +398,7 @@ namespace ExcelExport
             FormUtility.ExcellImporter importer = new FormUtility.ExcellImporter();
             // The file is written into the application's startup folder, under a name taken from
             // the string table.
-            importer.ExportToExcell(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(42158), Cells);
+            importer.ExportToExcell(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.GetString(42158), Cells);
         } 
     }
 }

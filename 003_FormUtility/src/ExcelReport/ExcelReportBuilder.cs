@@ -57,11 +57,11 @@ namespace ExcelReport
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] private void BuildCells()
         {
-            System.Drawing.Font f1 = new System.Drawing.Font(StringTable.tVEP9iTZE6(39960), 18, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font f2 = new System.Drawing.Font(StringTable.tVEP9iTZE6(39982), 16, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font f3 = new System.Drawing.Font(StringTable.tVEP9iTZE6(40004), 15, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font f4 = new System.Drawing.Font(StringTable.tVEP9iTZE6(40026), 14, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font f5 = new System.Drawing.Font(StringTable.tVEP9iTZE6(40048), 14, System.Drawing.FontStyle.Regular);
+            System.Drawing.Font f1 = new System.Drawing.Font(StringTable.GetString(39960), 18, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font f2 = new System.Drawing.Font(StringTable.GetString(39982), 16, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font f3 = new System.Drawing.Font(StringTable.GetString(40004), 15, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font f4 = new System.Drawing.Font(StringTable.GetString(40026), 14, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font f5 = new System.Drawing.Font(StringTable.GetString(40048), 14, System.Drawing.FontStyle.Regular);
 
             System.Windows.Forms.TextBox tx = new TextBox();
             // A throwaway TextBox supplies a screen Graphics, so that MeasureString returns sizes
@@ -208,7 +208,7 @@ namespace ExcelReport
             // The height covers only rows 1 and 2, even though the span is three rows.
             myCell.CellHeight = this.rowHeights[1] + this.rowHeights[2];
             myCell.CellWidth = this.columnWidths[1];
-            myCell.FontName = StringTable.tVEP9iTZE6(40070);
+            myCell.FontName = StringTable.GetString(40070);
             myCell.FontSize = 20;
             myCell.IsBold = true;
             Cells.Add(myCell);
@@ -223,7 +223,7 @@ namespace ExcelReport
             myCell.CellSize = new System.Drawing.Size(3, headerSpan);
             myCell.CellHeight = this.rowHeights[1] + this.rowHeights[2];
             myCell.CellWidth = this.columnWidths[2];
-            myCell.FontName = StringTable.tVEP9iTZE6(40092);
+            myCell.FontName = StringTable.GetString(40092);
             myCell.FontSize = 20;
             myCell.IsBold = true;
             Cells.Add(myCell);
@@ -257,7 +257,7 @@ namespace ExcelReport
                 for (int i = l2; i < l2 + ll; i++)
                     h = h + this.columnWidths[i];
                 myCell.CellWidth = h;
-                myCell.FontName = StringTable.tVEP9iTZE6(40114);
+                myCell.FontName = StringTable.GetString(40114);
                 myCell.FontSize = 18;
                 myCell.IsBold = true;
                 Cells.Add(myCell);
@@ -286,7 +286,7 @@ namespace ExcelReport
                     for (int i = l2; i < l2 + ll; i++)
                         h = h + this.columnWidths[i];
                     myCell.CellWidth = h;
-                    myCell.FontName = StringTable.tVEP9iTZE6(40136);
+                    myCell.FontName = StringTable.GetString(40136);
                     myCell.FontSize = 16;
                     myCell.IsBold = true;
                     Cells.Add(myCell);
@@ -318,7 +318,7 @@ namespace ExcelReport
                         for (int i = l2; i < l2 + ll; i++)
                             h = h + this.columnWidths[i];
                         myCell.CellWidth = h;
-                        myCell.FontName = StringTable.tVEP9iTZE6(40158);
+                        myCell.FontName = StringTable.GetString(40158);
                         myCell.FontSize = 16;
                         myCell.IsBold = true;
                         Cells.Add(myCell);
@@ -351,7 +351,7 @@ namespace ExcelReport
                     h = h + this.rowHeights[i];
                 myCell.CellHeight = h;
                 myCell.CellWidth = this.columnWidths[l2];
-                myCell.FontName = StringTable.tVEP9iTZE6(40180);
+                myCell.FontName = StringTable.GetString(40180);
                 myCell.FontSize = 18;
                 myCell.IsBold = true;
                 Cells.Add(myCell);
@@ -380,7 +380,7 @@ namespace ExcelReport
                         h = h + this.rowHeights[i];
                     myCell.CellHeight = h;
                     myCell.CellWidth = this.columnWidths[l2];
-                    myCell.FontName = StringTable.tVEP9iTZE6(40202);
+                    myCell.FontName = StringTable.GetString(40202);
                     myCell.FontSize = 16;
                     myCell.IsBold = true;
                     Cells.Add(myCell);
@@ -416,7 +416,7 @@ namespace ExcelReport
                             h = h + this.rowHeights[i];
                         myCell.CellHeight = h;
                         myCell.CellWidth = this.columnWidths[l2];
-                        myCell.FontName = StringTable.tVEP9iTZE6(40224);
+                        myCell.FontName = StringTable.GetString(40224);
                         myCell.FontSize = 14;
                         myCell.IsBold = false;
                         Cells.Add(myCell);
@@ -439,7 +439,7 @@ namespace ExcelReport
             myCell.StartLocation = new System.Drawing.Point(0, 0);
             // No CellHeight or CellWidth is set for the title, so those keep the MyCell defaults.
             myCell.CellSize = new System.Drawing.Size(1, l2);
-            myCell.FontName = StringTable.tVEP9iTZE6(40246);
+            myCell.FontName = StringTable.GetString(40246);
             myCell.FontSize = 20;
             myCell.IsBold = true;
             Cells.Add(myCell);
@@ -449,7 +449,7 @@ namespace ExcelReport
             FormUtility.ExcellImporter ii = new FormUtility.ExcellImporter();
             // The output file lands in the application's startup folder. The name is appended
             // directly to the path, so any separator has to come from the string itself.
-            ii.ExportToExcell(System.Windows.Forms.Application.StartupPath + StringTable.tVEP9iTZE6(40268), this.Cells);
+            ii.ExportToExcell(System.Windows.Forms.Application.StartupPath + StringTable.GetString(40268), this.Cells);
         }
 
     }

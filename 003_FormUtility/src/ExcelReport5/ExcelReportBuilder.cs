@@ -51,7 +51,7 @@ namespace ExcelReport5
         public ExcelReportBuilder(Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, List<string>>>>> data, List<string> HeaderItems, int itemCount, string header)
         {
             // Must run before any string table lookup below.
-            Bootstrap.Bootstrapper.kiT8wJXz8AbG1();
+            Bootstrap.Bootstrapper.Start();
             // Sizes start at zero and only ever grow through Coefitient.
             WidthCell = new float[5000];
             HeightCell = new float[5000];
@@ -69,11 +69,11 @@ namespace ExcelReport5
             // One font per level, largest for the title and headings down to regular weight for
             // data values; measuring with the same sizes that cells later use keeps the computed
             // sizes matching the rendered text.
-            Font f = new Font(StringResources.StringTable.tVEP9iTZE6(42854), 18, FontStyle.Bold);
-            Font f1 = new Font(StringResources.StringTable.tVEP9iTZE6(42876), 16, FontStyle.Bold);
-            Font f2 = new Font(StringResources.StringTable.tVEP9iTZE6(42898), 15, FontStyle.Bold);
-            Font f3 = new Font(StringResources.StringTable.tVEP9iTZE6(42920), 14, FontStyle.Bold);
-            Font f4 = new Font(StringResources.StringTable.tVEP9iTZE6(42942), 14, FontStyle.Regular);
+            Font f = new Font(StringResources.StringTable.GetString(42854), 18, FontStyle.Bold);
+            Font f1 = new Font(StringResources.StringTable.GetString(42876), 16, FontStyle.Bold);
+            Font f2 = new Font(StringResources.StringTable.GetString(42898), 15, FontStyle.Bold);
+            Font f3 = new Font(StringResources.StringTable.GetString(42920), 14, FontStyle.Bold);
+            Font f4 = new Font(StringResources.StringTable.GetString(42942), 14, FontStyle.Regular);
             // A text box is created only to obtain a Graphics object for MeasureString.
             TextBox t = new TextBox();
             Graphics g = t .CreateGraphics();
@@ -234,7 +234,7 @@ namespace ExcelReport5
                             // For this one top-level key the level-4 text is also rotated, so the
                             // swapped size is merged in as well and the cell fits either
                             // orientation.
-                            if (s == StringResources.StringTable.tVEP9iTZE6(42964))
+                            if (s == StringResources.StringTable.GetString(42964))
                             {
                                 for (i = a; i < a + lC; i++)
                                 {
@@ -284,7 +284,7 @@ namespace ExcelReport5
                                     WidthCell[xx] = Coefitient(WidthCell[xx], sF.Width);
                                     HeightCell[i] = Coefitient(HeightCell[i], sF.Height);
                                 }
-                                if (s == StringResources.StringTable.tVEP9iTZE6(42976))
+                                if (s == StringResources.StringTable.GetString(42976))
                                 {
                                     for (i = a; i < a + lC; i++)
                                     {
@@ -342,7 +342,7 @@ namespace ExcelReport5
                 for (i = xx; i < xx + lC; i++)
                     CellHeigh = CellHeigh + WidthCell[i];
                 H.CellWidth = CellHeigh;
-                H.FontName = StringResources.StringTable.tVEP9iTZE6(42988);
+                H.FontName = StringResources.StringTable.GetString(42988);
                 H.FontSize = 18;
                 H.IsBold = true;
                 Cells.Add(H);
@@ -381,7 +381,7 @@ namespace ExcelReport5
                     CellHeigh = CellHeigh + HeightCell[i];
                 H.CellHeight = CellHeigh;
                 H.CellWidth = WidthCell[xx];
-                H.FontName = StringResources.StringTable.tVEP9iTZE6(43010);
+                H.FontName = StringResources.StringTable.GetString(43010);
                 H.FontSize = 18;
                 H.IsBold = true;
                 Cells.Add(H);
@@ -416,7 +416,7 @@ namespace ExcelReport5
                         CellHeigh = CellHeigh + HeightCell[i];
                     H.CellHeight = CellHeigh;
                     H.CellWidth = WidthCell[xx];
-                    H.FontName = StringResources.StringTable.tVEP9iTZE6(43032);
+                    H.FontName = StringResources.StringTable.GetString(43032);
                     H.FontSize = 16;
                     H.IsBold = true;
                     Cells.Add(H);
@@ -451,7 +451,7 @@ namespace ExcelReport5
                             CellHeigh = CellHeigh + HeightCell[i];
                         H.CellHeight = CellHeigh;
                         H.CellWidth = WidthCell[xx];
-                        H.FontName = StringResources.StringTable.tVEP9iTZE6(43054);
+                        H.FontName = StringResources.StringTable.GetString(43054);
                         H.FontSize = 15;
                         H.IsBold = true;
                         Cells.Add(H);
@@ -488,7 +488,7 @@ namespace ExcelReport5
                                 CellHeigh = CellHeigh + HeightCell[i];
                             H.CellHeight = CellHeigh;
                             // Matches the rotated layout measured for this key in the sizing pass.
-                            if (s == StringResources.StringTable.tVEP9iTZE6(43076))
+                            if (s == StringResources.StringTable.GetString(43076))
                             {
                                 H.CellRotationAngle = 90;
                                 CellHeigh = 0;
@@ -497,7 +497,7 @@ namespace ExcelReport5
                                 H.CellHeight = CellHeigh;
                             }
                             H.CellWidth = WidthCell[xx];
-                            H.FontName = StringResources.StringTable.tVEP9iTZE6(43088);
+                            H.FontName = StringResources.StringTable.GetString(43088);
                             H.FontSize = 15;
                             H.IsBold = true;
                             Cells.Add(H);
@@ -540,7 +540,7 @@ namespace ExcelReport5
                                 for (i = a; i < a + lC; i++)
                                     CellHeigh = CellHeigh + HeightCell[i];
                                 H.CellHeight = CellHeigh;
-                                if (s == StringResources.StringTable.tVEP9iTZE6(43110))
+                                if (s == StringResources.StringTable.GetString(43110))
                                 {
                                     H.CellRotationAngle = 90;
                                     CellHeigh = 0;
@@ -549,7 +549,7 @@ namespace ExcelReport5
                                     H.CellHeight = CellHeigh;
                                 }
                                 H.CellWidth = WidthCell[xx];
-                                H.FontName = StringResources.StringTable.tVEP9iTZE6(43122);
+                                H.FontName = StringResources.StringTable.GetString(43122);
                                 H.FontSize = 14;
                                 H.IsBold = false;
                                 Cells.Add(H);
@@ -575,7 +575,7 @@ namespace ExcelReport5
             Z.CellForeGround = Color.Black;
             Z.StartLocation = new Point(0, 0);
             Z.CellSize = new Size(1, xx);
-            Z.FontName = StringResources.StringTable.tVEP9iTZE6(43144);
+            Z.FontName = StringResources.StringTable.GetString(43144);
             Z.FontSize = 20;
             Z.IsBold = true;
             Cells.Add(Z);
@@ -587,7 +587,7 @@ namespace ExcelReport5
             ExcellImporter U = new ExcellImporter();
             // The file is written under the application start-up folder, with the name taken from
             // the string table.
-            U.ExportToExcell(Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(43166), Cells);
+            U.ExportToExcell(Application.StartupPath + StringResources.StringTable.GetString(43166), Cells);
         }
     }
 }

@@ -172,19 +172,19 @@ namespace FormUtility
                     switch (j)
                     {
                         case 1:
-                            RetunValue.Kind.Add(j, StringTable.tVEP9iTZE6(25084));
+                            RetunValue.Kind.Add(j, StringTable.GetString(25084));
                             RetunValue.KindMaterials.Add(j, new List<int>());
                             break;
                         case 2:
-                            RetunValue.Kind.Add(j, StringTable.tVEP9iTZE6(25108));
+                            RetunValue.Kind.Add(j, StringTable.GetString(25108));
                             RetunValue.KindMaterials.Add(j, new List<int>());
                             break;
                         case 3:
-                            RetunValue.Kind.Add(j, StringTable.tVEP9iTZE6(25128));
+                            RetunValue.Kind.Add(j, StringTable.GetString(25128));
                             RetunValue.KindMaterials.Add(j, new List<int>());
                             break;
                         case 4:
-                            RetunValue.Kind.Add(j, StringTable.tVEP9iTZE6(25144));
+                            RetunValue.Kind.Add(j, StringTable.GetString(25144));
                             RetunValue.KindMaterials.Add(j, new List<int>());
                             break;
 
@@ -235,7 +235,7 @@ namespace FormUtility
                 // Only entries whose key starts with this unit's id plus the separator are kept
                 // for this unit.
                 foreach (var rem in res)
-                    if (rem.Key.StartsWith(i + StringTable.tVEP9iTZE6(25158)))
+                    if (rem.Key.StartsWith(i + StringTable.GetString(25158)))
                     {
                         // Everything up to and including the first comma is dropped. For example,
                         // "12,X" is stored as "X". Two entries with the same remainder for one
@@ -304,9 +304,9 @@ namespace FormUtility
                     if (res.Length > 0)
                     {
                         foreach (var rem in res)
-                            if (rem.Key.ToLower().StartsWith(StringTable.tVEP9iTZE6(25164) + i + StringTable.tVEP9iTZE6(25172)) || rem.Key.ToLower().StartsWith(StringTable.tVEP9iTZE6(25178)) || rem.Key.ToLower().StartsWith(StringTable.tVEP9iTZE6(25186)))
+                            if (rem.Key.ToLower().StartsWith(StringTable.GetString(25164) + i + StringTable.GetString(25172)) || rem.Key.ToLower().StartsWith(StringTable.GetString(25178)) || rem.Key.ToLower().StartsWith(StringTable.GetString(25186)))
                             {
-                                if (rem.Key.ToLower().StartsWith(StringTable.tVEP9iTZE6(25194)))
+                                if (rem.Key.ToLower().StartsWith(StringTable.GetString(25194)))
                                 {
                                     string mat = rem.Key;
                                     // Drops the two-character tag. The rest up to the first comma
@@ -315,9 +315,9 @@ namespace FormUtility
                                     mat = mat.Remove(0, 2);
                                     int index = mat.IndexOf(',');
                                     mat = mat.Remove(0, index + 1);
-                                    returnValue.UnitMaterials.Add(indexD + StringTable.tVEP9iTZE6(25202) + mat, rem.Value);
+                                    returnValue.UnitMaterials.Add(indexD + StringTable.GetString(25202) + mat, rem.Value);
                                 }
-                                else if (rem.Key.ToLower().StartsWith(StringTable.tVEP9iTZE6(25208)))
+                                else if (rem.Key.ToLower().StartsWith(StringTable.GetString(25208)))
                                 {
                                     string mat = rem.Key;
                                     // After the tag, the key is comma-separated as type, unit,
@@ -339,7 +339,7 @@ namespace FormUtility
                                             Value = rem.Value
                                         }, rem.Value);
                                 }
-                                else if (rem.Key.ToLower().StartsWith(StringTable.tVEP9iTZE6(25216)))
+                                else if (rem.Key.ToLower().StartsWith(StringTable.GetString(25216)))
                                 {
                                     string mat = rem.Key;
                                     // Uses the same layout as sends, but from the receiving side:

@@ -46,7 +46,7 @@ namespace FormUtility
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             YearlyCalender.Width = 180;
-            YearlyCalender.lbl.Content = StringResources.StringTable.tVEP9iTZE6(36182);
+            YearlyCalender.lbl.Content = StringResources.StringTable.GetString(36182);
             // Fills the year combo with fixed Shamsi years 1380 to 1429 (50 entries). The current
             // year is only shown as the default text, so a current year outside this range can
             // still be typed but never appears in the list.
@@ -293,7 +293,7 @@ namespace FormUtility
                 // check and form a one-day range. The day is added when the data is fetched.
                 if (reportTime.End < reportTime.Start)
                 {
-                    MessageBox mm = new MessageBox(StringResources.StringTable.tVEP9iTZE6(36192));
+                    MessageBox mm = new MessageBox(StringResources.StringTable.GetString(36192));
                     mm.Show();
                     return;
                 }
@@ -360,13 +360,13 @@ namespace FormUtility
                 string[] date = MonthlyCalender.Current.Trim().Split('/');
                 int y = int.Parse(date[1]);
                 int m = int.Parse(date[0]);
-                reportTime.Start = utility.ShamsiToMiladi( StringResources.StringTable.tVEP9iTZE6(36278) + m + StringResources.StringTable.tVEP9iTZE6(36290) + y);
+                reportTime.Start = utility.ShamsiToMiladi( StringResources.StringTable.GetString(36278) + m + StringResources.StringTable.GetString(36290) + y);
                 // Month 12 rolls over to the first month of the next year, so End is always the
                 // exclusive start of the following month.
                 if (m < 12)
-                    reportTime.End = utility.ShamsiToMiladi(StringResources.StringTable.tVEP9iTZE6(36300) + (m + 1).ToString() + StringResources.StringTable.tVEP9iTZE6(36312) + y);
+                    reportTime.End = utility.ShamsiToMiladi(StringResources.StringTable.GetString(36300) + (m + 1).ToString() + StringResources.StringTable.GetString(36312) + y);
                 else
-                    reportTime.End = utility.ShamsiToMiladi(StringResources.StringTable.tVEP9iTZE6(36322) + (y + 1).ToString());
+                    reportTime.End = utility.ShamsiToMiladi(StringResources.StringTable.GetString(36322) + (y + 1).ToString());
                 
                 ReportTimes.Add(reportTime);
             }
@@ -376,9 +376,9 @@ namespace FormUtility
                 reportTime.Type = TimeType.Yearly;
                 int y = int.Parse(YearlyCalender.cmb.Text);
             
-                reportTime.Start = utility.ShamsiToMiladi(StringResources.StringTable.tVEP9iTZE6(36342) + y);
+                reportTime.Start = utility.ShamsiToMiladi(StringResources.StringTable.GetString(36342) + y);
                 // Yearly End is the start of year y+1, exclusive, mirroring the monthly rollover.
-                reportTime.End = utility.ShamsiToMiladi(StringResources.StringTable.tVEP9iTZE6(36362) + (y + 1).ToString());
+                reportTime.End = utility.ShamsiToMiladi(StringResources.StringTable.GetString(36362) + (y + 1).ToString());
                 ReportTimes.Add(reportTime);
             }
             if (ChCustom.IsChecked.Value)
@@ -439,7 +439,7 @@ namespace FormUtility
         /// </summary>
         private void MakeReport_SemiProduct()
         {
-            string _company = StringResources.StringTable.tVEP9iTZE6(36382) + completeCompName;
+            string _company = StringResources.StringTable.GetString(36382) + completeCompName;
 
             ReportManager = new ReportManager(completeCompId, Client, Wcf);
             MachineRecords = new List<MachineRecord>();
@@ -459,22 +459,22 @@ namespace FormUtility
                         switch (ReportTime.Type)
                         {
                             case TimeType.Daily:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36420) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36442) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36448);
+                                tempDate = StringResources.StringTable.GetString(36420) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(36442) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36448);
                                 break;
                             case TimeType.weekly:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36456) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36480) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.tVEP9iTZE6(36492);
+                                tempDate = StringResources.StringTable.GetString(36456) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36480) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.GetString(36492);
                                 break;
                             case TimeType.Monthly:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36500) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36522) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(36528);
+                                tempDate = StringResources.StringTable.GetString(36500) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.GetString(36522) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(36528);
                                 break;
                             case TimeType.Yearly:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36536) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(36558);
+                                tempDate = StringResources.StringTable.GetString(36536) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(36558);
                                 break;
                             case TimeType.Custom:
                                 if (ReportTime.Start != ReportTime.End)
-                                    tempDate = StringResources.StringTable.tVEP9iTZE6(36566) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36576) + utility.MiladiToShamsi(ReportTime.End);
+                                    tempDate = StringResources.StringTable.GetString(36566) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36576) + utility.MiladiToShamsi(ReportTime.End);
                                 else
-                                    tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36594) + utility.MiladiToShamsi(ReportTime.Start);
+                                    tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(36594) + utility.MiladiToShamsi(ReportTime.Start);
                                 break;
                         }
 
@@ -512,7 +512,7 @@ namespace FormUtility
                     {
                         string uName = unit.Value;
                         if (uName == "")
-                            uName = StringResources.StringTable.tVEP9iTZE6(36600);
+                            uName = StringResources.StringTable.GetString(36600);
 
                         record.Header[tempDate].Add(uName, new List<string>());
                         foreach (KeyValuePair<int, string> Llayer in form.Units[unit])
@@ -583,22 +583,22 @@ namespace FormUtility
                     switch (ReportTime.Type)
                     {
                         case TimeType.Daily:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(36606) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36628) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36634);
+                            tempDate = StringResources.StringTable.GetString(36606) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(36628) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36634);
                             break;
                         case TimeType.weekly:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(36642) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36666) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.tVEP9iTZE6(36678);
+                            tempDate = StringResources.StringTable.GetString(36642) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36666) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.GetString(36678);
                             break;
                         case TimeType.Monthly:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(36686) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36708) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(36714);
+                            tempDate = StringResources.StringTable.GetString(36686) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.GetString(36708) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(36714);
                             break;
                         case TimeType.Yearly:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(36722) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(36744);
+                            tempDate = StringResources.StringTable.GetString(36722) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(36744);
                             break;
                         case TimeType.Custom:
                             if (ReportTime.Start != ReportTime.End)
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36752) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36762) + utility.MiladiToShamsi(ReportTime.End);
+                                tempDate = StringResources.StringTable.GetString(36752) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36762) + utility.MiladiToShamsi(ReportTime.End);
                             else
-                                tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36780) + utility.MiladiToShamsi(ReportTime.Start);
+                                tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(36780) + utility.MiladiToShamsi(ReportTime.Start);
                             break;
                     }
                     // Custom End is moved past the last chosen day for the fetch only. The stored
@@ -652,7 +652,7 @@ namespace FormUtility
             try
             {
                 MachineReport.MachineReportLayout report = new MachineReport.MachineReportLayout(MachineRecords, _company);
-                ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(36786));
+                ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.GetString(36786));
                 Ef.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Ef_FormClosed);
                 ((Window)((Grid)((ScrollViewer)((Grid)((ReportSetting)((Grid)((Grid)((TafkikyReport)((Grid)((Grid)this.Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Hide();
 
@@ -679,7 +679,7 @@ namespace FormUtility
         {
             ReportManager = new ReportManager(completeCompId, Client, Wcf);
 
-            string _company = StringResources.StringTable.tVEP9iTZE6(36810) + completeCompName;
+            string _company = StringResources.StringTable.GetString(36810) + completeCompName;
             ReportModels.DeliveryReportModel ExcelManager = new ReportModels.DeliveryReportModel();
                 if (ReportTimes.Count > 0)
                 {
@@ -689,22 +689,22 @@ namespace FormUtility
                         switch (ReportTime.Type)
                         {
                             case TimeType.Daily:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36848) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36870) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36876);
+                                tempDate = StringResources.StringTable.GetString(36848) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(36870) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36876);
                                 break;
                             case TimeType.weekly:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36884) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36908) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.tVEP9iTZE6(36920);
+                                tempDate = StringResources.StringTable.GetString(36884) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(36908) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.GetString(36920);
                                 break;
                             case TimeType.Monthly:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36928) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(36950) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(36956);
+                                tempDate = StringResources.StringTable.GetString(36928) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.GetString(36950) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(36956);
                                 break;
                             case TimeType.Yearly:
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(36964) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(36986);
+                                tempDate = StringResources.StringTable.GetString(36964) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(36986);
                                 break;
                             case TimeType.Custom:
                                 if (ReportTime.Start != ReportTime.End)
-                                    tempDate = StringResources.StringTable.tVEP9iTZE6(36994) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37004) + utility.MiladiToShamsi(ReportTime.End);
+                                    tempDate = StringResources.StringTable.GetString(36994) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(37004) + utility.MiladiToShamsi(ReportTime.End);
                                 else
-                                    tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37022) + utility.MiladiToShamsi(ReportTime.Start);
+                                    tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(37022) + utility.MiladiToShamsi(ReportTime.Start);
                                 break;
                         }
 
@@ -734,7 +734,7 @@ namespace FormUtility
                         {
                             string uName = Supplier.Value;
                             if (uName == "")
-                                uName = StringResources.StringTable.tVEP9iTZE6(37028);
+                                uName = StringResources.StringTable.GetString(37028);
 
                             ExcelManager.Header[tempDate].Add(uName);
                             counter++;
@@ -818,7 +818,7 @@ namespace FormUtility
             {
                 ExcelManager.Title = _company;
                 ExcelReport2.ReportLayout report = new ExcelReport2.ReportLayout(ExcelManager);
-                ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(37034));
+                ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.GetString(37034));
                 Ef.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Ef_FormClosed);
                 ((Window)((Grid)((ScrollViewer)((Grid)((ReportSetting)((Grid)((Grid)((TafkikyReport)((Grid)((Grid)this.Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Hide();
                 Ef.Show();
@@ -841,7 +841,7 @@ namespace FormUtility
 
             ReportManager = new ReportManager(completeCompId, Client, Wcf);
 
-            string _company = StringResources.StringTable.tVEP9iTZE6(37058) + completeCompName;
+            string _company = StringResources.StringTable.GetString(37058) + completeCompName;
 
             List<ExcelReport3.ReportSection> Sections = new List<ExcelReport3.ReportSection>();
             // With no period checked, no section is built and an empty report is still produced.
@@ -856,22 +856,22 @@ namespace FormUtility
                     switch (ReportTime.Type)
                     {
                         case TimeType.Daily:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(37096) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37118) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37124);
+                            tempDate = StringResources.StringTable.GetString(37096) + utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(37118) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(37124);
                             break;
                         case TimeType.weekly:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(37132) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37156) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.tVEP9iTZE6(37168);
+                            tempDate = StringResources.StringTable.GetString(37132) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(37156) + utility.MiladiToShamsi(ReportTime.End) + StringResources.StringTable.GetString(37168);
                             break;
                         case TimeType.Monthly:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(37176) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37198) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(37204);
+                            tempDate = StringResources.StringTable.GetString(37176) + utility.ShamsiGetMonthName(ReportTime.Start) + StringResources.StringTable.GetString(37198) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(37204);
                             break;
                         case TimeType.Yearly:
-                            tempDate = StringResources.StringTable.tVEP9iTZE6(37212) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.tVEP9iTZE6(37234);
+                            tempDate = StringResources.StringTable.GetString(37212) + utility.ShamsiGetYear(utility.MiladiToShamsi(ReportTime.Start)) + StringResources.StringTable.GetString(37234);
                             break;
                         case TimeType.Custom:
                             if (ReportTime.Start != ReportTime.End)
-                                tempDate = StringResources.StringTable.tVEP9iTZE6(37242) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37252) + utility.MiladiToShamsi(ReportTime.End);
+                                tempDate = StringResources.StringTable.GetString(37242) + utility.MiladiToShamsi(ReportTime.Start) + StringResources.StringTable.GetString(37252) + utility.MiladiToShamsi(ReportTime.End);
                             else
-                                tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.tVEP9iTZE6(37270) + utility.MiladiToShamsi(ReportTime.Start);
+                                tempDate = utility.ShamsiGetDayName(ReportTime.Start) + StringResources.StringTable.GetString(37270) + utility.MiladiToShamsi(ReportTime.Start);
                             break;
                     }
 
@@ -894,11 +894,11 @@ namespace FormUtility
                     // The unit column names are read from a fixed three-level path in the result.
                     // If that path is missing, the indexer throws outside the try and the error is
                     // not shown in a message box.
-                    foreach (string key in ReportPack[StringResources.StringTable.tVEP9iTZE6(37276)][StringResources.StringTable.tVEP9iTZE6(37282)][StringResources.StringTable.tVEP9iTZE6(37288)])
+                    foreach (string key in ReportPack[StringResources.StringTable.GetString(37276)][StringResources.StringTable.GetString(37282)][StringResources.StringTable.GetString(37288)])
                     {
                         string uName = key;
                         if (uName == "")
-                            uName = StringResources.StringTable.tVEP9iTZE6(37294);
+                            uName = StringResources.StringTable.GetString(37294);
                         ExcelManager.Header[tempDate].Add(uName);
                         counter++;
                     }
@@ -907,7 +907,7 @@ namespace FormUtility
                     {
                         // The branch used for the column names is skipped so it does not appear as
                         // a data row.
-                        if (first != StringResources.StringTable.tVEP9iTZE6(37300))
+                        if (first != StringResources.StringTable.GetString(37300))
                         {
                             // A first-level group is added only if it has children. The
                             // ContainsKey checks below then skip the inner levels of groups that
@@ -943,7 +943,7 @@ namespace FormUtility
             try
             {
                 ExcelReport3.ExcelReportBuilder report = new ExcelReport3.ExcelReportBuilder(Sections, _company);
-                ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(37306));
+                ExellView Ef = new ExellView(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.GetString(37306));
                 Ef.FormClosed += new System.Windows.Forms.FormClosedEventHandler(Ef_FormClosed);
                 ((Window)((Grid)((ScrollViewer)((Grid)((ReportSetting)((Grid)((Grid)((TafkikyReport)((Grid)((Grid)this.Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Parent).Hide();
 

@@ -39,11 +39,11 @@ namespace GridReport
             // bold, value 14 regular. The sizing passes measure with these, so changing a size
             // here without matching the FontSize set on the cells later makes the measured sizes
             // disagree with what is drawn.
-            System.Drawing.Font titleFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(43190), 18, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font sectionFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(43212), 16, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font subSectionFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(43234), 15, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font itemFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(43256), 14, System.Drawing.FontStyle.Bold);
-            System.Drawing.Font valueFont = new System.Drawing.Font(StringResources.StringTable.tVEP9iTZE6(43278), 14, System.Drawing.FontStyle.Regular);
+            System.Drawing.Font titleFont = new System.Drawing.Font(StringResources.StringTable.GetString(43190), 18, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font sectionFont = new System.Drawing.Font(StringResources.StringTable.GetString(43212), 16, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font subSectionFont = new System.Drawing.Font(StringResources.StringTable.GetString(43234), 15, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font itemFont = new System.Drawing.Font(StringResources.StringTable.GetString(43256), 14, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font valueFont = new System.Drawing.Font(StringResources.StringTable.GetString(43278), 14, System.Drawing.FontStyle.Regular);
             // A throwaway TextBox supplies a Graphics object for MeasureString. The measurements
             // follow that control's device context, and neither the box nor the graphics is
             // disposed here.
@@ -199,7 +199,7 @@ namespace GridReport
                                 // table indices. If the two strings differ, a group could get both
                                 // the upright and the rotated sizing, or neither. Each Max only
                                 // grows a size, so getting both simply keeps the larger of each.
-                                if (group != StringResources.StringTable.tVEP9iTZE6(43300))
+                                if (group != StringResources.StringTable.GetString(43300))
                                 {
                                     for (int index = rowIndex; index < rowIndex + span; index++)
                                     {
@@ -207,7 +207,7 @@ namespace GridReport
                                         rowHeights[index] = Max(rowHeights[index], size.Height);
                                     }
                                 }
-                                if (group == StringResources.StringTable.tVEP9iTZE6(43312))
+                                if (group == StringResources.StringTable.GetString(43312))
                                 {
                                     for (int index = rowIndex; index < rowIndex + span; index++)
                                     {
@@ -240,7 +240,7 @@ namespace GridReport
                                     int span = 1;
                                     var size = graphics.MeasureString(entry, valueFont);
                                     size.Width = size.Width / span;
-                                    if (group != StringResources.StringTable.tVEP9iTZE6(43324))
+                                    if (group != StringResources.StringTable.GetString(43324))
                                     {
                                         for (int index = rowIndex; index < rowIndex + span; index++)
                                         {
@@ -248,7 +248,7 @@ namespace GridReport
                                             rowHeights[index] = Max(rowHeights[index], size.Height);
                                         }
                                     }
-                                    if (group == StringResources.StringTable.tVEP9iTZE6(43336))
+                                    if (group == StringResources.StringTable.GetString(43336))
                                     {
                                         for (int index = rowIndex; index < rowIndex + span; index++)
                                         {
@@ -289,7 +289,7 @@ namespace GridReport
                                             int span = 1;
                                             var size = graphics.MeasureString(value, valueFont);
                                             size.Width = size.Width / span;
-                                            if (group != StringResources.StringTable.tVEP9iTZE6(43348))
+                                            if (group != StringResources.StringTable.GetString(43348))
                                             {
                                                 for (int index = rowIndex; index < rowIndex + span; index++)
                                                 {
@@ -297,7 +297,7 @@ namespace GridReport
                                                     rowHeights[index] = Max(rowHeights[index], size.Height);
                                                 }
                                             }
-                                            if (group == StringResources.StringTable.tVEP9iTZE6(43360))
+                                            if (group == StringResources.StringTable.GetString(43360))
                                             {
                                                 for (int index = rowIndex; index < rowIndex + span; index++)
                                                 {
@@ -358,7 +358,7 @@ namespace GridReport
                             total += columnWidths[index];
                         }
                         cell.CellWidth = total;
-                        cell.FontName = StringResources.StringTable.tVEP9iTZE6(43372);
+                        cell.FontName = StringResources.StringTable.GetString(43372);
                         cell.FontSize = 18;
                         cell.IsBold = true;
                         Cells.Add(cell);
@@ -406,7 +406,7 @@ namespace GridReport
                     }
                     cell.CellHeight = total;
                     cell.CellWidth = columnWidths[colIndex];
-                    cell.FontName = StringResources.StringTable.tVEP9iTZE6(43394);
+                    cell.FontName = StringResources.StringTable.GetString(43394);
                     cell.FontSize = 18;
                     cell.IsBold = true;
                     Cells.Add(cell);
@@ -447,7 +447,7 @@ namespace GridReport
                         cell.CellHeight = total;
                         cell.CellWidth = columnWidths[colIndex];
                         cell.CellSize = new System.Drawing.Size(span, 1);
-                        cell.FontName = StringResources.StringTable.tVEP9iTZE6(43416);
+                        cell.FontName = StringResources.StringTable.GetString(43416);
                         cell.FontSize = 16;
                         cell.IsBold = true;
                         Cells.Add(cell);
@@ -488,7 +488,7 @@ namespace GridReport
                             cell.CellHeight = total;
                             cell.CellWidth = columnWidths[colIndex];
                             cell.CellSize = new System.Drawing.Size(span, 1);
-                            cell.FontName = StringResources.StringTable.tVEP9iTZE6(43438);
+                            cell.FontName = StringResources.StringTable.GetString(43438);
                             cell.FontSize = 15;
                             cell.IsBold = true;
                             Cells.Add(cell);
@@ -532,7 +532,7 @@ namespace GridReport
                                 // summed row height becomes its width while the column width
                                 // becomes its height. This mirrors the swap made in the item
                                 // sizing pass.
-                                if (group == StringResources.StringTable.tVEP9iTZE6(43460))
+                                if (group == StringResources.StringTable.GetString(43460))
                                 {
                                     cell.CellRotationAngle = 90;
                                     total = 0;
@@ -543,7 +543,7 @@ namespace GridReport
                                     cell.CellWidth = total;
                                     cell.CellHeight = columnWidths[colIndex];
                                 }
-                                cell.FontName = StringResources.StringTable.tVEP9iTZE6(43472);
+                                cell.FontName = StringResources.StringTable.GetString(43472);
                                 cell.FontSize = 15;
                                 cell.IsBold = true;
                                 Cells.Add(cell);
@@ -587,7 +587,7 @@ namespace GridReport
                                     // The same rotation and swap applies to entries of the
                                     // picked-out group. With span 1 the sum is just this row's
                                     // height.
-                                    if (group == StringResources.StringTable.tVEP9iTZE6(43494))
+                                    if (group == StringResources.StringTable.GetString(43494))
                                     {
                                         cell.CellRotationAngle = 90;
                                         total = 0;
@@ -598,7 +598,7 @@ namespace GridReport
                                         cell.CellWidth = total;
                                         cell.CellHeight = columnWidths[colIndex];
                                     }
-                                    cell.FontName = StringResources.StringTable.tVEP9iTZE6(43506);
+                                    cell.FontName = StringResources.StringTable.GetString(43506);
                                     cell.FontSize = 15;
                                     cell.IsBold = true;
                                     Cells.Add(cell);
@@ -647,7 +647,7 @@ namespace GridReport
                                         }
                                         cell.CellHeight = total;
                                         cell.CellWidth = columnWidths[colIndex];
-                                        if (group == StringResources.StringTable.tVEP9iTZE6(43528))
+                                        if (group == StringResources.StringTable.GetString(43528))
                                         {
                                             cell.CellRotationAngle = 90;
                                             total = 0;
@@ -658,7 +658,7 @@ namespace GridReport
                                             cell.CellWidth = total;
                                             cell.CellHeight = columnWidths[colIndex];
                                         }
-                                        cell.FontName = StringResources.StringTable.tVEP9iTZE6(43540);
+                                        cell.FontName = StringResources.StringTable.GetString(43540);
                                         cell.FontSize = 14;
                                         cell.IsBold = false;
                                         Cells.Add(cell);
@@ -687,7 +687,7 @@ namespace GridReport
                     CellForeGround = System.Drawing.Color.Black,
                     StartLocation = new System.Drawing.Point(0, 0),
                     CellSize = new System.Drawing.Size(1, colIndex),
-                    FontName = StringResources.StringTable.tVEP9iTZE6(43562),
+                    FontName = StringResources.StringTable.GetString(43562),
                     FontSize = 20,
                     IsBold = true
                 };
@@ -702,7 +702,7 @@ namespace GridReport
                 // The output path is the application folder joined with a looked-up string, so the
                 // file name and any separator come from the string table. ExportCells runs right
                 // after BuildCells in the constructor and needs Cells to be filled first.
-                importer.ExportToExcell(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(43584), Cells);
+                importer.ExportToExcell(System.Windows.Forms.Application.StartupPath + StringResources.StringTable.GetString(43584), Cells);
         }
     }
 }

@@ -62,8 +62,8 @@ namespace MachineReport
         {
             // Text is measured with a TextBox's Graphics so that the sizes match screen rendering
             // of these fonts. The fonts and the Graphics are not disposed here.
-            Font headerFont = new Font(StringResources.StringTable.tVEP9iTZE6(40292), 18f, System.Drawing.FontStyle.Bold);
-            Font labelFont = new Font(StringResources.StringTable.tVEP9iTZE6(40314), 16f, System.Drawing.FontStyle.Bold);
+            Font headerFont = new Font(StringResources.StringTable.GetString(40292), 18f, System.Drawing.FontStyle.Bold);
+            Font labelFont = new Font(StringResources.StringTable.GetString(40314), 16f, System.Drawing.FontStyle.Bold);
             TextBox textBox = new TextBox();
             Graphics graphics = textBox.CreateGraphics();
             // First pass: measure only. Each machine occupies a block of rows starting at
@@ -213,7 +213,7 @@ namespace MachineReport
                 titleCell.CellSize = new System.Drawing.Size(3, height);
                 titleCell.CellHeight = rowHeights[startRow] + rowHeights[startRow + 1] + rowHeights[startRow + 2];
                 titleCell.CellWidth = (columnWidths[1] + columnWidths[2]);
-                titleCell.FontName = StringResources.StringTable.tVEP9iTZE6(40402);
+                titleCell.FontName = StringResources.StringTable.GetString(40402);
                 titleCell.FontSize = 20;
                 titleCell.IsBold = true;
                 Cells.Add(titleCell);
@@ -245,7 +245,7 @@ namespace MachineReport
                         totalWidth += columnWidths[column];
                     }
                     cell.CellWidth = totalWidth;
-                    cell.FontName = StringResources.StringTable.tVEP9iTZE6(40424);
+                    cell.FontName = StringResources.StringTable.GetString(40424);
                     cell.FontSize = 18;
                     cell.IsBold = true;
                     Cells.Add(cell);
@@ -279,7 +279,7 @@ namespace MachineReport
                             totalWidth += columnWidths[column];
                         }
                         cell.CellWidth = totalWidth;
-                        cell.FontName = StringResources.StringTable.tVEP9iTZE6(40446);
+                        cell.FontName = StringResources.StringTable.GetString(40446);
                         cell.FontSize = 16;
                         cell.IsBold = true;
                         Cells.Add(cell);
@@ -309,7 +309,7 @@ namespace MachineReport
                                 totalWidth += columnWidths[column];
                             }
                             cell.CellWidth = totalWidth;
-                            cell.FontName = StringResources.StringTable.tVEP9iTZE6(40468);
+                            cell.FontName = StringResources.StringTable.GetString(40468);
                             cell.FontSize = 15;
                             cell.IsBold = true;
                             Cells.Add(cell);
@@ -344,7 +344,7 @@ namespace MachineReport
                     }
                     cell.CellHeight = totalHeight;
                     cell.CellWidth = columnWidths[cellStart];
-                    cell.FontName = StringResources.StringTable.tVEP9iTZE6(40490);
+                    cell.FontName = StringResources.StringTable.GetString(40490);
                     cell.FontSize = 18;
                     cell.IsBold = true;
                     Cells.Add(cell);
@@ -371,7 +371,7 @@ namespace MachineReport
                         }
                         cell.CellHeight = totalHeight;
                         cell.CellWidth = columnWidths[cellStart];
-                        cell.FontName = StringResources.StringTable.tVEP9iTZE6(40512);
+                        cell.FontName = StringResources.StringTable.GetString(40512);
                         cell.FontSize = 16;
                         cell.IsBold = true;
                         Cells.Add(cell);
@@ -408,7 +408,7 @@ namespace MachineReport
                             }
                             cell.CellHeight = totalHeight;
                             cell.CellWidth = columnWidths[cellStart];
-                            cell.FontName = StringResources.StringTable.tVEP9iTZE6(40534);
+                            cell.FontName = StringResources.StringTable.GetString(40534);
                             cell.FontSize = 14;
                             cell.IsBold = false;
                             Cells.Add(cell);
@@ -431,7 +431,7 @@ namespace MachineReport
                     // At this point cellStart is one past the last value column of the last label,
                     // so the title spans that many columns starting from column 0.
                     reportTitleCell.CellSize = new System.Drawing.Size(1, cellStart);
-                    reportTitleCell.FontName = StringResources.StringTable.tVEP9iTZE6(40556);
+                    reportTitleCell.FontName = StringResources.StringTable.GetString(40556);
                     reportTitleCell.FontSize = 20;
                     reportTitleCell.IsBold = true;
                     Cells.Add(reportTitleCell);
@@ -446,7 +446,7 @@ namespace MachineReport
             ExcellImporter excellImporter = new ExcellImporter();
             // The output file is placed in the application's startup folder, and the file name is
             // appended to the path directly.
-            excellImporter.ExportToExcell(Application.StartupPath + StringResources.StringTable.tVEP9iTZE6(40578), Cells);
+            excellImporter.ExportToExcell(Application.StartupPath + StringResources.StringTable.GetString(40578), Cells);
         }
     }
 }

@@ -4,11 +4,6 @@ namespace StringResources
 {
     public static class StringTable
     {
-        public static string tVEP9iTZE6(int id)
-        {
-            return id.ToString();
-        }
-
         public static string GetString(int id)
         {
             return id.ToString();
