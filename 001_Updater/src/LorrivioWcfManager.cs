@@ -300,16 +300,16 @@ namespace Updater
             binding.HostNameComparisonMode = System.ServiceModel.HostNameComparisonMode.StrongWildcard;
             // Size limits are raised to int.MaxValue so that large byte-array packets and strings
             // are not rejected by the default quotas.
-            binding.MaxBufferPoolSize = 2147483647;
-            binding.MaxReceivedMessageSize = 2147483647;
+            binding.MaxBufferPoolSize = int.MaxValue;
+            binding.MaxReceivedMessageSize = int.MaxValue;
             binding.MessageEncoding = System.ServiceModel.WSMessageEncoding.Text;
             binding.TextEncoding = System.Text.Encoding.UTF8;
             // This binding does not use the system default proxy, so the proxy set below does not
             // apply to Client.
             binding.UseDefaultWebProxy = false;
             binding.ReaderQuotas.MaxDepth = 1024;
-            binding.ReaderQuotas.MaxStringContentLength = 2147483647;
-            binding.ReaderQuotas.MaxArrayLength = 2147483647;
+            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
             binding.ReaderQuotas.MaxBytesPerRead = 16384;
             binding.ReaderQuotas.MaxNameTableCharCount = 16384;
 

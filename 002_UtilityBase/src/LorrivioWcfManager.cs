@@ -361,8 +361,8 @@ namespace UtilityBase
             myBinding.SendTimeout = TimeSpan.FromMinutes(10.0);
             myBinding.BypassProxyOnLocal = false;
             myBinding.HostNameComparisonMode = HostNameComparisonMode.StrongWildcard;
-            myBinding.MaxBufferPoolSize = 2147483647L;
-            myBinding.MaxReceivedMessageSize = 2147483647L;
+            myBinding.MaxBufferPoolSize = int.MaxValue;
+            myBinding.MaxReceivedMessageSize = int.MaxValue;
             myBinding.MessageEncoding = WSMessageEncoding.Text;
             myBinding.TextEncoding = Encoding.UTF8;
             myBinding.MaxBufferSize = int.MaxValue;

@@ -912,7 +912,7 @@ namespace FormUtility
                     if (Data[rowIndex, j].Text == "")
                         Data[rowIndex, j].Text = "0";
                     double Number = 0;
-                    try { Number = double.Parse(Data[rowIndex, j].Text.ToString()); }
+                    try { Number = double.Parse(Data[rowIndex, j].Text); }
                     catch
                     {
                         CustomeControler.MessageBox ms = new CustomeControler.MessageBox("در دادن  اعداد واحد‌ها دقت کنید در صورت استفاده از کلیپ بورد در دادن اعداد به صورت فاصله‌ای حتما در آخر زدن اینتر ضروری است.");

@@ -1706,7 +1706,7 @@ namespace FormUtility
             string s = Data[countRow, ColDiff - 2].Text;
             while (s.IndexOf(',') > -1) s = s.Remove(s.IndexOf(','), 1);
             tag += "," + s;
-            double value = double.Parse(Data[countRow, countColumn].Text.ToString());
+            double value = double.Parse(Data[countRow, countColumn].Text);
             KeyValuePair<string, double> k = new KeyValuePair<string, double>(tag, value);
             Records.Add(k);
           }

@@ -746,10 +746,10 @@ namespace FormUtility {
                         string[] codes = value.Split(',');
                         var total = codes[0] + "," + codes[1] + "," + this.MachineType + "," + codes[2];
                         total += "," + InitialCustomer + "," + InitialCountry + "," + InitialTypeOfPrice;
-                        string Value = Data[j, col - 2].Text.ToString();
+                        string Value = Data[j, col - 2].Text;
                         for (; Value.IndexOf(',') > -1; Value = Value.Remove(Value.IndexOf(','), 1)) ;
                         total += "," + Value;
-                        var countOfPaper = double.Parse(Data[j, i].Text.ToString());
+                        var countOfPaper = double.Parse(Data[j, i].Text);
                         var KeyValue = new KeyValuePair<string, double>(total, countOfPaper);
                         Rows.Add(KeyValue);
                     }

@@ -932,7 +932,7 @@ namespace FormUtility
                 {
                     string Key = unitId.ToString() + "-" + materialId.ToString();
                     j = Tages[materialId.ToString()];
-                    double Val= Data[j, tmpUnitId].Text == "" ? 0 : double.Parse(Data[j, tmpUnitId].Text.ToString());
+                    double Val= Data[j, tmpUnitId].Text == "" ? 0 : double.Parse(Data[j, tmpUnitId].Text);
                     KeyValuePair<string, double> tPair = new KeyValuePair<string, double>(Key,Val);
                     lst.Add(tPair);
                 }

@@ -859,7 +859,7 @@ namespace FormUtility
                     Tage = Tages[row_key];
                     // Every data cell must parse here, including locked ones; a non-number aborts
                     // Save with an exception.
-                    double aaa = double.Parse(Data[Tage, cc].Text.ToString());
+                    double aaa = double.Parse(Data[Tage, cc].Text);
                     // Grid keys are "mat" plus unit id, underscore, material id, e.g. unit 4 and
                     // material 9 give "mat4_9".
                     KeyValuePair<string, double> ke = new KeyValuePair<string, double>("mat" + col_key.ToString() + "_" + row_key.ToString(), aaa);
