@@ -174,8 +174,9 @@ namespace FormUtility
                     // 1391 with three months gives 2 × 3 = 6.
                     int Length = (ShowType.EndYear - ShowType.StartYear + 1) * ShowType.Monthes.Count;
                     List<string> Order = new List<string>();
-                    // Only the label order differs between the two branches. Values are always
-                    // read in server column order, so the i-th label gets the i-th value.
+                    // Only the label order differs between the two branches. Values come in server
+                    // column order, year by year and the chosen months within each year, so each
+                    // value is stored under the label of its own month and year.
                     if (sortingtype == SortingType.REGULARITY)
                     {
                         for (int i = ShowType.StartYear; i <= ShowType.EndYear; i++)
@@ -202,7 +203,7 @@ namespace FormUtility
                         Order.Add(key);
                         Dictionary<string, double> tmpDic = new Dictionary<string, double>();
                         for (int i = 0; i < Length; i++)
-                            tmpDic.Add(tmpChartData.SeriesName[i], double.Parse(ReceivedData[key]["ستون های گزارش"][i + Length]));
+                            tmpDic.Add(tmpMonth[ShowType.Monthes[i % ShowType.Monthes.Count] - 1] + "-" + (ShowType.StartYear + i / ShowType.Monthes.Count), double.Parse(ReceivedData[key]["ستون های گزارش"][i + Length]));
                         MiddleData.Add(key, tmpDic);
                     }
 
@@ -519,7 +520,7 @@ namespace FormUtility
                             Order.Add(key);
                             Dictionary<string, double> tmpDic2 = new Dictionary<string, double>();
                             for (int i = 0; i < Length; i++)
-                                tmpDic2.Add(tmpDic[MyHoldings[holdingId]].SeriesName[i], double.Parse(ReceivedData[key]["ستون های گزارش"][i + Length]));
+                                tmpDic2.Add(tmpMonth[ShowType.Monthes[i % ShowType.Monthes.Count] - 1] + "-" + (ShowType.StartYear + i / ShowType.Monthes.Count), double.Parse(ReceivedData[key]["ستون های گزارش"][i + Length]));
                             MiddleData.Add(key, tmpDic2);
                         }
 
@@ -884,8 +885,8 @@ namespace FormUtility
             Dictionary<int, Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, string[]>>>>> allData = new Dictionary<int, Dictionary<string, Dictionary<string, Dictionary<string, Dictionary<string, string[]>>>>>();
             try
             {
-                // A failing year stops the loop. Any later year then has no entry, and allData[y]
-                // below throws KeyNotFoundException.
+                // A failing year shows its message and ends the chart with null, as the other
+                // charts do.
                 for (int y = StartYear; y <= EndYear; y++)
                 {
                     // Every year requests the same StartMonth..EndMonth window, so the cell
@@ -897,6 +898,7 @@ namespace FormUtility
             {
                 CustomeControler.MessageBox dialog = new CustomeControler.MessageBox(e.Message);
                 dialog.Show();
+                return null;
             }
             for (int i = StartMonth; i <= EndMonth; i++)
             {
@@ -1125,6 +1127,7 @@ namespace FormUtility
                                         final[1][BudgetName][Station][product][unit]["مجموع وزن کالا"].Add(i.ToString(), Totals[i - StartYear]);
                                 }
                                 final[1][BudgetName][Station][product][unit]["مجموع وزن کالا"].Add(tmpEndYear.ToString(), TempTotalForPacket);
+                                final[2][BudgetName][Station][product][unit]["مجموع زمان کالا(دقیقه)"].Add(tmpEndYear.ToString(), TempTotalForTime);
                             }
                         }
                     }
@@ -1581,14 +1584,15 @@ namespace FormUtility
             {
                 try
                 {
-                    // A failed year is skipped here. The lookup tmps[y] below then throws
-                    // KeyNotFoundException for that year.
+                    // A failed year shows its message and ends the chart with null, as the
+                    // other charts do.
                     tmps.Add(y, Client.Report_Delivery_Group_Month(WcfManager.UserId, UandC, BudgetId, y, StartMonth, EndMonth, AgLast, new int[] { }, Types, true));
                 }
                 catch (Exception e)
                 {
                     CustomeControler.MessageBox dialog = new CustomeControler.MessageBox(e.Message);
                     dialog.Show();
+                    return null;
                 }
             }
             List<string> tmpMonth = PersianDate.ShamsiGetMonthName();
@@ -2081,9 +2085,9 @@ namespace FormUtility
                         int[] myUnits = UandC[v];
                         Dictionary<int, string> myUnitsName = new Dictionary<int, string>();
                         if (v != -10)
-                            myUnitsName = WcfManager.MyUnitsOfCompany[AccessEnum.Production][v];
-                        // This adds -10 into the manager's shared unit map for the company itself,
-                        // not into a copy, so the entry persists across calls.
+                            myUnitsName = new Dictionary<int, string>(WcfManager.MyUnitsOfCompany[AccessEnum.Production][v]);
+                        // -10 goes into a copy, so the manager's shared unit map keeps only real
+                        // units.
                         if (!myUnitsName.ContainsKey(-10))
                             myUnitsName.Add(-10, "کل واحدها");
                         tmprslt = Client.Report_GetData_Remain(WcfManager.UserId, myUnits, tmpStart);
@@ -2187,7 +2191,7 @@ namespace FormUtility
                         if (!Result.ContainsKey(StationName))
                             Result.Add(StationName, new Dictionary<string, Dictionary<string, Dictionary<string, double>>>());
                         int[] myUnits = UandC[v];
-                        Dictionary<int, string> myUnitsName = WcfManager.MyUnitsOfCompany[AccessEnum.Production][v];
+                        Dictionary<int, string> myUnitsName = new Dictionary<int, string>(WcfManager.MyUnitsOfCompany[AccessEnum.Production][v]);
                         if (!myUnitsName.ContainsKey(-10))
                             myUnitsName.Add(-10, "کل واحدها");
                         tmprslt = Client.Report_GetData_Remain(WcfManager.UserId, myUnits, tmpStart);
