@@ -370,21 +370,21 @@ using System.IO;
                         }
                 }
             }
-            // Totals are recomputed after loading. A cell that does not parse leaves its totals
-            // unchanged instead of stopping the load.
-            try
-            {
-                for (int i = 0; i < MaxColCount - 2; i++)
+            // Totals are recomputed after loading. A cell that does not parse leaves its own
+            // totals unchanged; the other columns and rows are still recomputed.
+            for (int i = 0; i < MaxColCount - 2; i++)
+                try
+                {
                     SetTotal(i);
-            }
-            catch { }
+                }
+                catch { }
 
-            try
-            {
-                for (int i = 2; i < MaxRowCount; i++)
+            for (int i = 2; i < MaxRowCount; i++)
+                try
+                {
                     SetTuruPersonal(i);
-            }
-            catch { }
+                }
+                catch { }
             int ind = 1;
             for (int i = 0; i < person_xsdList.Count; i++)
             {
