@@ -218,8 +218,8 @@ namespace FormUtility
 
         private void ValueBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // The placeholder text and the empty string are skipped so neither is parsed as a
-            // number; CurrentValue then keeps its last parsed value.
+            // The placeholder text and the empty string are not parsed as a number; either one
+            // sets CurrentValue back to 0.
             if (((TextBox)sender).Text != "" && ((TextBox)sender).Text != "مجموع مقادیر سند")
             {
                 try
@@ -235,6 +235,8 @@ namespace FormUtility
                     ((TextBox)sender).Text = ((TextBox)sender).Text.Remove(((TextBox)sender).Text.Length - 1);
                 }
             }
+            else
+                CurrentValue = 0;
         }
 
         private void ValueBox_LostFocus(object sender, RoutedEventArgs e)

@@ -232,8 +232,8 @@ namespace FormUtility
         /// </summary>
         private void ValueBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // The placeholder text and an empty box are skipped, so CurrentValue keeps its last
-            // parsed value after the box is cleared.
+            // The placeholder text and an empty box are not parsed; either one sets CurrentValue
+            // back to 0.
             if(((TextBox)sender).Text!="" && ((TextBox)sender).Text!="مبلغ")
             {try
             {
@@ -245,6 +245,8 @@ namespace FormUtility
                 ((TextBox)sender).Text = ((TextBox)sender).Text.Remove(((TextBox)sender).Text.Length - 1);
             }
             }
+            else
+                CurrentValue = 0;
         }
 
         /// <summary>
