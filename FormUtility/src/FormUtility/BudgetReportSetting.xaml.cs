@@ -81,6 +81,13 @@ namespace FormUtility
                     TreeViewCheckableItem u = ((TreeViewCheckableItem)Itm.Content);
                     if (u.chSelect.IsChecked == true) MavaradCodes.Add(int.Parse(Itm.Tag.ToString()));
                 }
+                // With no budget types loaded nothing is selected, and no report can be asked for.
+                if (BudgetBox.cmb.SelectedItem == null)
+                {
+                    MessageBox me = new MessageBox("نوع بودجه انتخاب نشده است");
+                    me.Show();
+                    return;
+                }
                 int Btype = int.Parse(((ComboBoxItem)BudgetBox.cmb.SelectedItem).Tag.ToString());
                 Dictionary<int, List<int>> History = new Dictionary<int, List<int>>();
                 bool costumer = false;
@@ -432,8 +439,8 @@ namespace FormUtility
             EndMonthBox.cmb.SelectedIndex = 11;
         }
         /// <summary>
-        /// Fills the budget types first, selecting the first one when any exist. AcceptBtn_Click
-        /// reads the selected item without checking for null.
+        /// Fills the budget types first, selecting the first one when any exist. With none,
+        /// AcceptBtn_Click says so and makes no report.
         /// </summary>
         private void BudgetReportSetting_OnLoaded(object sender, RoutedEventArgs e)
         {
@@ -495,8 +502,17 @@ namespace FormUtility
 
             Dictionary<int, string> SayerList1 = new Dictionary<int, string>();
             SayerList1.Add(-1, "عینی");
-            // This call is outside any try, so a service error here escapes the Loaded handler.
-            IdName[] SayerList2 = Client.Setting_Department_GetDeliveryTypes();
+            IdName[] SayerList2;
+            try
+            {
+                SayerList2 = Client.Setting_Department_GetDeliveryTypes();
+            }
+            catch (Exception i)
+            {
+                MessageBox me = new MessageBox(i.Message);
+                me.Show();
+                return;
+            }
             if (SayerList2 != null)
             {
                 foreach (IdName MachineType in SayerList2)
