@@ -238,8 +238,8 @@ namespace FormUtility
             CurrentEvent.Discription = DescriptionBox.Text;
 
             // With a space, the second token holds the time. "x 14:05" gives 14:05, and "8:30"
-            // gives 8:30. Seconds are always set to 1. Text that is not numeric, or has no colon,
-            // throws.
+            // gives 8:30. Seconds are always set to 1. Text that is not numeric, has no colon or
+            // is no time of day throws, and the save handler shows it.
             string[] d = StartTime.Text.Split(new char[] { ' ' });
             string[] m = d[0].Split(new char[] { ':' });
 

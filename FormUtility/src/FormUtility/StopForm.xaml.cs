@@ -290,19 +290,27 @@ namespace FormUtility
             // StackPanel for this cast to succeed.
             var reasonControl = (ReasonControl)((StackPanel)((StackPanel)((Label)sender).Parent).Parent).Parent;
             // An EventInfo_Id of -1 marks a row that exists only on screen; the id returned by the
-            // service is stored back so a second save updates instead of inserting again.
-            if (reasonControl.CurrentEvent.EventInfo_Id == -1)
+            // service is stored back so a second save updates instead of inserting again. A time
+            // that UpdateDesc cannot read, or a failed call, is shown and nothing is saved.
+            try
             {
-                reasonControl.UpdateDesc();
-                var ret = Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.CurrentEvent);
-                reasonControl.CurrentEvent.EventInfo_Id = ret;
-                MessageBox.Show("رویداد با موفقیت ذخیره شد.");
+                if (reasonControl.CurrentEvent.EventInfo_Id == -1)
+                {
+                    reasonControl.UpdateDesc();
+                    var ret = Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.CurrentEvent);
+                    reasonControl.CurrentEvent.EventInfo_Id = ret;
+                    MessageBox.Show("رویداد با موفقیت ذخیره شد.");
+                }
+                else
+                {
+                    reasonControl.UpdateDesc();
+                    Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.CurrentEvent);
+                    MessageBox.Show("اطلاعات رویداد با موفقیت به روز رسانی شد.");
+                }
             }
-            else
+            catch (Exception ex)
             {
-                reasonControl.UpdateDesc();
-                Client.Department_SetEventData(Wcf.UserId, reasonControl.SelectedMachineId, reasonControl.CurrentEvent);
-                MessageBox.Show("اطلاعات رویداد با موفقیت به روز رسانی شد.");
+                MessageBox.Show(ex.Message);
             }
         }
 
