@@ -28,12 +28,12 @@ using System.IO;
         private System.Globalization.PersianCalendar persianCalendar;
         private DataEntryManager m_mng;
         private Dictionary<int, ProductionFormInfo> proSetSecereteList;
-        private List<IdName> person_xsdList;
-        private List<Department> machineType_xsdList;
+        private List<IdName> person_xsdList = new List<IdName>();
+        private List<Department> machineType_xsdList = new List<Department>();
         private Dictionary<int, int> machineIndex_xsdDictionary;
-        private List<IdName> UsedElect_xsdList;
-        private List<IdName> UsedFuel_xsdList;
-        private List<IdName> WorkHour_xsdList;
+        private List<IdName> UsedElect_xsdList = new List<IdName>();
+        private List<IdName> UsedFuel_xsdList = new List<IdName>();
+        private List<IdName> WorkHour_xsdList = new List<IdName>();
         private int MaxRowCount;
         private int MaxColCount;
         private TextBox[,] tf;
@@ -470,8 +470,8 @@ using System.IO;
             {
                 CustomeControler.MessageBox MsgCurr = new CustomeControler.MessageBox("عدم اتصال به سرور بانک اطلاعاتی.");
                 MsgCurr.Show();
-                // On failure the lists keep their previous contents, so the layout is rebuilt from
-                // old data.
+                // On failure the lists keep their previous contents (empty before the first load),
+                // so the layout is rebuilt from old data, or not built at all.
                 return;
             }
             person_xsdList = new List<IdName>();
