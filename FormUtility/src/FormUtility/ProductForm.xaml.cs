@@ -63,7 +63,8 @@ using System.IO;
         {
             CurrentTime = time;
             ResetTables();
-            GetProducts(CB_MachineType.SelectedIndex + 1);
+            if (CB_MachineType?.SelectedItem is ComboBoxItem item)
+                GetProducts(int.Parse(item.Tag.ToString()));
         }
         private void ResetTables()
         {
@@ -258,7 +259,7 @@ using System.IO;
 
                 CB_MachineType.Items.Add(item);
             }
-            CB_MachineType.SelectedIndex = index - 1;
+            CB_MachineType.SelectedIndex = MachineType.Keys.ToList().IndexOf(index);
             // The handler is attached after the initial selection is set, so that setting it does
             // not trigger a reload.
             CB_MachineType.SelectionChanged += new SelectionChangedEventHandler(cb_SelectionChanged);
@@ -1059,14 +1060,14 @@ using System.IO;
 
         /// <summary>
         /// Calls the service once per cell, so building the grid costs one round trip for every
-        /// material and machine pair. The combo box index + 1 is used as the machine type, or 1
-        /// before the box exists.
+        /// material and machine pair. The Tag of the combo box's selected item is used as the machine
+        /// type, or 1 before the box exists or while nothing is selected.
         /// </summary>
         private bool GetAccess(int meachinetype, int person)
         {
             int u = 1;
-            if (CB_MachineType != null)
-                u = CB_MachineType.SelectedIndex+1 ;
+            if (CB_MachineType?.SelectedItem is ComboBoxItem item)
+                u = int.Parse(item.Tag.ToString());
             IdName[] inp = m_client.Setting_Department_GetProductedMaterials(m_wcf.UserId,PartType.Production, meachinetype, u);
             foreach (IdName id in inp)
                 if (id.Id == person)
